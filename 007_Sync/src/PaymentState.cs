@@ -1,0 +1,26 @@
+namespace Sync
+{
+    /// <summary>
+    /// Immutable payment state: the ID and its display text.
+    /// </summary>
+    public class PaymentState
+    {
+        private int intID;
+        private string strText;
+
+        public PaymentState(int aID, string aText)
+        {
+            intID = aID;
+            strText = aText;
+        }
+
+        public int PaymentID
+        {
+            get { return intID; }
+        }
+        public string PaymentText
+        {
+            get { return strText; }
+        }
+    }
+}
