@@ -178,16 +178,19 @@ namespace LorreRex.CF
             sTextSize = g.MeasureString(cptText, thisFont);
             // All three cases centre the text vertically; only the horizontal position follows the
             // alignment. For example, Width 100 and a text width of 40 give x = 30 for TopCenter,
-            // 2 for TopLeft and 58 for TopRight. Any other alignment value draws no text.
+            // 2 for TopLeft and 58 for TopRight. The Middle alignments draw as their Top twins.
             switch (textAlignment)
             {
                 case ContentAlignment.TopCenter:
+                case ContentAlignment.MiddleCenter:
                     g.DrawString(cptText, thisFont, forebrush, (Width - sTextSize.Width) / 2, (Height - sTextSize.Height) / 2);
                     break;
                 case ContentAlignment.TopLeft:
+                case ContentAlignment.MiddleLeft:
                     g.DrawString(cptText, thisFont, forebrush, 2, (Height - sTextSize.Height) / 2);
                     break;
                 case ContentAlignment.TopRight:
+                case ContentAlignment.MiddleRight:
                     g.DrawString(cptText, thisFont, forebrush, (Width - sTextSize.Width) - 2, (Height - sTextSize.Height) / 2);
                     break;
             }
