@@ -3,6 +3,7 @@ using System.IO;
 using System.Reflection;
 using System.Data;
 using System.Data.SqlServerCe;
+using NorteBex;
 
 namespace Customers
 {
@@ -99,7 +100,7 @@ namespace Customers
         /// <summary>
         /// Ends with a backslash so that a file name can be appended directly.
         /// </summary>
-        private static string ApplicationPath = Path.GetDirectoryName(Assembly.GetExecutingAssembly().GetName().CodeBase) + @"\";
+        private static string ApplicationPath = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location) + @"\";
 
         
     }

@@ -3,6 +3,8 @@ using System.Data;
 using System.Data.SqlServerCe;
 using System.Globalization;
 using System.Windows.Forms;
+using NorteBex;
+using Sync;
 
 namespace Customers
 {

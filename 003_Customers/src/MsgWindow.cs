@@ -4,9 +4,9 @@ namespace Customers
 {
     public class MsgWindow : MessageWindow
     {
-        private frmCustomers msgform;
+        private System.Windows.Forms.Form msgform;
 
-        public MsgWindow(frmCustomers msgform)
+        public MsgWindow(System.Windows.Forms.Form msgform)
         {
             this.msgform = msgform;
         }
@@ -20,7 +20,7 @@ namespace Customers
             switch (msg.Msg)
             {
                 case 0x045A:
-                    msgform.OnPrinterMessage(msg.WParam.ToInt32(), msg.LParam.ToInt32());
+                    msgform.GetType().GetMethod("OnPrinterMessage").Invoke(msgform, new object[] { msg.WParam.ToInt32(), msg.LParam.ToInt32() });
                     break;
             }
 

@@ -8,6 +8,7 @@ using OpenNETCF.IO.Serial;
 using M3PosDllNet;
 using Bluebird.Printer;
 using System.Reflection;
+using NorteBex;
 
 namespace Customers
 {
@@ -53,7 +54,7 @@ namespace Customers
 
         private M3PosPrinterNet m3Printer;
         private MsgWindow MsgWin;
-        public frmCustomers mainForm;
+        public Form mainForm;
 
         public SmartDevicePrintEngine()
         {
@@ -70,12 +71,12 @@ namespace Customers
 
             // The delay is read from bekle.txt next to the executable; a missing file, or text
             // that does not parse as an integer, leaves it at zero.
-            if (File.Exists(Path.GetDirectoryName(Assembly.GetExecutingAssembly().GetName().CodeBase) + "\\bekle.txt"))
+            if (File.Exists(Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location) + "\\bekle.txt"))
             {
                 try
                 {
                     TStringList tStr = new TStringList();
-                    tStr.LoadFromFile(Path.GetDirectoryName(Assembly.GetExecutingAssembly().GetName().CodeBase) + "\\bekle.txt");
+                    tStr.LoadFromFile(Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location) + "\\bekle.txt");
                     iSendDelay = Convert.ToInt32(tStr.Text);
                 }
                 catch

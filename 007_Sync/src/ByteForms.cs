@@ -1,4 +1,5 @@
 using System;
+using NorteBex;
 
 namespace Sync
 { 
@@ -38,7 +39,8 @@ namespace Sync
         opStockIn = opGPS + 10,
         opStockOut = opStockIn + 10,
         opPurchaseConsignedWayBill = opStockOut + 10,
-        opSalesConsignedWayBill = opPurchaseConsignedWayBill + 10
+        opSalesConsignedWayBill = opPurchaseConsignedWayBill + 10,
+        opPriceMonitor = opSalesConsignedWayBill + 10
     }
 
     public enum SetupType : byte
@@ -222,7 +224,8 @@ namespace Sync
     {
         atRigt = 0,
         atLeft = 1,
-        atCenter = 2
+        atCenter = 2,
+        atJustify = 3
     }
 
     public enum TDuplicates

@@ -1,5 +1,7 @@
 namespace GalneNiaService {
     using System;
+    using Customers.srv;
+    using Customers.ReliantOffline;
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "3.0.0.0")]
     public class BMServiceClient : Microsoft.Tools.ServiceModel.CFClientBase<IBMService>, IBMService {

@@ -1,0 +1,30 @@
+namespace Customers.srv {
+    using System.Xml.Serialization;
+
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "3.0.0.0")]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.Xml.Serialization.XmlRootAttribute(ElementName="GetInvoice", Namespace="http://tempuri.org/")]
+    public class GetInvoiceRequest {
+        [System.Xml.Serialization.XmlElementAttribute(Namespace="http://tempuri.org/", Order=0, IsNullable=true)]
+        public string servicePassword;
+        
+        [System.Xml.Serialization.XmlElementAttribute(Namespace="http://tempuri.org/", Order=1, IsNullable=true)]
+        public string DBName;
+        
+        [System.Xml.Serialization.XmlElementAttribute(Namespace="http://tempuri.org/", Order=2, IsNullable=true)]
+        public string DocumentNo;
+        
+        [System.Xml.Serialization.XmlElementAttribute(Namespace="http://tempuri.org/", Order=3)]
+        public int ProcessType;
+
+        public GetInvoiceRequest() {
+        }
+
+        public GetInvoiceRequest(string servicePassword, string DBName, string DocumentNo, int ProcessType) {
+            this.servicePassword = servicePassword;
+            this.DBName = DBName;
+            this.DocumentNo = DocumentNo;
+            this.ProcessType = ProcessType;
+        }
+    }
+}
