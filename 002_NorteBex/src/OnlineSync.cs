@@ -5,6 +5,8 @@ using System.Data;
 using System.Data.SqlServerCe;
 using System.Text;
 using System.Net;
+using Customers;
+using Sync;
 
 namespace NorteBex
 {

@@ -12,13 +12,12 @@ using System.Net;
 using System.Net.Sockets;
 using System.ServiceModel;
 using Resco.Controls.DetailView;
-using NumericTextBox;
 using Microsoft.WindowsCE.Forms;
 using OpenNETCF.IO.Serial;
 using Bluebird.Printer;
-using Hpark.BarcodeDeviceService.Internal;
-using Hpark.dalriRia;
-using NorteBex.blWS;
+using GalneNiaService;
+using Customers;
+using Sync;
 
 namespace NorteBex
 {
@@ -399,7 +398,7 @@ namespace NorteBex
             // 
             this.btnLogin.Location = new System.Drawing.Point(88, 179);
             this.btnLogin.Name = "btnLogin";
-            this.btnLogin.Size = new System.Drawing.Size(66, 20);
+            this.btnLogin.Size = new System.Drawing.Size(66, 23);
             this.btnLogin.TabIndex = 7;
             this.btnLogin.Text = "Tamam";
             this.btnLogin.Click += new System.EventHandler(this.btnLogin_Click);
@@ -408,7 +407,7 @@ namespace NorteBex
             // 
             this.btnExit.Location = new System.Drawing.Point(155, 179);
             this.btnExit.Name = "btnExit";
-            this.btnExit.Size = new System.Drawing.Size(66, 20);
+            this.btnExit.Size = new System.Drawing.Size(66, 23);
             this.btnExit.TabIndex = 6;
             this.btnExit.Text = "Çıkış";
             this.btnExit.Click += new System.EventHandler(this.btnExit_Click);
@@ -464,7 +463,7 @@ namespace NorteBex
             // 
             this.btnCancelCurrency.Location = new System.Drawing.Point(397, 197);
             this.btnCancelCurrency.Name = "btnCancelCurrency";
-            this.btnCancelCurrency.Size = new System.Drawing.Size(66, 20);
+            this.btnCancelCurrency.Size = new System.Drawing.Size(66, 23);
             this.btnCancelCurrency.TabIndex = 3;
             this.btnCancelCurrency.Text = "Vazgeç";
             this.btnCancelCurrency.Visible = false;
@@ -474,7 +473,7 @@ namespace NorteBex
             // 
             this.btnSaveCurrency.Location = new System.Drawing.Point(328, 197);
             this.btnSaveCurrency.Name = "btnSaveCurrency";
-            this.btnSaveCurrency.Size = new System.Drawing.Size(66, 20);
+            this.btnSaveCurrency.Size = new System.Drawing.Size(66, 23);
             this.btnSaveCurrency.TabIndex = 4;
             this.btnSaveCurrency.Text = "Sakla";
             this.btnSaveCurrency.Visible = false;
@@ -515,7 +514,7 @@ namespace NorteBex
             // 
             this.btnCancelLicenseCode.Location = new System.Drawing.Point(624, 176);
             this.btnCancelLicenseCode.Name = "btnCancelLicenseCode";
-            this.btnCancelLicenseCode.Size = new System.Drawing.Size(66, 20);
+            this.btnCancelLicenseCode.Size = new System.Drawing.Size(66, 23);
             this.btnCancelLicenseCode.TabIndex = 0;
             this.btnCancelLicenseCode.Text = "Vazgeç";
             this.btnCancelLicenseCode.Visible = false;
@@ -525,7 +524,7 @@ namespace NorteBex
             // 
             this.btnContinueLicense.Location = new System.Drawing.Point(554, 176);
             this.btnContinueLicense.Name = "btnContinueLicense";
-            this.btnContinueLicense.Size = new System.Drawing.Size(66, 20);
+            this.btnContinueLicense.Size = new System.Drawing.Size(66, 23);
             this.btnContinueLicense.TabIndex = 1;
             this.btnContinueLicense.Text = "Devam";
             this.btnContinueLicense.Visible = false;
@@ -909,6 +908,8 @@ namespace NorteBex
             ShortCut.Text = scText;
             ShortCut.ImageIndex = scImageIndex;
             ShortCut.AutoTransparent = true;
+            for (int i = 0; i < this.MainBar.Groups[scGroupName].Shortcuts.Count; i++)
+                if (this.MainBar.Groups[scGroupName].Shortcuts[i].Name == scName) return;
             this.MainBar.Groups[scGroupName].Shortcuts.Add(ShortCut);
         }
 
@@ -1170,7 +1171,7 @@ namespace NorteBex
                 else
                 {
                     this.Text = this.Text + "Demo";
-                   
+                    this.MainBar.Groups["sgOperations"].Shortcuts.Clear();
                     AddShortCut("scCustomers", "Cari Kartlar", 0);
                     AddShortCut("scStockInventory", "Stok Sayım", 1);
                     AddShortCut("scStoreTransfer", "Depo Nakil", 2);
@@ -1223,7 +1224,7 @@ namespace NorteBex
                 if (sc.Name == "scLoadOrderSell")
                     sc.Enabled = CheckSection(540, 1);
                 if (sc.Name == "scLoadOrderBuy") 
-                    sc.Enabled = CheckSection(540, 1);
+                    sc.Enabled = CheckSection(530, 1);
                 if (sc.Name == "scDownloadDB")
                     sc.Enabled = CheckSection(300, 1) || ActiveUserID == -1;
             } while (ii > 0);
@@ -1246,13 +1247,13 @@ namespace NorteBex
 
         private void Initialize_DataBase()
         {
-            ApplicationPath = Path.GetDirectoryName(Assembly.GetExecutingAssembly().GetName().CodeBase) + @"\";
+            ApplicationPath = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location) + @"\";
             RulesList = new TStringList();
             RulesList.NameValueSeparator = '=';
             if (File.Exists(ApplicationPath + @"Rules.Txt"))
             {
                 RulesList.LoadFromFile(ApplicationPath + @"Rules.Txt");
-                RulesList.Text = CryptoAPI.DecryptString(RulesList.Text, "<RULES_KEY>");
+                RulesList.Text = CryptoAPI.DecryptString(RulesList.Text, "<ENCRYPTION_KEY>");
             }
             DBConnection.ConnectionString = @"Data Source = " + ApplicationPath + @"NorteBex.sdf; LCID=1055";
             if (!File.Exists(ApplicationPath + @"NorteBex.sdf"))
@@ -1302,7 +1303,7 @@ namespace NorteBex
         public static double GetCurrencyValue(int CurrencyID, DateTime CurrencyDate, string ReturnColumn)
         {
             object tmpVal;
-            double tmpVal2 = 0;
+            double tmpVal2 = -1;
             try
             {
                 string sQry;
@@ -1311,7 +1312,7 @@ namespace NorteBex
                                             new SqlCeParameter("CurrencyDate", CurrencyDate)};
                 tmpVal = DB.ExecuteScalar(sQry, pList);
                 if ((tmpVal != null) && (tmpVal != System.DBNull.Value))
-                    tmpVal2 = (double)tmpVal;
+                    tmpVal2 = Convert.ToDouble(tmpVal);
             }
             catch
             {
@@ -1535,7 +1536,7 @@ namespace NorteBex
 
                     ByteWS = new BMServiceClient(BindingConfig, new System.ServiceModel.EndpointAddress(Client));
                     WebServicePass = AppSettings.ReadSettingValue("Configuration", "WebServicePass", "");
-                    LicenseWS.Url = "http://licensing.example/ByteLicenseWS/ByteLicense.asmx";
+                    LicenseWS.Url = AppSettings.ReadSettingValue("Configuration", "LicenseService", "http://licensing.example/ByteLicenseWS/ByteLicense.asmx");
 
                     LogDS = new DataSet();
                     LogDA = new SqlCeDataAdapter();
@@ -2096,10 +2097,10 @@ namespace NorteBex
                 if (scName == "scModuleSetup") mDisp = CheckSection(420, 6);
                 if (scName == "scPrintSetup") mDisp = CheckSection(430, 6);
                 if (scName == "scShippingSell") mDisp = CheckSection(540, 6);
-                if (scName == "scShippingBuy") mDisp = CheckSection(540, 6);
+                if (scName == "scShippingBuy") mDisp = CheckSection(530, 6);
                 if (scName == "scGPS") mDisp = CheckSection(550, 6);
                 if (scName == "scLoadOrderSell") mDisp = CheckSection(540, 6);
-                if (scName == "scLoadOrderBuy") mDisp = CheckSection(540, 6);
+                if (scName == "scLoadOrderBuy") mDisp = CheckSection(530, 6);
 
                 if (scName == "scStockIn") mDisp = CheckSection(560, 6);
                 if (scName == "scStockOut") mDisp = CheckSection(570, 6);
@@ -2220,9 +2221,10 @@ namespace NorteBex
 
         private void dvCurrencyInput_ItemChanged(object sender, Resco.Controls.DetailView.ItemEventArgs e)
         {
-            if (e.Name == "CurrencyDate")
+            if (e.Name == "CurrencyDate" || e.Name == "CurrencyType")
             {
-                double tmpValue = GetCurrencyValue(ReportCurrencyID, Convert.ToDateTime(this.dvCurrencyInput.Items["CurrencyDate"].Value), "CurrencyValue");
+                ItemComboBox ICmBox = (ItemComboBox)this.dvCurrencyInput.Items["CurrencyType"];
+                double tmpValue = GetCurrencyValue(ICmBox.SelectedIndex == -1 ? ReportCurrencyID : Convert.ToInt32(ICmBox.Value), Convert.ToDateTime(this.dvCurrencyInput.Items["CurrencyDate"].Value), "CurrencyValue");
                 if (tmpValue > -1)
                 {
                     this.dvCurrencyInput.Items["CurrencyValue"].Value = tmpValue;
@@ -2399,9 +2401,9 @@ namespace NorteBex
                     if (Convert.ToString(dvCodeInput.Items["Code"].Tag) == "scRetailInvoice")
                         drm = GetSectionPassword(100) == Convert.ToString(dvCodeInput.Items["Code"].Value);
                     if (Convert.ToString(dvCodeInput.Items["Code"].Tag) == "scArrestedPurchaseInvoice")
-                        drm = GetSectionPassword(60) == Convert.ToString(dvCodeInput.Items["Code"].Value);
+                        drm = GetSectionPassword(520) == Convert.ToString(dvCodeInput.Items["Code"].Value);
                     if (Convert.ToString(dvCodeInput.Items["Code"].Tag) == "scArrestedSalesInvoice")
-                        drm = GetSectionPassword(60) == Convert.ToString(dvCodeInput.Items["Code"].Value);
+                        drm = GetSectionPassword(510) == Convert.ToString(dvCodeInput.Items["Code"].Value);
                     if (Convert.ToString(dvCodeInput.Items["Code"].Tag) == "scPurchaseWayBill")
                         drm = GetSectionPassword(110) == Convert.ToString(dvCodeInput.Items["Code"].Value);
                     if (Convert.ToString(dvCodeInput.Items["Code"].Tag) == "scPurchaseWayBillReturn")
@@ -2419,7 +2421,7 @@ namespace NorteBex
                     if (Convert.ToString(dvCodeInput.Items["Code"].Tag) == "scReports")
                         drm = GetSectionPassword(200) == Convert.ToString(dvCodeInput.Items["Code"].Value);
                     if (Convert.ToString(dvCodeInput.Items["Code"].Tag) == "scSynchronizePDA")
-                        drm = GetSectionPassword(170) == Convert.ToString(dvCodeInput.Items["Code"].Value);
+                        drm = GetSectionPassword(300) == Convert.ToString(dvCodeInput.Items["Code"].Value);
                     if (Convert.ToString(dvCodeInput.Items["Code"].Tag) == "scSynchronizeServer")
                         drm = GetSectionPassword(310) == Convert.ToString(dvCodeInput.Items["Code"].Value);
                     if (Convert.ToString(dvCodeInput.Items["Code"].Tag) == "scCurrencyInput")
@@ -2435,10 +2437,10 @@ namespace NorteBex
                     if (Convert.ToString(dvCodeInput.Items["Code"].Tag) == "scPrintSetup")
                         drm = GetSectionPassword(430) == Convert.ToString(dvCodeInput.Items["Code"].Value); 
 
-                    if (Convert.ToString(dvCodeInput.Items["Code"].Tag) == "scShippingCell")
+                    if (Convert.ToString(dvCodeInput.Items["Code"].Tag) == "scShippingSell")
                         drm = GetSectionPassword(540) == Convert.ToString(dvCodeInput.Items["Code"].Value);
                     if (Convert.ToString(dvCodeInput.Items["Code"].Tag) == "scShippingBuy")
-                        drm = GetSectionPassword(540) == Convert.ToString(dvCodeInput.Items["Code"].Value);
+                        drm = GetSectionPassword(530) == Convert.ToString(dvCodeInput.Items["Code"].Value);
 
                     if (Convert.ToString(dvCodeInput.Items["Code"].Tag) == "scGPS")
                         drm = GetSectionPassword(550) == Convert.ToString(dvCodeInput.Items["Code"].Value);
@@ -2446,7 +2448,7 @@ namespace NorteBex
                     if (Convert.ToString(dvCodeInput.Items["Code"].Tag) == "scLoadOrderSell")
                         drm = GetSectionPassword(540) == Convert.ToString(dvCodeInput.Items["Code"].Value);
                     if (Convert.ToString(dvCodeInput.Items["Code"].Tag) == "scLoadOrderBuy")
-                        drm = GetSectionPassword(540) == Convert.ToString(dvCodeInput.Items["Code"].Value);
+                        drm = GetSectionPassword(530) == Convert.ToString(dvCodeInput.Items["Code"].Value);
 
                     if (Convert.ToString(dvCodeInput.Items["Code"].Tag) == "scStockIn")
                         drm = GetSectionPassword(560) == Convert.ToString(dvCodeInput.Items["Code"].Value);

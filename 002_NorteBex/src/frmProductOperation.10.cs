@@ -5,10 +5,9 @@ using System.Windows.Forms;
 using System.Data.SqlServerCe;
 using Resco.Controls.AdvancedList;
 using Resco.Controls.OutlookControls;
-using OpenNETCF.WindowsCE;
-using M3;
 using System.Drawing.Imaging;
-using NorteBex.Classes;
+using Customers;
+using Sync;
 
 namespace NorteBex
 {

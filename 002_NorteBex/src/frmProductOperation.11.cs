@@ -9,7 +9,8 @@ using Resco.Controls.AdvancedList;
 using Resco.Controls.DetailView;
 using InTheHand.Net;
 using InTheHand.Net.Bluetooth;
-using InTheHand.Net.Sockets;
+using Customers;
+using Sync;
 
 
 namespace NorteBex

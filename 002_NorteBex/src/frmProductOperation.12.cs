@@ -10,6 +10,8 @@ using LorreRex.CF;
 using Resco.Controls.AdvancedList;
 using Resco.Controls.DetailView;
 using System.Net;
+using Customers;
+using Sync;
 
 #endregion
 

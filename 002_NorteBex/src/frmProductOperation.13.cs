@@ -7,6 +7,8 @@ using LorreRex.CF;
 using Microsoft.WindowsCE.Forms;
 using Resco.Controls.AdvancedList;
 using Resco.Controls.DetailView;
+using Customers;
+using Sync;
 
 namespace NorteBex
 {

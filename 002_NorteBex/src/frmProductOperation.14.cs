@@ -7,6 +7,8 @@ using System.Windows.Forms;
 using Resco.Controls.AdvancedList;
 using Resco.Controls.DetailView;
 using System.Data.Common;
+using Customers;
+using Sync;
 
 namespace NorteBex {
 	public partial class frmProductOperation : System.Windows.Forms.Form {

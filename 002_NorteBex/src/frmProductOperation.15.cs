@@ -3,6 +3,8 @@ using System.Windows.Forms;
 using System.Data;
 using System.Data.SqlServerCe;
 using System.ServiceModel;
+using Customers;
+using Sync;
 
 namespace NorteBex
 {
@@ -413,7 +415,7 @@ namespace NorteBex
 			// skipped.
 			try
 			{
-				LoanCheckNeeded = !(Convert.ToInt32(MasterView.Items["PaymentType"].Value) == (int)PaymentType.ptCash || Convert.ToInt32(MasterView.Items["PaymentType"].Value) == (int)PaymentType.ptCrediCard) && LoanLimit > 0 && LoanAction > 0;
+				LoanCheckNeeded = !(Convert.ToInt32(MasterView.Items["PaymentType"].Value) == (int)PaymentType.ptCash || Convert.ToInt32(MasterView.Items["PaymentType"].Value) == (int)PaymentType.ptCreditCard) && LoanLimit > 0 && LoanAction > 0;
 			}
 			catch
 			{
@@ -493,7 +495,7 @@ namespace NorteBex
 							if ((OpType == OperationType.opPurchaseInvoice || OpType == OperationType.opSalesInvoice || OpType == OperationType.opRetailInvoice ||
 							    OpType == OperationType.opPurchaseInvoiceReturn || OpType == OperationType.opSalesInvoiceReturn
 							    || OpType == OperationType.opArrestedPurchaseInvoice || OpType == OperationType.opArrestedSalesInvoice) &&
-							    (PaymentType)Convert.ToInt32(MasterView.Items["PaymentType"].Value) == PaymentType.ptOpenAccount)
+							    (PaymentType)Convert.ToInt32(MasterView.Items["PaymentType"].Value) == PaymentType.ptOpen)
 							{
 								minRevenue = currentBalance - currentOperationTotal + (OperationTotal - OpRoundTotal) - LoanLimit;
 							}

@@ -3,9 +3,10 @@ using System.Windows.Forms;
 using System.Data;
 using System.Data.SqlServerCe;
 using NorteBex;
-using NorteBex.Classes;
 using Resco.Controls.AdvancedList;
 using Resco.Controls.DetailView;
+using Customers;
+using Sync;
 
 namespace NorteBex
 {

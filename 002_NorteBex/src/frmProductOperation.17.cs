@@ -8,6 +8,8 @@ using System.Text;
 
 using Resco.Controls.AdvancedList;
 using Resco.Controls.DetailView;
+using Customers;
+using Sync;
 
 namespace NorteBex
 {

@@ -15,6 +15,8 @@ using System.Data.SqlServerCe;
 using OpenNETCF.IO.Serial;
 
 using Resco.Controls.OutlookControls;
+using Customers;
+using Sync;
 
 
 namespace NorteBex

@@ -2,14 +2,14 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 using Bluebird;
-using NorteBex.IntermecBarcode;
-using NorteBex.HoneywellBarcode;
 using Microsoft.WindowsCE.Forms;
 using System.Data;
 using System.Data.SqlServerCe;
 using Resco.Controls.AdvancedList;
 using Resco.Controls.DetailView;
 using LorreRex.CF;
+using Customers;
+using Sync;
 
 
 namespace NorteBex

@@ -9,11 +9,8 @@ using System.Text;
 using Microsoft.WindowsCE.Forms;
 using Resco.Controls.OutlookControls;
 using System.Net.NetworkInformation;
-using ByteLabel.CF;
 using LorreRex.CF;
-using NumericTextBox.CF;
-using iFenretia.Globals;
-using ByteTable.CF;
+using Customers;
 
 namespace NorteBex
 {

@@ -9,13 +9,13 @@ using System.Windows.Forms;
 using System.IO.Ports;
 using Resco.Controls.AdvancedList;
 using Resco.Controls.DetailView;
-using ByteLabel;
-using NumericTextBox;
 using NorteBex;
 using System.Xml;
 using System.Web.Services.Protocols;
 using System.Threading;
 using System.Windows;
+using Customers;
+using Sync;
 
 namespace NorteBex
 {

@@ -16,11 +16,10 @@ using Resco.Controls.AdvancedList;
 using Resco.Controls.DetailView;
 using LorreRex.CF;
 using M3PosDllNet;
-using NumericText;
 using Bluebird.Printer;
-using InTheHand.Net.Ports;
-using InTheHand.Net.Sockets;
 using System.Runtime.CompilerServices;
+using Customers;
+using Sync;
 #endregion
 
 namespace NorteBex

@@ -5,6 +5,8 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.Data.SqlServerCe;
 using Resco.Controls.AdvancedList;
+using Customers;
+using Sync;
 
 
 namespace NorteBex
@@ -375,7 +377,7 @@ namespace NorteBex
                     // its name, binding and bounds are changed.
                     NewCell = (Cell)ProductSearchResultList.Templates["Selected"].CellTemplates[0].Clone();
                     NewCell.Name = "CodeBarcode";
-                    NewCell.CellSource.SourceType = CellSourceType.DataBinding;
+                    NewCell.CellSource.SourceType = CellSourceType.Binding;
                     NewCell.CellSource.ColumnName = "CodeBarcode";
                     NewCell.Bounds = newbarcodebounds;
                     ProductSearchResultList.Templates["Selected"].CellTemplates.Insert(0,NewCell);
@@ -384,7 +386,7 @@ namespace NorteBex
                     #region UnSelected Cell Ekle
                     NewCell = (Cell)ProductSearchResultList.Templates["UnSelected"].CellTemplates[0].Clone();
                     NewCell.Name = "CodeBarcode";
-                    NewCell.CellSource.SourceType = CellSourceType.DataBinding;
+                    NewCell.CellSource.SourceType = CellSourceType.Binding;
                     NewCell.CellSource.ColumnName = "CodeBarcode";
                     NewCell.Bounds = newbarcodebounds;
                     ProductSearchResultList.Templates["UnSelected"].CellTemplates.Insert(0, NewCell);

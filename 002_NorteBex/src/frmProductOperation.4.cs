@@ -5,6 +5,8 @@ namespace NorteBex
     using System;
     using System.Data;
     using System.Windows.Forms;
+    using Customers;
+    using Sync;
     
     public partial class frmProductOperation : Form
     {

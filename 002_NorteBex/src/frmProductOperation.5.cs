@@ -7,6 +7,8 @@ using System.Windows.Forms;
 using System.Drawing;
 using System.Reflection;
 using System.Threading;
+using Customers;
+using Sync;
 
 namespace NorteBex
 {
@@ -1688,7 +1690,7 @@ namespace NorteBex
 
             // In this mode the prepare button becomes "Bağlan" for every type, overriding earlier
             // captions.
-            if (frmMain.isMeldevexMode)
+            if (frmMain.isPeykanMode)
             {
                 lbPrepare.Text = "Bağlan";
                 lbPrepare.Visible = true;

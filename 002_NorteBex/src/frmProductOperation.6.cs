@@ -5,6 +5,8 @@ namespace NorteBex
     using System.Data.SqlServerCe;
     using System.Windows.Forms;
     using Resco.Controls.DetailView;
+    using Customers;
+    using Sync;
 
     public partial class frmProductOperation : System.Windows.Forms.Form
     {

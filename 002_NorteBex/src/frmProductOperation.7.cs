@@ -11,6 +11,8 @@ using LorreRex.CF;
 using System.ServiceModel;
 using System.Xml.Serialization;
 using OpenNETCF.IO.Serial;
+using Customers;
+using Sync;
 
 namespace NorteBex
 {

@@ -5,14 +5,13 @@ using System.Windows.Forms;
 using System.Collections;
 using Resco.Controls.AdvancedList;
 using Microsoft.WindowsCE.Forms;
-using Bluebird.Device.Barcode;
 using Resco.Controls.DetailView;
-using NorteBex.FiscalPrinter;
-using NorteBex.AppLib;
 using System.Net.NetworkInformation;
 using System.Net.Sockets;
 using System.Web.Services;
 using System.IO.Ports;
+using Customers;
+using Sync;
 namespace NorteBex
 {
     public partial class frmProductOperation : Form

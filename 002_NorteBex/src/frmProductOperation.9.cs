@@ -5,6 +5,8 @@ using System.Windows.Forms;
 using Resco.Controls.AdvancedList;
 using Resco.Controls.DetailView;
 using LorreRex.CF;
+using Customers;
+using Sync;
 
 namespace NorteBex
 {

@@ -9,6 +9,7 @@ using Resco.Controls.DetailView;
 using Microsoft.WindowsCE.Forms;
 using Bluebird.Printer;
 using System.Collections;
+using Sync;
 
 namespace NorteBex
 {
@@ -335,7 +336,6 @@ namespace NorteBex
 
 
         public int ActivePrinterIndex = -1;
-        public bool Painted = false;
 
         public bool LineCountMode = false;
         public bool PacketCountMode = false;

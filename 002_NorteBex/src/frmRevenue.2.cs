@@ -2,8 +2,8 @@ using System;
 using System.Data;
 using System.Windows.Forms;
 using System.Data.SqlServerCe;
-using NorteBex.Classes;
-using NorteBex.Operation;
+using Customers;
+using Sync;
 
 namespace NorteBex
 {

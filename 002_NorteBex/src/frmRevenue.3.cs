@@ -11,6 +11,8 @@ using System.Reflection;
 using System.Windows.Forms;
 using System.Data.Common;
 using System.Data.SqlServerCe;
+using Customers;
+using Sync;
 
 namespace NorteBex
 {

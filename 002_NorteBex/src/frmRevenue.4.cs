@@ -4,16 +4,13 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Windows.Forms;
 using System.Data;
-using ByteConnection;
-using ByteDataAccess;
 using Resco.Controls.AdvancedList;
 using System.Text;
 using LorreRex.CF;
 using System.Data.SqlServerCe;
 using Resco.Controls.DetailView;
-using Bluebird.IO;
-using NorteBex.Process;
-using NorteBex.Operations;
+using Customers;
+using Sync;
 
 namespace NorteBex
 {

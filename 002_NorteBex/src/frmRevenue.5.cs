@@ -6,7 +6,8 @@ using OpenNETCF.IO.Serial;
 using System.Data.SqlServerCe;
 using LorreRex.CF;
 using Microsoft.WindowsCE.Forms;
-using M3Pos;
+using Customers;
+using Sync;
 
 namespace NorteBex
 {

@@ -7,6 +7,9 @@ using System.Windows.Forms;
 using System.Data.SqlServerCe;
 using Resco.Controls.AdvancedList;
 using Resco.Controls.DetailView;
+using LorreRex.CF;
+using Customers;
+using Sync;
 
 namespace NorteBex
 {
@@ -553,6 +556,64 @@ namespace NorteBex
 
         private void CustomerSearchResultList_ValidateData(object sender, ValidateDataArgs e)
         {
+        }
+
+        private void CustomerSearchResultList_KeyDown(object sender, KeyEventArgs e)
+        {
+            // Enter acts like a double-click, choosing the highlighted customer.
+            if (e.KeyCode == Keys.Enter)
+                CustomerSearchResultList_DoubleClick(CustomerSearchResultList, EventArgs.Empty);
+        }
+
+        private void RevenueView_ItemGotFocus(object sender, ItemEventArgs e)
+        {
+            if (e.item is ItemComboBox)
+                ((ItemComboBox)e.item).DroppedDown = true;
+
+            if (e.item is ItemTextBox)
+                ToggleKeyboard(true, false);
+        }
+
+        private void RevenueView_ItemLostFocus(object sender, ItemEventArgs e)
+        {
+            if (!FormClosing)
+                ToggleKeyboard(false, true);
+        }
+
+        private void RevenueList_ActiveRowChanged(object sender, EventArgs e)
+        {
+            // RevenueView shares this data source; moving the currency manager keeps the editor on
+            // the list's active row.
+            CurrencyManager cm = (CurrencyManager)this.BindingContext[RevenueList.DataSource];
+            cm.Position = RevenueList.ActiveRowIndex;
+        }
+
+        private void MasterList_ActiveRowChanged(object sender, EventArgs e)
+        {
+            // MasterView shares this data source. Moving the currency manager keeps it on the
+            // list's active row, so the view follows the list without being filled a second time.
+            CurrencyManager cm = (CurrencyManager)this.BindingContext[MasterList.DataSource];
+            cm.Position = MasterList.ActiveRowIndex;
+        }
+
+        private void LocalKeyboard_KeyboardPressed(string strKeys, byte byteKeys)
+        {
+            // An empty string means a single virtual-key code is sent instead of text.
+            if (strKeys == "")
+                KeybdEvent.PostKeyboardEvent(byteKeys);
+            else
+                KeybdEvent.PostKeyboardMessage(strKeys);
+        }
+
+        private void frmRevenue_KeyUp(object sender, KeyEventArgs e)
+        {
+            // KanaMode and the "RButton, Clear" name catch hardware key codes some devices send
+            // for their back or close key.
+            if (e.KeyCode == Keys.F4 || e.KeyCode == Keys.KanaMode || e.KeyCode.ToString() == "RButton, Clear")
+            {
+                e.Handled = true;
+                this.Close();
+            }
         }
 
         private void MasterView_KeyUp(object sender, KeyEventArgs e)

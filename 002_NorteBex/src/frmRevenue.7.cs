@@ -6,6 +6,8 @@ using System.Data;
 using System.Data.SqlServerCe;
 using System.Reflection;
 using System.IO;
+using Customers;
+using Sync;
 
 namespace NorteBex
 {

@@ -6,10 +6,10 @@ using System.Windows.Forms;
 using System.Data.SqlServerCe;
 using Microsoft.WindowsCE.Forms;
 using Resco.Controls.AdvancedList;
-using Resco.Controls.CommonControls;
 using Resco.Controls.DetailView;
 using Bluebird.Printer;
 using LorreRex.CF;
+using Sync;
 
 namespace NorteBex
 {

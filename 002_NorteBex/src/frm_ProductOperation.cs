@@ -7,6 +7,7 @@ using Resco.Controls.AdvancedList;
 using System.Collections;
 using System.Text;
 using System.Globalization;
+using Sync;
 
 namespace NorteBex
 {

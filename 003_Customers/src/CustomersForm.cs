@@ -1,9 +1,8 @@
 using System.Windows.Forms;
 using System.Data.SqlServerCe;
-using OpenNETCF.IO.Ports;
 using Microsoft.WindowsCE.Forms;
-using Byte3ScreenKeyboard;
-using Byte3ScreenLabels;
+using GalneNiaService;
+using NorteBex;
 
 namespace Customers
 {

@@ -17,6 +17,8 @@ using Microsoft.WindowsCE.Forms;
 using System.Collections;
 using System.Net;
 using System.Data.Common;
+using NorteBex;
+using Sync;
 
 namespace Customers
 {
@@ -1282,7 +1284,7 @@ namespace Customers
             MasterDA.SelectCommand.Parameters.Clear();
             if (lbCustomerSearchField.Text == "Gün")
             {
-                if (cbDays.SelectedIndex == 8)
+                if (cbDays.SelectedIndex == 0)
                 {
                     MasterDA.SelectCommand.CommandText = "SELECT * FROM Customers WHERE " + sqlCustomersAuthCode;
                 }
@@ -1826,6 +1828,19 @@ namespace Customers
                         row = row + 1;
                         if (row == 60)
                         {
+                            if (frmMain.isPreviewMode)
+                                PE.AddToPreview();
+                            else
+                            {
+                                try
+                                {
+                                    PE.Print();
+                                }
+                                catch (System.Exception)
+                                {
+                                    MessageBox.Show("Yazdırma İşlemi Başarısız!");
+                                }
+                            }
                             PE.NewPage();
                             row = 2;
                         }
@@ -1951,6 +1966,7 @@ namespace Customers
 
         private void InsertDetails(int myRowIndex, int DetailID)
         {
+            LastAddedRowCount = 0;
             if (DetailID > -1)
             {
                 LastSelectedRowIndex = myRowIndex;
@@ -1992,7 +2008,7 @@ namespace Customers
 
         private void RemoveDetails(int myRowIndex)
         {
-            if (myRowIndex < ReportList.DataRows.Count - 1)
+            if ((myRowIndex < ReportList.DataRows.Count - 1) && (ReportList.DataRows[myRowIndex + 1].CurrentTemplateIndex == 3))
             {
                 ReportList.BeginInit();                
                 do
@@ -2031,7 +2047,7 @@ namespace Customers
 
         private void frmCustomers_KeyUp(object sender, KeyEventArgs e)
         {
-            if ((e.KeyCode != Keys.F4) && (e.KeyCode != Keys.KanaMode) && (e.KeyCode.ToString() != "RButton, Clear"))
+            if ((e.KeyCode == Keys.F4) || (e.KeyCode == Keys.KanaMode) || (e.KeyCode.ToString() == "RButton, Clear"))
             {
                 e.Handled = true;
                 this.Close();

@@ -1,5 +1,7 @@
 using System.Windows.Forms;
 using System.Data.SqlServerCe;
+using GalneNiaService;
+using NorteBex;
 
 namespace Customers
 {
@@ -59,6 +61,27 @@ namespace Customers
         public static bool WinCE;
         public static bool WinMobile;
         public static bool isPreviewMode;
+
+        // Setup.SetupForm.DoAction fills these for the Setup plug-in.
+        public static string DNCode;
+        public static string WSVersion;
+        public static string DBVersion;
+        public static bool WebServiceEnabled;
+        public static bool BatteryProtectionEnabled;
+        public static string LocalCurrencySymbol;
+
+        /// <summary>
+        /// What a plug-in form leaves for its DoAction to return, for example "ConnectionOK" after
+        /// a successful communication setup.
+        /// </summary>
+        public static string ResultCode = "";
+
+        // Sync.SyncForm.DoAction fills these for the Sync plug-in.
+        public static string ActiveSellerName;
+        /// <summary>
+        /// The licensed modules, one bit per module (BitHelper.BitIsSet).
+        /// </summary>
+        public static long ModuleInfo;
 
         #endregion
     }

@@ -636,6 +636,21 @@ namespace Resco.Controls.AdvancedList
 				int k = mapping == null ? -1 : mapping.IndexOf(name);
 				return k >= 0 && k < values.Length ? values[k] : null;
 			}
+			set
+			{
+				DataRow dr = DataItem as DataRow;
+				if (dr != null)
+				{
+					dr[name] = value;
+					return;
+				}
+				if (DataItem != null)
+				{
+					TypeDescriptor.GetProperties(DataItem).Find(name, true).SetValue(DataItem, value);
+					return;
+				}
+				this[mapping.IndexOf(name)] = value;
+			}
 		}
 
 		private static object Read(DataRow dr, DataColumn col)
