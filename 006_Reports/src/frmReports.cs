@@ -7,13 +7,14 @@ namespace Reports
 	using System.Data;
 	using System.Data.SqlServerCe;
 	using Bluebird.Printer;
-	using BluebirdSDK;
 	using Microsoft.WindowsCE.Forms;
 	using LorreRex.CF;
-	using Resco.Printing;
 	using Resco.Controls.AdvancedList;
 	using System.ComponentModel;
 	using Resco.Controls.DetailView;
+	using Customers;
+	using Sync;
+	using SalesReportItem = Customers.ReportItem;
 
 	public class frmReports : System.Windows.Forms.Form
 	{
@@ -925,6 +926,12 @@ namespace Reports
             {
                 goPrint = false;
                 MessageBox.Show("Tanımlanmış Yazıcı Yok!");
+            }
+
+            if (goPrint && (ReportList.DataSource == null))
+            {
+                goPrint = false;
+                MessageBox.Show("Yazdırılacak Rapor Yok! Önce Devam ile raporu alınız.");
             }
 
             if (goPrint)
