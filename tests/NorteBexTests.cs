@@ -426,6 +426,74 @@ namespace Tests
         }
 
         [Fact]
+        public void CurrencyDownloadWritesTheServersLatestRatesAndFailsWithTheServerStopped()
+        {
+            TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+            string data = Path.Combine(Path.GetTempPath(), "bmservice-" + port);
+            ProcessStartInfo psi = new ProcessStartInfo("mono", "BMService.exe 127.0.0.1 " + port + " \"" + data + "\"");
+            psi.WorkingDirectory = Dir;
+            psi.UseShellExecute = false;
+            psi.RedirectStandardOutput = true;
+            Process server = Process.Start(psi);
+            try
+            {
+                for (int i = 0; i < 200 && !server.HasExited; i++)
+                {
+                    try
+                    {
+                        using (TcpClient c = new TcpClient("127.0.0.1", port))
+                            break;
+                    }
+                    catch (SocketException)
+                    {
+                        Thread.Sleep(100);
+                    }
+                }
+
+                frmMain frm = Start();
+                Customers.AppSettings.WriteSettingValue("Configuration", "WebService", "127.0.0.1:" + port);
+                Customers.AppSettings.WriteSettingValue("Configuration", "WebServicePass", "1234");
+                Customers.AppSettings.WriteSettingValue("Configuration", "DBName", "ORNEK");
+                AddUser(1, "ADMIN", "1");
+                Stop(frm);
+
+                frm = Start();
+                Login(frm, "ADMIN", "1");
+                using (Dialogs dialogs = new Dialogs())
+                {
+                    dialogs.Answers.Enqueue(DialogResult.Yes);
+                    Enter(frm, "scCurrencyInput");
+                    Assert.Equal(new string[] { "Kur Bilgilerini Entegreden Almak İstiyormusunuz?", "Kur Bilgileri Alındı!" }, dialogs.Messages.ToArray());
+                }
+                // the latest rate of each currency from the rate source that parameter 23 names
+                TStringList rates = new TStringList();
+                rates.LoadFromFile(Dir + "Currencies.txt");
+                Assert.Equal(2, rates.Count);
+                Assert.Equal(32.348, Convert.ToDouble(rates.Values("2")), 3);
+                Assert.Equal(35.1025, Convert.ToDouble(rates.Values("3")), 4);
+
+                server.Kill();
+                server.WaitForExit();
+                using (Dialogs dialogs = new Dialogs())
+                {
+                    dialogs.Answers.Enqueue(DialogResult.Yes);
+                    Enter(frm, "scCurrencyInput");
+                    Assert.Equal("Kur Bilgileri Alınırken Hata Oluştu!", dialogs.Messages[1]);
+                }
+            }
+            finally
+            {
+                if (!server.HasExited)
+                    server.Kill();
+                if (Directory.Exists(data))
+                    Directory.Delete(data, true);
+            }
+        }
+
+        [Fact]
         public void ExitClosesAndAsksSection500sPasswordWhenItsRuleSaysSo()
         {
             frmMain frm = Start();
