@@ -543,6 +543,7 @@ namespace Customers
             frmPrintPreview.Controls.Add(this.lblPageNumber);
 
             frmPrintPreview.ControlBox = false;
+            frmPrintPreview.Bounds = Screen.PrimaryScreen.Bounds;
 
             txtPreview.Top = 0;
             txtPreview.Left = 0;

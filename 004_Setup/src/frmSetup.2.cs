@@ -218,7 +218,7 @@ namespace Setup
             // 
             this.btnCancel.Location = new System.Drawing.Point(167, 267);
             this.btnCancel.Name = "btnCancel";
-            this.btnCancel.Size = new System.Drawing.Size(66, 20);
+            this.btnCancel.Size = new System.Drawing.Size(66, 23);
             this.btnCancel.TabIndex = 0;
             this.btnCancel.Text = "Vazgeç";
             this.btnCancel.Click += new System.EventHandler(this.btnCancel_Click);
@@ -227,7 +227,7 @@ namespace Setup
             // 
             this.btnSave.Location = new System.Drawing.Point(99, 267);
             this.btnSave.Name = "btnSave";
-            this.btnSave.Size = new System.Drawing.Size(66, 20);
+            this.btnSave.Size = new System.Drawing.Size(66, 23);
             this.btnSave.TabIndex = 1;
             this.btnSave.Text = "Sakla";
             this.btnSave.Click += new System.EventHandler(this.btnSave_Click);

@@ -2,6 +2,9 @@ using System;
 using System.Windows.Forms;
 using System.Data;
 using System.Data.SqlServerCe;
+using Customers;
+using NorteBex;
+using frmMain = Customers.frmMain;
 
 namespace Setup
 {
@@ -104,7 +107,8 @@ namespace Setup
             try
             {
                 // Any failure while reading or applying the stored value falls back to cash 1.
-                cbDefaultCash.SelectedValue = AppSettings.ReadSettingValue("Configuration", "DefaultCashID", "1");
+                // The stored text is made an Int32 like the ID columns, which Mono's combo compares with Equals.
+                cbDefaultCash.SelectedValue = Convert.ToInt32(AppSettings.ReadSettingValue("Configuration", "DefaultCashID", "1"));
             }
             catch
             {
@@ -113,7 +117,7 @@ namespace Setup
             try
             {
                 // Setting this raises the store change handler attached above.
-                cbDefaultStore.SelectedValue = AppSettings.ReadSettingValue("Configuration", "DefaultStoreID", "-1");
+                cbDefaultStore.SelectedValue = Convert.ToInt32(AppSettings.ReadSettingValue("Configuration", "DefaultStoreID", "-1"));
             }
             catch
             {
@@ -121,7 +125,7 @@ namespace Setup
             }
             try
             {
-                cbReturnStore.SelectedValue = AppSettings.ReadSettingValue("Configuration", "ReturnStoreID", "-1");
+                cbReturnStore.SelectedValue = Convert.ToInt32(AppSettings.ReadSettingValue("Configuration", "ReturnStoreID", "-1"));
             }
             catch
             {
@@ -129,7 +133,7 @@ namespace Setup
             }
             try
             {
-                cbDefaultSeller.SelectedValue = AppSettings.ReadSettingValue("Configuration", "DefaultSellerID", "-1");
+                cbDefaultSeller.SelectedValue = Convert.ToInt32(AppSettings.ReadSettingValue("Configuration", "DefaultSellerID", "-1"));
             }
             catch
             {

@@ -2,6 +2,9 @@ using System;
 using System.Collections;
 using System.Windows.Forms;
 using System.IO.Ports;
+using Customers;
+using Sync;
+using frmMain = Customers.frmMain;
 namespace Setup
 {
     public partial class frmSetup : Form

@@ -7,6 +7,11 @@ using System.Collections;
 using System.Text;
 using System.Windows.Forms;
 using System.Data;
+using Customers;
+using NorteBex;
+using Sync;
+using GalneNiaService;
+using frmMain = Customers.frmMain;
 
 namespace Setup
 {

@@ -11,6 +11,10 @@ using System.Text;
 using System.Security;
 using System.Xml.Serialization;
 using System.Data.SqlServerCe;
+using Customers;
+using NorteBex;
+using Sync;
+using frmMain = Customers.frmMain;
 
 
 namespace Setup
@@ -29,7 +33,7 @@ namespace Setup
             EndpointAddress address = new EndpointAddress("http://" + tbWebServiceAddr.Text + "/BMService");
             BasicHttpBinding netTcpBinding = new BasicHttpBinding();
             netTcpBinding.MaxReceivedMessageSize = 0x7fffffff;
-            frmMain.ByteWS = new Setup.BMServiceReference.BMServiceClient(netTcpBinding, address);
+            frmMain.ByteWS = new GalneNiaService.BMServiceClient(netTcpBinding, address);
             try
             {
                 Cursor.Current = Cursors.WaitCursor;
@@ -198,7 +202,7 @@ namespace Setup
         }
         private void cbParts_SelectedIndexChanged(object sender, System.EventArgs e)
         {
-            frmMain.gnComboItem item = (frmMain.gnComboItem)((ArrayList)cbParts.DataSource)[cbParts.SelectedIndex];
+            gnComboItem item = (gnComboItem)((ArrayList)cbParts.DataSource)[cbParts.SelectedIndex];
             if (item.Counter < 0) item.Counter = 0;
             ComboChanged = true;
             tbFirstCode.Text = item.FirstCode;
@@ -213,7 +217,7 @@ namespace Setup
         {
             if (!ComboChanged)
             {
-                frmMain.gnComboItem item = (frmMain.gnComboItem)((ArrayList)cbParts.DataSource)[cbParts.SelectedIndex];
+                gnComboItem item = (gnComboItem)((ArrayList)cbParts.DataSource)[cbParts.SelectedIndex];
                 item.PadToRight = cbPadToRight.Checked;
                 MakePreview();
             }
@@ -244,7 +248,7 @@ namespace Setup
         {
             if (!ComboChanged)
             {
-                frmMain.gnComboItem item = (frmMain.gnComboItem)((ArrayList)cbParts.DataSource)[cbParts.SelectedIndex];
+                gnComboItem item = (gnComboItem)((ArrayList)cbParts.DataSource)[cbParts.SelectedIndex];
                 item.TotalLength = Convert.ToInt32(ntbTotalLength.Text);
                 item.Counter = Convert.ToInt32(ntbCounter.Text);
                 MakePreview();
@@ -255,7 +259,7 @@ namespace Setup
         {
             if (!ComboChanged)
             {
-                frmMain.gnComboItem item = (frmMain.gnComboItem)((ArrayList)cbParts.DataSource)[cbParts.SelectedIndex];
+                gnComboItem item = (gnComboItem)((ArrayList)cbParts.DataSource)[cbParts.SelectedIndex];
                 item.FirstCode = tbFirstCode.Text;
                 MakePreview();
             }
@@ -267,7 +271,7 @@ namespace Setup
             if (openFileDialog.ShowDialog() == DialogResult.OK)
             {
                 tbPrinterFN.Text = openFileDialog.FileName;
-                frmMain.gnComboItem item = (frmMain.gnComboItem)((ArrayList)cbPrinterParts.DataSource)[cbPrinterParts.SelectedIndex];
+                gnComboItem item = (gnComboItem)((ArrayList)cbPrinterParts.DataSource)[cbPrinterParts.SelectedIndex];
                 item.PrintDesignFN = tbPrinterFN.Text;
             }
             BringToFront();
@@ -275,7 +279,7 @@ namespace Setup
 
         private void cbPrinterParts_SelectedIndexChanged(object sender, EventArgs e)
         {
-            frmMain.gnComboItem item = (frmMain.gnComboItem)((ArrayList)cbPrinterParts.DataSource)[cbPrinterParts.SelectedIndex];
+            gnComboItem item = (gnComboItem)((ArrayList)cbPrinterParts.DataSource)[cbPrinterParts.SelectedIndex];
             tbPrinterFN.Text = item.PrintDesignFN;
         }
 
@@ -283,7 +287,7 @@ namespace Setup
         {
             if (!ComboChanged)
             {
-                frmMain.gnComboItem item = (frmMain.gnComboItem)((ArrayList)cbPrinterParts.DataSource)[cbPrinterParts.SelectedIndex];
+                gnComboItem item = (gnComboItem)((ArrayList)cbPrinterParts.DataSource)[cbPrinterParts.SelectedIndex];
                 item.PrintDesignFN = tbPrinterFN.Text;
             }
         }
@@ -513,7 +517,7 @@ namespace Setup
             {
                 try
                 {
-                    frmMain.gnComboItem item = (frmMain.gnComboItem)((ArrayList)cbParts.DataSource)[cbParts.SelectedIndex];
+                    gnComboItem item = (gnComboItem)((ArrayList)cbParts.DataSource)[cbParts.SelectedIndex];
                     item.TotalLength = Convert.ToInt32(ntbTotalLength.Text);
                     item.Counter = Convert.ToInt32(ntbCounter.Text);
                     MakePreview();
@@ -528,7 +532,7 @@ namespace Setup
         {
             if (!ComboChanged)
             {
-                frmMain.gnComboItem item = (frmMain.gnComboItem)((ArrayList)cbParts.DataSource)[cbParts.SelectedIndex];
+                gnComboItem item = (gnComboItem)((ArrayList)cbParts.DataSource)[cbParts.SelectedIndex];
                 item.TotalLength = Convert.ToInt32(ntbTotalLength.Text);
                 item.Counter = Convert.ToInt32(ntbCounter.Text);
                 MakePreview();

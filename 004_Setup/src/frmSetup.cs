@@ -3,8 +3,7 @@
 
 using System.IO;
 using System.Windows.Forms;
-using IS.Core;
-using IS.Data;
+using Sync;
 using LorreRex.CF;
 using IOPath = System.IO.Path;
 #endregion
