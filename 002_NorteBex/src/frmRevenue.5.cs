@@ -246,11 +246,15 @@ namespace NorteBex
 					// When the payment type is unchanged, only the amount on the first detail row
 					// is updated. Otherwise all detail rows are marked deleted and the operation
 					// row is rebuilt, so that the balance logic sees a delete followed by an add.
-					if( oboPayment == oboOldPayment ) MasterDS.Tables["CurrentDT"].Rows[0]["Total"] = oboTotal;
-					else
+					// Only a form owned by an operation has obo values; a stand-alone receipt keeps its lines.
+					if( OwnedByOperation )
 					{
-						foreach( System.Data.DataRow row in MasterDS.Tables["CurrentDT"].Rows ) row.Delete();
-						AddOperationRevenue();
+						if( oboPayment == oboOldPayment ) MasterDS.Tables["CurrentDT"].Rows[0]["Total"] = oboTotal;
+						else
+						{
+							foreach( System.Data.DataRow row in MasterDS.Tables["CurrentDT"].Rows ) row.Delete();
+							AddOperationRevenue();
+						}
 					}
 				}
 			}
@@ -318,9 +322,9 @@ namespace NorteBex
 					CurrencyID = Convert.ToInt32( CurrentMTRow["CurrentCurrencyID"] );
 					LocalTotal = Convert.ToDouble( CurrentDTRow["Total"] ) * Convert.ToDouble( CurrentDTRow["LocalCurrencyValue"] ) / Convert.ToDouble( CurrentMTRow["CurrentCurrencyValue"] );
 				}
-				// For a deleted row, CustomerID and CurrencyID are still -1 here, so this check
-				// and the insert below act on the key pair -1/-1.
-				if( DB.ExecuteScalar("SELECT CustomerID FROM Balances WHERE (CustomerID = " + Convert.ToString( CustomerID ) + ") AND (CurrencyID = " + Convert.ToString( CurrencyID ) + ")") == null )
+				// For a deleted row, CustomerID and CurrencyID are still -1 here; no balance row is
+				// made for that pair, only the reversal below runs.
+				if( CurrencyID > -1 && DB.ExecuteScalar("SELECT CustomerID FROM Balances WHERE (CustomerID = " + Convert.ToString( CustomerID ) + ") AND (CurrencyID = " + Convert.ToString( CurrencyID ) + ")") == null )
 				{
 					aCmd.CommandText = "INSERT INTO Balances (CustomerID, CurrencyID, LoanTotal, CreditTotal) VALUES (?, ?, ?, ?)";
 					aCmd.Parameters.Add("@CustomerID",System.Data.SqlDbType.Int, 4, "CustomerID");

@@ -574,7 +574,7 @@ namespace NorteBex
 				this.LocalKeyboard.Width = this.Width;
 				this.LocalKeyboard.Visible = useTurkishKeyboard;
 				string cf = System.IO.Path.GetDirectoryName(
-					System.Reflection.Assembly.GetExecutingAssembly().GetName().CodeBase) + "\\";
+					System.Reflection.Assembly.GetExecutingAssembly().Location) + "\\";
 				// Printing is offered only when bm.dat sits next to the running assembly.
 				this.lbPrint.Enabled = File.Exists(cf + "bm.dat");
 			}

@@ -156,7 +156,7 @@ namespace NorteBex
             // 
             this.btnExit.Location = new System.Drawing.Point(147, 61);
             this.btnExit.Name = "btnExit";
-            this.btnExit.Size = new System.Drawing.Size(66, 20);
+            this.btnExit.Size = new System.Drawing.Size(66, 22);
             this.btnExit.TabIndex = 0;
             this.btnExit.Text = "Vazgeç";
             this.btnExit.Click += new System.EventHandler(this.btnExit_Click);
@@ -165,7 +165,7 @@ namespace NorteBex
             // 
             this.btnPrint.Location = new System.Drawing.Point(78, 61);
             this.btnPrint.Name = "btnPrint";
-            this.btnPrint.Size = new System.Drawing.Size(66, 20);
+            this.btnPrint.Size = new System.Drawing.Size(66, 22);
             this.btnPrint.TabIndex = 1;
             this.btnPrint.Text = "Yazdır";
             this.btnPrint.Click += new System.EventHandler(this.btnPrint_Click);

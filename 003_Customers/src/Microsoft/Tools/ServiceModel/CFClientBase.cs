@@ -49,9 +49,7 @@ namespace Microsoft.Tools.ServiceModel
         protected TResponse Invoke<TRequest, TResponse>(CFInvokeInfo info, TRequest request)
         {
             MemoryStream body = new MemoryStream();
-            XmlWriterSettings ws = new XmlWriterSettings();
-            ws.Encoding = new UTF8Encoding(false);
-            using (XmlWriter xw = XmlWriter.Create(body, ws))
+            using (XmlWriter xw = new XmlTextWriter(body, new UTF8Encoding(false)))
             {
                 xw.WriteStartElement("s", "Envelope", Soap11Namespace);
                 xw.WriteStartElement("s", "Body", Soap11Namespace);
