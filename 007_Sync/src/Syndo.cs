@@ -7,6 +7,10 @@ using System.ServiceModel;
 using Microsoft.WindowsCE.Forms;
 using System.Xml;
 using Microsoft.Win32;
+using Customers;
+using NorteBex;
+using LorreRex.CF;
+using frmMain = Customers.frmMain;
 
 namespace Sync
 {
@@ -27,6 +31,7 @@ namespace Sync
             lbHeader.Text = "Dosyadan Veri Güncelleme";
             btnCloseStatus.Text = "İptal";
             plStatus.Visible = true;
+            plStatus.BringToFront();
             plStatus.Refresh();
             lbStatus.Items.Clear();
 
@@ -120,6 +125,11 @@ namespace Sync
                                 {
                                     Synchronize_Operation(OperationType.opSalesWayBill, true, false);
                                     Synchronize_Operation(OperationType.opSalesWayBill, true, true);
+                                }
+                                if ((int)LVISection.Tag == 140)
+                                {
+                                    Synchronize_Operation(OperationType.opSalesWayBillReturn, true, false);
+                                    Synchronize_Operation(OperationType.opSalesWayBillReturn, true, true);
                                 }
                                 if ((int)LVISection.Tag == 40)
                                 {
@@ -585,56 +595,5 @@ namespace Sync
                 this.Close();
             }
         }
-    }
-
-    public class TStringListError : System.ApplicationException
-    {
-        public TStringListError(string AMessage)
-            : base(AMessage)
-        {
-        }
-    }
-
-    public class TStringsEnumerator : System.Collections.IEnumerator
-    {
-        private TStrings FStrings;
-        private int FIndex = -1;
-
-        internal TStringsEnumerator(TStrings AStrings)
-        {
-            FStrings = AStrings;
-        }
-
-        public object Current
-        {
-            get { return FStrings[FIndex]; }
-        }
-
-        public bool MoveNext()
-        {
-            if (FIndex < FStrings.Count) FIndex++;
-            return FIndex < FStrings.Count;
-        }
-
-        public void Reset() { FIndex = -1; }
-    }
-}
-
-[System.Diagnostics.DebuggerStepThroughAttribute()]
-[System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "3.0.0.0")]
-[System.Xml.Serialization.XmlRootAttribute(ElementName = "GetServerDateTime", Namespace = "http://tempuri.org/")]
-public class GetServerDateTimeRequest
-{
-
-    [System.Xml.Serialization.XmlElementAttribute(IsNullable = true, Order = 0, Namespace = "http://tempuri.org/")]
-    public string servicePassword;
-
-    public GetServerDateTimeRequest()
-    {
-    }
-
-    public GetServerDateTimeRequest(string servicePassword)
-    {
-        this.servicePassword = servicePassword;
     }
 }

@@ -5,6 +5,9 @@ using System.IO.Compression;
 using System.Net;
 using System.Text;
 using System.Windows.Forms;
+using Customers;
+using NorteBex;
+using frmMain = Customers.frmMain;
 
 namespace Sync
 {
@@ -535,6 +538,12 @@ namespace Sync
                     plDownloadDB.Visible = true;
                     break;
             }
+            // A panel shown here can end up stacked over the buttons (Mono); they go back on top,
+            // under the keyboard, as the designer orders them.
+            btnSynchronizeFromWeb.BringToFront();
+            btnSynchronizeFromFile.BringToFront();
+            btnExit.BringToFront();
+            LocalKeyboard.BringToFront();
             Cursor.Current = Cursors.Default;
         } 
         #endregion

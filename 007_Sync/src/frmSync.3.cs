@@ -4,6 +4,7 @@ using System.Data;
 using System.ServiceModel;
 using System.Xml.Serialization;
 using System.Data.SqlServerCe;
+using Customers;
 
 namespace Sync
 {

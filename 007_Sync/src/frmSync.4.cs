@@ -5,7 +5,7 @@ using System.Windows.Forms;
 using System.Data.SqlServerCe;
 using Microsoft.WindowsCE.Forms;
 using System.Xml.Serialization;
-using ByteKeyboard.Widgets.InputPanel.SIP;
+using Customers;
 
 namespace Sync
 {

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
+using Customers;
 
 namespace Sync
 {
@@ -485,20 +486,6 @@ namespace Sync
                 // and is stored in short date form.
                 AppSettings.WriteSettingValue("Synchronization", "LastUpdateTime", frmMain.ByteWS.GetServerDateTime(frmMain.WebServicePass).ToString("d"));
 
-                // In document mode, answering Yes hands the document number back through
-                // frmMain.ResultCode and closes the form. Code below still runs after Close is
-                // called.
-                if (cbGetFromStockIn.Checked)
-                {
-                    if (System.Windows.Forms.MessageBox.Show(DocumentNo + " Numaralı Depo Nakil Fişi Alınacaktır! Onaylıyormusunuz?",
-                        "Onay", MessageBoxButtons.YesNo, MessageBoxIcon.None,
-                        MessageBoxDefaultButton.Button2) == System.Windows.Forms.DialogResult.Yes)
-                    {
-                        frmMain.ResultCode = DocumentNo;
-                        this.Close();
-                    }
-                }
-
                 if (cbSynchronizeLastDetails.Checked)
                 {
                     AddToStatus(DateTime.Now.ToLongTimeString() + " - Cari Hareketler Aktarılıyor...");
@@ -575,7 +562,51 @@ namespace Sync
 
                     AddToStatus(DateTime.Now.ToLongTimeString() + " - Cari Hareketler Aktarıldı...");
                 }
+
+                // In document mode, answering Yes hands the document number back through
+                // frmMain.ResultCode and closes the form. It comes last, because closing drops the
+                // web-service client that the customer details above still need.
+                if (cbGetFromStockIn.Checked)
+                {
+                    if (System.Windows.Forms.MessageBox.Show(DocumentNo + " Numaralı Depo Nakil Fişi Alınacaktır! Onaylıyormusunuz?",
+                        "Onay", MessageBoxButtons.YesNo, MessageBoxIcon.None,
+                        MessageBoxDefaultButton.Button2) == System.Windows.Forms.DialogResult.Yes)
+                    {
+                        frmMain.ResultCode = DocumentNo;
+                        this.Close();
+                    }
+                }
             }
+        }
+
+        /// <summary>
+        /// Takes the company's parameters (PARAMETRE sections 10000, 11000, 11200, 11700 and 12700,
+        /// the ones communication setup takes) into the local Parameters table, in place of the rows
+        /// of those sections. When the call fails (null) the table is left as it is.
+        /// </summary>
+        private void Get_CompanyParameters()
+        {
+            System.Data.DataSet returnValue = ExecuteDataSet("Parameters", "SELECT PARAMETRE.ID, PARAMETRE.BOLUMID, PARAMETRE.PARAMETRE FROM PARAMETRE WHERE (PARAMETRE.BOLUMID=10000) OR (PARAMETRE.BOLUMID=11000) OR (PARAMETRE.BOLUMID=11200) OR (PARAMETRE.BOLUMID=11700) OR (PARAMETRE.BOLUMID=12700)");
+            if (returnValue == null)
+                return;
+
+            System.Data.SqlServerCe.SqlCeCommand cmd = new System.Data.SqlServerCe.SqlCeCommand();
+            cmd.Connection = frmMain.DBConnection;
+            cmd.CommandText = "DELETE FROM Parameters WHERE (SectionID = 10000) OR (SectionID = 11000) OR (SectionID = 11200) OR (SectionID = 11700) OR (SectionID = 12700)";
+            cmd.ExecuteNonQuery();
+
+            cmd.CommandText = "INSERT INTO Parameters ( ID, SectionID, ParameterText ) VALUES ( ?, ?, ? )";
+            cmd.Parameters.Add("@ID", System.Data.SqlDbType.Int, 4, "ID");
+            cmd.Parameters.Add("@SectionID", System.Data.SqlDbType.Int, 4, "SectionID");
+            cmd.Parameters.Add("@ParameterText", System.Data.SqlDbType.NText);
+            foreach (System.Data.DataRow row in returnValue.Tables["Parameters"].Rows)
+            {
+                cmd.Parameters["@ID"].Value = row["ID"];
+                cmd.Parameters["@SectionID"].Value = row["BOLUMID"];
+                cmd.Parameters["@ParameterText"].Value = row["PARAMETRE"];
+                cmd.ExecuteNonQuery();
+            }
+            cmd.Dispose();
         }
     }
 }

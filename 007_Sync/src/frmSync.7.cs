@@ -8,6 +8,9 @@ using System.Windows.Forms;
 using System.Data;
 using System.Data.SqlServerCe;
 using System.Xml;
+using Customers;
+using NorteBex;
+using frmMain = Customers.frmMain;
 
 namespace Sync
 {
@@ -864,6 +867,331 @@ namespace Sync
 
             ds.Dispose();
             ds = null;
+        }
+        #endregion
+
+        #region Synchronize_RevenuePayment
+        /// <summary>
+        /// Sends, exports or marks the unsynchronized collections of one type (CurrentMT headers with
+        /// their CurrentDT lines), the way Synchronize_Operation does for documents. A collection
+        /// made on a document (OperationID other than -1) travels with that document through SetIWO
+        /// and is left out here. The web pass sends them all in one SetRevenuePayment call: rows of
+        /// the reply's Result table go to ConflictDT, and a Message row or a WebException sets
+        /// ExceptionFlag. With DeleteMarkRows the same collections are marked synchronized, or
+        /// deleted with their lines when cbDeleteAfterSynchronization is checked; conflicts are
+        /// skipped. With ToFile each collection is written as &lt;DocumentNo&gt;.xml to the export folder.
+        /// </summary>
+        private void Synchronize_RevenuePayment(OperationType IWOType, bool ToFile, bool DeleteMarkRows)
+        {
+            int intCount = 0;
+            int intCashID = -1;
+            string strCashName = "";
+            string strStoreCode = "";
+
+            DataSet ds = new DataSet();
+            SqlCeDataAdapter SqlCeDataAdapter_CurrentMT = new SqlCeDataAdapter();
+            SqlCeDataAdapter SqlCeDataAdapter_CurrentDT = new SqlCeDataAdapter();
+
+            // The default cash goes with every line, as in Synchronize_Operation.
+            SqlCeCommand SqlCeCommand_Casheses = new SqlCeCommand();
+            SqlCeCommand_Casheses.Connection = frmMain.DBConnection;
+            SqlCeCommand_Casheses.CommandText = "SELECT CASHES.CODE, CASHES.NAME FROM CASHES WHERE (ID = ?)";
+            SqlCeCommand_Casheses.Parameters.Add("@ID", SqlDbType.Int, 4);
+            SqlCeCommand_Casheses.Parameters["@ID"].Value = Convert.ToInt32(AppSettings.ReadSettingValue("Configuration", "DefaultCashID", "1"));
+            SqlCeDataReader reader3 = SqlCeCommand_Casheses.ExecuteReader();
+            if (reader3.Read())
+            {
+                strCashName = reader3.GetString(1);
+                intCashID = Convert.ToInt32(AppSettings.ReadSettingValue("Configuration", "DefaultCashID", "1"));
+            }
+            reader3.Dispose();
+            SqlCeCommand_Casheses.Dispose();
+
+            // The store code sent with the collections is the default store's.
+            SqlCeCommand cmd2 = new SqlCeCommand();
+            cmd2.Connection = frmMain.DBConnection;
+            cmd2.CommandText = "SELECT CODE FROM Stores WHERE ID=?";
+            cmd2.Parameters.Add("@ID", SqlDbType.Int, 4, "ID");
+            cmd2.Parameters["@ID"].Value = Convert.ToInt32(AppSettings.ReadSettingValue("Configuration", "DefaultStoreID", "-1"));
+            strStoreCode = Convert.ToString(cmd2.ExecuteScalar());
+            cmd2.Dispose();
+
+            // CurrentMT SelectCommand
+            SqlCeCommand SqlCeCommand_CurrentMT = new SqlCeCommand();
+            SqlCeCommand_CurrentMT.Connection = frmMain.DBConnection;
+            SqlCeCommand_CurrentMT.CommandText = "SELECT CurrentMT.*, Customers.Code CustomerCode, Customers.Name CustomerName, Users.UserName UsrName, Sellers.NameSurname SellerName FROM CurrentMT LEFT JOIN Customers ON CurrentMT.CustomerID = Customers.ID LEFT JOIN Users ON CurrentMT.LogUserID = Users.ID LEFT JOIN Sellers ON CurrentMT.SellerID=Sellers.ID WHERE (CurrentMT.OperationType = ?) AND (CurrentMT.Synchronized = ?) AND (CurrentMT.OperationID = -1)";
+            SqlCeCommand_CurrentMT.Parameters.Add("OperationType", SqlDbType.Int, 4);
+            SqlCeCommand_CurrentMT.Parameters.Add("Synchronized", SqlDbType.TinyInt, 1);
+
+            // CurrentMT UpdateCommand
+            SqlCeCommand SqlCeCommand_SqlCeDataAdapter_CurrentMT = new SqlCeCommand();
+            SqlCeCommand_SqlCeDataAdapter_CurrentMT.Connection = frmMain.DBConnection;
+            SqlCeCommand_SqlCeDataAdapter_CurrentMT.CommandText = "UPDATE CurrentMT SET  Synchronized = ?,  DocumentNo = ? WHERE ID = ?";
+            SqlCeCommand_SqlCeDataAdapter_CurrentMT.Parameters.Add("@Synchronized", SqlDbType.TinyInt, 1, "Synchronized");
+            SqlCeCommand_SqlCeDataAdapter_CurrentMT.Parameters.Add("@DocumentNo", SqlDbType.NVarChar, 15, "DocumentNo");
+            SqlCeCommand_SqlCeDataAdapter_CurrentMT.Parameters.Add("@OldID", SqlDbType.Int, 4, "ID").SourceVersion = DataRowVersion.Original;
+
+            // CurrentMT DeleteCommand
+            SqlCeCommand SqlCeCommand_SqlCeDataAdapter_CurrentMT2 = new SqlCeCommand();
+            SqlCeCommand_SqlCeDataAdapter_CurrentMT2.Connection = frmMain.DBConnection;
+            SqlCeCommand_SqlCeDataAdapter_CurrentMT2.CommandText = "DELETE CurrentMT WHERE ID = ?";
+            SqlCeCommand_SqlCeDataAdapter_CurrentMT2.Parameters.Add("@OldID", SqlDbType.Int, 4, "ID").SourceVersion = DataRowVersion.Original;
+
+            SqlCeDataAdapter_CurrentMT.SelectCommand = SqlCeCommand_CurrentMT;
+            SqlCeDataAdapter_CurrentMT.UpdateCommand = SqlCeCommand_SqlCeDataAdapter_CurrentMT;
+            SqlCeDataAdapter_CurrentMT.DeleteCommand = SqlCeCommand_SqlCeDataAdapter_CurrentMT2;
+
+            // CurrentDT SelectCommand
+            SqlCeCommand SqlCeCommand_CurrentDT = new SqlCeCommand();
+            SqlCeCommand_CurrentDT.Connection = frmMain.DBConnection;
+            SqlCeCommand_CurrentDT.CommandText = "SELECT CurrentDT.*, Currencies.Symbol CurrencySymbol, Banks.AccountNo, Banks.Name BankName, " + intCashID + " CashID, '" + strCashName.Replace("'", "''") + "' CashName FROM CurrentDT LEFT JOIN Currencies ON (CurrentDT.CurrencyID = Currencies.ID) LEFT JOIN Banks ON (CurrentDT.BankID = Banks.ID) WHERE CurrentDT.CurrentID = ?";
+            SqlCeCommand_CurrentDT.Parameters.Add("CurrentID", SqlDbType.Int, 4);
+
+            // CurrentDT DeleteCommand
+            SqlCeCommand SqlCeCommand_SqlCeDataAdapter_CurrentDT = new SqlCeCommand();
+            SqlCeCommand_SqlCeDataAdapter_CurrentDT.Connection = frmMain.DBConnection;
+            SqlCeCommand_SqlCeDataAdapter_CurrentDT.CommandText = "DELETE CurrentDT WHERE ID = ?";
+            SqlCeCommand_SqlCeDataAdapter_CurrentDT.Parameters.Add("@OldID", SqlDbType.Int, 4, "ID").SourceVersion = DataRowVersion.Original;
+
+            SqlCeDataAdapter_CurrentDT.SelectCommand = SqlCeCommand_CurrentDT;
+            SqlCeDataAdapter_CurrentDT.DeleteCommand = SqlCeCommand_SqlCeDataAdapter_CurrentDT;
+
+            // CurrentMT Fill
+            SqlCeDataAdapter_CurrentMT.SelectCommand.Parameters["OperationType"].Value = IWOType;
+            SqlCeDataAdapter_CurrentMT.SelectCommand.Parameters["Synchronized"].Value = OperationSynchronizationType.ostNotSynchronized;
+            SqlCeDataAdapter_CurrentMT.Fill(ds, "CurrentMT");
+            ds.Tables["CurrentMT"].PrimaryKey = new DataColumn[] { ds.Tables["CurrentMT"].Columns["ID"] };
+
+            // CurrentDT Fill (-1 gives the empty table with its columns)
+            SqlCeDataAdapter_CurrentDT.SelectCommand.Parameters["CurrentID"].Value = -1;
+            SqlCeDataAdapter_CurrentDT.Fill(ds, "CurrentDT");
+
+            if (IWOType == OperationType.opPayment)
+                AddToStatus(DateTime.Now.ToLongTimeString() + " - Ödemeler aktarılıyor...");
+            else
+                AddToStatus(DateTime.Now.ToLongTimeString() + " - Tahsilatlar aktarılıyor...");
+
+            pbStatus.Value = 0;
+            pbStatus.Minimum = 0;
+            pbStatus.Maximum = ds.Tables["CurrentMT"].Rows.Count;
+
+            if (ToFile)
+            {
+                char c = '\\';
+                string strPath = AppSettings.ReadSettingValue("Configuration", "ExportFolder", @"\My Documents\");
+                if (strPath.Length > 0)
+                    if (strPath[strPath.Length - 1] != c)
+                        strPath += c;
+
+                foreach (DataRow dr in ds.Tables["CurrentMT"].Rows)
+                {
+                    SqlCeDataAdapter_CurrentDT.SelectCommand.Parameters["CurrentID"].Value = dr["ID"];
+                    SqlCeDataAdapter_CurrentDT.Fill(ds, "CurrentDT");
+
+                    if (!DeleteMarkRows)
+                    {
+                        System.IO.FileStream fsOp = new System.IO.FileStream((strPath + Convert.ToString(dr["DocumentNo"]) + ".xml"), FileMode.Create, FileAccess.Write);
+                        XmlTextWriter wrtOp = new XmlTextWriter(fsOp, Encoding.UTF8);
+                        wrtOp.WriteStartElement("Fis");
+                        // The date is split into day and time of day as in Synchronize_Operation.
+                        string strDate = Convert.ToString(myGetOADate(Convert.ToDateTime(dr["CreationDate"])));
+                        string strSep = FindSeparator(strDate);
+                        if (strSep == "")
+                        {
+                            strSep = CultureInfo.CurrentUICulture.NumberFormat.NumberDecimalSeparator;
+                            strDate = strDate + strSep + "0";
+                        }
+                        WriteXmlElement(wrtOp, "FISNO", Convert.ToString(dr["DocumentNo"]));
+                        WriteXmlElement(wrtOp, "CARIID", Convert.ToString(dr["CustomerCode"]));
+                        WriteXmlElement(wrtOp, "CARIADI", Convert.ToString(dr["CustomerName"]));
+                        WriteXmlElement(wrtOp, "PLASIYERID", frmMain.ActiveSellerName);
+                        WriteXmlElement(wrtOp, "FISTAR", strDate.Substring(0, strDate.IndexOf(strSep)));
+                        WriteXmlElement(wrtOp, "FISSAAT", "0" + strDate.Remove(0, strDate.IndexOf(strSep)));
+                        WriteXmlElement(wrtOp, "KURVALUE", Convert.ToString(dr["CurrentCurrencyValue"]));
+                        WriteXmlElement(wrtOp, "ACIKLAMA", Convert.ToString(dr["Notes"]));
+                        wrtOp.WriteStartElement("Satirlar");
+                        foreach (DataRow dr1 in ds.Tables["CurrentDT"].Rows)
+                        {
+                            wrtOp.WriteStartElement("Satir");
+                            WriteXmlElement(wrtOp, "TIP", Convert.ToString(dr1["DetailType"]));
+                            WriteXmlElement(wrtOp, "TUTAR", Convert.ToString(dr1["LocalTotal"]));
+                            WriteXmlElement(wrtOp, "DTUTAR", Convert.ToString(dr1["Total"]));
+                            WriteXmlElement(wrtOp, "SEMBOL", Convert.ToString(dr1["CurrencySymbol"]));
+                            WriteXmlElement(wrtOp, "KUR_YEREL", Convert.ToString(dr1["LocalCurrencyValue"]));
+                            WriteXmlElement(wrtOp, "BELGENO", Convert.ToString(dr1["ReceiptNo"]));
+                            WriteXmlElement(wrtOp, "VADE_TARIHI", Convert.ToString(dr1["PeriodDate"]));
+                            WriteXmlElement(wrtOp, "BANKA", Convert.ToString(dr1["BankName"]));
+                            WriteXmlElement(wrtOp, "HESAPNO", Convert.ToString(dr1["AccountNo"]));
+                            WriteXmlElement(wrtOp, "KASA", Convert.ToString(dr1["CashName"]));
+                            wrtOp.WriteEndElement();
+                        }
+                        wrtOp.WriteEndElement();
+                        wrtOp.WriteEndElement();
+                        wrtOp.Flush();
+                        wrtOp.Close();
+                        fsOp.Close();
+                    }
+                    if (DeleteMarkRows)
+                    {
+                        dr["Synchronized"] = OperationSynchronizationType.ostSynchronized;
+                        if (cbDeleteAfterSynchronization.Checked)
+                        {
+                            foreach (DataRow dr1 in ds.Tables["CurrentDT"].Rows)
+                                dr1.Delete();
+                            SqlCeDataAdapter_CurrentDT.Update(ds, "CurrentDT");
+                            dr.Delete();
+                        }
+                    }
+                    ds.Tables["CurrentDT"].Rows.Clear();
+                    intCount++;
+                    pbStatus.Value += 1;
+                }
+                if (DeleteMarkRows)
+                    SqlCeDataAdapter_CurrentMT.Update(ds, "CurrentMT");
+            }
+            else
+            {
+                foreach (DataRow dr in ds.Tables["CurrentMT"].Rows)
+                {
+                    SqlCeDataAdapter_CurrentDT.SelectCommand.Parameters["CurrentID"].Value = dr["ID"];
+                    SqlCeDataAdapter_CurrentDT.Fill(ds, "CurrentDT");
+                    intCount++;
+                    pbStatus.Value += 1;
+                }
+
+                DataSet ds1 = null;
+                // Nothing is sent unless there is a header with at least one line.
+                if (ds.Tables["CurrentMT"].Rows.Count > 0 && ds.Tables["CurrentDT"].Rows.Count > 0)
+                {
+                    if (!DeleteMarkRows)
+                    {
+                        try
+                        {
+                            ds1 = frmMain.ByteWS.SetRevenuePayment(frmMain.WebServicePass, DBName, ds, frmMain.ActiveUserID, (int)IWOType,
+                                Convert.ToBoolean(AppSettings.ReadSettingValue("Master", "cbVerifyCurrent", "True")), strStoreCode);
+                        }
+                        catch (System.Net.WebException we)
+                        {
+                            StringBuilder msgError = new StringBuilder();
+                            msgError.Append(string.Format("Messsage: {0}", we.Message));
+                            msgError.Append("\n");
+                            msgError.Append("Status: " + we.Status);
+                            msgError.Append("\n");
+                            if (null != we.InnerException)
+                            {
+                                msgError.Append("InnerException: " + we.InnerException.ToString());
+                                msgError.Append("\n");
+                            }
+                            System.Net.HttpWebResponse httpResponse = we.Response as System.Net.HttpWebResponse;
+                            if (null != httpResponse)
+                            {
+                                System.Net.HttpStatusCode statuscode = httpResponse.StatusCode;
+                                String msgStatusCode = ((int)statuscode) + "-" + statuscode + httpResponse.StatusDescription;
+                                msgError.Append(msgStatusCode);
+                                msgError.Append("\n");
+                                httpResponse.Close();
+                            }
+                            ExceptionFlag = true;
+                            MessageBox.Show(msgError.ToString());
+                        }
+                        // Collections the server did not take (a number it already has) stay
+                        // unsynchronized: the marking pass skips what ConflictDT lists.
+                        if (ds1 != null && ds1.Tables.IndexOf("Result") > -1)
+                        {
+                            intCount = intCount - ds1.Tables["Result"].Rows.Count;
+                            foreach (DataRow dr in ds1.Tables["Result"].Rows)
+                            {
+                                DataRow drc = ConflictDT.NewRow();
+                                drc["PartID"] = Convert.ToInt32(IWOType);
+                                drc["ID"] = Convert.ToInt32(dr["ID"]);
+                                ConflictDT.Rows.Add(drc);
+                            }
+                        }
+                        if (!ExceptionFlag && ds1 != null)
+                            if (ds1.Tables.IndexOf("Message") > -1)
+                                ExceptionFlag = (ds1.Tables["Message"].Rows.Count > 0);
+                    }
+                    if (ExceptionFlag)
+                    {
+                        if (ds1 != null && ds1.Tables.IndexOf("Message") > -1 && ds1.Tables["Message"].Rows.Count > 0)
+                            MessageBox.Show("EXP 3 : " + Convert.ToString(ds1.Tables["Message"].Rows[0]["Information"]));
+                    }
+                    else
+                    {
+                        if (DeleteMarkRows)
+                        {
+                            foreach (DataRow dr in ds.Tables["CurrentMT"].Rows)
+                            {
+                                DataRow[] drFound = ConflictDT.Select("[PartID]=" + Convert.ToInt32(IWOType) + " and [ID]=" + Convert.ToInt32(dr["ID"]));
+                                if (drFound.Length == 0)
+                                {
+                                    if (cbDeleteAfterSynchronization.Checked)
+                                    {
+                                        // The lines go first, then the header.
+                                        foreach (DataRow dr1 in ds.Tables["CurrentDT"].Rows)
+                                        {
+                                            if (Convert.ToInt32(dr1["CurrentID"]) == Convert.ToInt32(dr["ID"]))
+                                                dr1.Delete();
+                                        }
+                                        dr.Delete();
+                                    }
+                                    else
+                                        dr["Synchronized"] = OperationSynchronizationType.ostSynchronized;
+                                }
+                            }
+                            SqlCeDataAdapter_CurrentDT.Update(ds, "CurrentDT");
+                            SqlCeDataAdapter_CurrentMT.Update(ds, "CurrentMT");
+                        }
+                    }
+                }
+            }
+            if (DeleteMarkRows)
+                AddToStatus(DateTime.Now.ToLongTimeString() + " - " + Convert.ToString(intCount) + " adet fiş işaretlendi/silindi!");
+            else
+                AddToStatus(DateTime.Now.ToLongTimeString() + " - " + Convert.ToString(intCount) + " adet fiş aktarıldı!");
+
+            SqlCeCommand_CurrentMT.Dispose();
+            SqlCeCommand_SqlCeDataAdapter_CurrentMT.Dispose();
+            SqlCeCommand_SqlCeDataAdapter_CurrentMT2.Dispose();
+            SqlCeCommand_CurrentDT.Dispose();
+            SqlCeCommand_SqlCeDataAdapter_CurrentDT.Dispose();
+            SqlCeDataAdapter_CurrentMT.Dispose();
+            SqlCeDataAdapter_CurrentDT.Dispose();
+            ds.Dispose();
+        }
+        #endregion
+
+        #region XML
+        /// <summary>
+        /// Writes one element holding only text, &lt;name&gt;value&lt;/name&gt;.
+        /// </summary>
+        private void WriteXmlElement(XmlTextWriter writer, string name, string value)
+        {
+            writer.WriteStartElement(name);
+            writer.WriteString(value);
+            writer.WriteEndElement();
+        }
+
+        /// <summary>
+        /// The OLE Automation date: days since 30 December 1899, the time of day as the fraction.
+        /// </summary>
+        private double myGetOADate(DateTime value)
+        {
+            return value.ToOADate();
+        }
+
+        /// <summary>
+        /// The first character of the text that is not a digit (the decimal separator of a printed
+        /// number), or "" when there is none.
+        /// </summary>
+        private string FindSeparator(string value)
+        {
+            foreach (char ch in value)
+            {
+                if (!char.IsDigit(ch))
+                    return Convert.ToString(ch);
+            }
+            return "";
         }
         #endregion
     }

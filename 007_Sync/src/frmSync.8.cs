@@ -8,6 +8,9 @@ using System.Data.SqlServerCe;
 
 using System.ServiceModel;
 using System.Xml;
+using Customers;
+using NorteBex;
+using frmMain = Customers.frmMain;
 
 namespace Sync
 {
@@ -295,6 +298,19 @@ namespace Sync
         #endregion
 
         #region Async Operations
+        // The database download: the request and its response, the file being written
+        // (<dlFolder>byte<extFile>), one read buffer, and the bytes read so far against the length.
+        private const int DataBlockSize = 8192;
+        private byte[] dataBuffer;
+        private string dlFolder = "";
+        private string downloadUrl = "";
+        private string extFile = "";
+        private HttpWebRequest m_req;
+        private HttpWebResponse m_resp;
+        private FileStream m_fs;
+        private int maxVal = 0;
+        private int pbVal = 0;
+
         private void ResponseReceived(IAsyncResult res)
         {
             try 
@@ -405,7 +421,7 @@ namespace Sync
 
                 // File.Move fails if the source is missing, so this relies on dlFolder and
                 // ApplicationPath naming the same folder that Decompress wrote to.
-                File.Move(dlFolder + "Byte.sdf", frmMain.ApplicationPath + "NorteBex.sdf");
+                File.Move(dlFolder + "byte.sdf", frmMain.ApplicationPath + "NorteBex.sdf");
 
                 frmMain.DBConnection.Open();
             }

@@ -6,6 +6,9 @@ using System.Net;
 using System.IO;
 using System.Xml.Serialization;
 using System.ServiceModel;
+using Customers;
+using NorteBex;
+using frmMain = Customers.frmMain;
 
 namespace Sync
 {
@@ -31,6 +34,8 @@ namespace Sync
 			lbHeader.Text = "Web'den Veri Güncelleme";
 			btnCloseStatus.Text = "İptal";
 			plStatus.Visible = true;
+			// Over the job's panel, as the designer orders them; the download panel stays on top.
+			if (SyncType != SynchronizationType.stDownloadDB) plStatus.BringToFront();
 			plStatus.Refresh();
 			lbStatus.Items.Clear();
 			// Rejects any SyncType that matches none of the six known kinds. Every branch below
@@ -508,7 +513,7 @@ namespace Sync
 							DataSet rowSet = ExecuteDataSet("Orders", "SELECT * FROM SIPARIS WHERE ID=" + Convert.ToString(idRow["ID"]));
 							foreach (DataRow dataRow in rowSet.Tables["Orders"].Rows)
 							{
-								customerCheck.Parameters["ID"].Value = Convert.ToInt32(dataRow["CARIID"]);
+								customerCheck.Parameters["@ID"].Value = Convert.ToInt32(dataRow["CARIID"]);
 								if (customerCheck.ExecuteScalar() == null)
 								{
 									customerData = ExecuteDataSet("Customers", customerQuery + " WHERE CARI.ID = " + Convert.ToString(dataRow["CARIID"]));
@@ -830,8 +835,7 @@ namespace Sync
 											{
 												// Second pass with the final argument true, which
 												// marks or deletes the local records of each section
-												// that was sent. This list has no handler for tag
-												// 140.
+												// that was sent.
 												if (Convert.ToInt32(sections[i]) == 180) Synchronize_Customers(true);
 												if (Convert.ToInt32(sections[i]) == 10) Synchronize_Inventories(true, false);
 												if (Convert.ToInt32(sections[i]) == 560) Synchronize_StockInOut(OperationType.opStockIn, false, true);
@@ -849,6 +853,7 @@ namespace Sync
 												if (Convert.ToInt32(sections[i]) == 110) Synchronize_Operation(OperationType.opPurchaseWayBill, false, true);
 												if (Convert.ToInt32(sections[i]) == 130) Synchronize_Operation(OperationType.opPurchaseWayBillReturn, false, true);
 												if (Convert.ToInt32(sections[i]) == 120) Synchronize_Operation(OperationType.opSalesWayBill, false, true);
+												if (Convert.ToInt32(sections[i]) == 140) Synchronize_Operation(OperationType.opSalesWayBillReturn, false, true);
 												if (Convert.ToInt32(sections[i]) == 40) Synchronize_Operation(OperationType.opPurchaseOrder, false, true);
 												if (Convert.ToInt32(sections[i]) == 50) Synchronize_Operation(OperationType.opSalesOrder, false, true);
 												if (Convert.ToInt32(sections[i]) == 160) Synchronize_RevenuePayment(OperationType.opRevenue, false, true);

@@ -204,6 +204,33 @@ namespace Sync
         /// </summary>
         private CheckBox cbLoadFromShippingOrder;
 
+        private System.ComponentModel.IContainer components;
+
+        /// <summary>
+        /// Which job the form does; SyncForm.DoAction sets it before the form is shown.
+        /// </summary>
+        public SynchronizationType SyncType;
+        /// <summary>
+        /// Documents the server refused (PartID = section, ID = local ID); the marking pass skips them.
+        /// </summary>
+        private System.Data.DataTable ConflictDT;
+        /// <summary>
+        /// The company database the web-service calls go to.
+        /// </summary>
+        private string DBName;
+        private bool ExceptionFlag;
+        private bool OperationCancelled;
+        private bool Painted;
+        private bool useTurkishKeyboard;
+
+        public frmSync()
+        {
+            //
+            // Required for Windows Form Designer support
+            //
+            InitializeComponent();
+        }
+
         /// <summary>
         /// Designer-managed layout. Every panel starts hidden, and plStatus sits at x=991, outside
         /// the 638-pixel client area, so code must move a panel as well as show it. Edits made here
@@ -937,7 +964,7 @@ namespace Sync
             // 
             this.btnExit.Location = new System.Drawing.Point(168, 305);
             this.btnExit.Name = "btnExit";
-            this.btnExit.Size = new System.Drawing.Size(66, 20);
+            this.btnExit.Size = new System.Drawing.Size(66, 22);
             this.btnExit.TabIndex = 2;
             this.btnExit.Text = "Kapat";
             this.btnExit.Click += new System.EventHandler(this.btnExit_Click);
@@ -946,7 +973,7 @@ namespace Sync
             // 
             this.btnSynchronizeFromWeb.Location = new System.Drawing.Point(8, 305);
             this.btnSynchronizeFromWeb.Name = "btnSynchronizeFromWeb";
-            this.btnSynchronizeFromWeb.Size = new System.Drawing.Size(66, 20);
+            this.btnSynchronizeFromWeb.Size = new System.Drawing.Size(66, 22);
             this.btnSynchronizeFromWeb.TabIndex = 3;
             this.btnSynchronizeFromWeb.Text = "Güncelle";
             this.btnSynchronizeFromWeb.Click += new System.EventHandler(this.btnSynchronizeFromWeb_Click);
@@ -983,7 +1010,7 @@ namespace Sync
             // 
             this.btnCloseStatus.Location = new System.Drawing.Point(147, 202);
             this.btnCloseStatus.Name = "btnCloseStatus";
-            this.btnCloseStatus.Size = new System.Drawing.Size(66, 20);
+            this.btnCloseStatus.Size = new System.Drawing.Size(66, 22);
             this.btnCloseStatus.TabIndex = 1;
             this.btnCloseStatus.Text = "Tamam";
             this.btnCloseStatus.Click += new System.EventHandler(this.btnCloseStatus_Click);
@@ -1015,7 +1042,7 @@ namespace Sync
             this.lbHeader.ForeColor = System.Drawing.Color.White;
             this.lbHeader.Location = new System.Drawing.Point(6, 5);
             this.lbHeader.Name = "lbHeader";
-            this.lbHeader.Size = new System.Drawing.Size(202, 13);
+            this.lbHeader.Size = new System.Drawing.Size(202, 16);
             this.lbHeader.Text = "Veri Güncelleme";
             // 
             // plSynchronizeServer
@@ -1108,7 +1135,7 @@ namespace Sync
             // 
             this.btnSynchronizeFromFile.Location = new System.Drawing.Point(77, 305);
             this.btnSynchronizeFromFile.Name = "btnSynchronizeFromFile";
-            this.btnSynchronizeFromFile.Size = new System.Drawing.Size(66, 20);
+            this.btnSynchronizeFromFile.Size = new System.Drawing.Size(66, 22);
             this.btnSynchronizeFromFile.TabIndex = 0;
             this.btnSynchronizeFromFile.Text = "Dosyadan";
             this.btnSynchronizeFromFile.Click += new System.EventHandler(this.btnSynchronizeFromFile_Click);
