@@ -576,7 +576,7 @@ namespace NorteBex
                                 MasterView.Items["CustomerName"].Text = rs.GetString(1);
                                 BuyPriceGroupID = rs.GetInt32(2);
                                 SellPriceGroupID = rs.GetInt32(3);
-                                object custCurVal = MasterDS.Tables["CustomerSearchResult"].Rows[CustomerSearchResultList.ActiveRowIndex]["CustomerCurrencyID"];
+                                object custCurVal = MasterDS.Tables["CustomerSearchResult"] == null ? null : MasterDS.Tables["CustomerSearchResult"].Rows[CustomerSearchResultList.ActiveRowIndex]["CustomerCurrencyID"];
                                 // The customer currency falls back to the local currency when the
                                 // customer has none.
                                 CustomerCurrencyID = frmMain.LocalCurrencyID;

@@ -56,7 +56,7 @@ namespace NorteBex
                 {
                     flSave = false;
                     System.Windows.Forms.MessageBox.Show("Fiş No Alanını Boş Geçemezsiniz!");
-                    MasterView.Items["CustomerName"].SetFocus();
+                    MasterView.Items["DocumentNo"].SetFocus();
                 }
                 // Counts zero-quantity shipping lines that CanDeleteDetail allows to remove.
                 // Nothing is deleted yet. The count lets the empty-document check treat a document

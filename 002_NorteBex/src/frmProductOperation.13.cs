@@ -283,6 +283,15 @@ namespace NorteBex
             tbGridInput.Visible = false;
             ToggleKeyboard(false, false);
         }
+        /// <summary>
+        /// Windows CE moves the focus off a control that is hidden and raises its LostFocus, which
+        /// ends the edit; Mono keeps the focus on the hidden box, so hiding it ends the edit here.
+        /// </summary>
+        private void tbGridInput_VisibleChanged(object sender, EventArgs e)
+        {
+            if (!tbGridInput.Visible && tbGridInput.Focused)
+                tbGridInput_LostFocus(sender, e);
+        }
         private void tbGridInput_TextChanged(object sender, EventArgs e)
         {
             myValueChanged = true;

@@ -978,12 +978,12 @@ namespace NorteBex
 						// If sayfabekle.txt sits next to the executable, the number in it is used
 						// as a pause in milliseconds between pages. A file that cannot be read or
 						// parsed is ignored.
-						if (File.Exists(Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().GetName().CodeBase) + "\\sayfabekle.txt"))
+						if (File.Exists(Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().Location) + "\\sayfabekle.txt"))
 						{
 							try
 							{
 								TStringList ld2 = new TStringList();
-								ld2.LoadFromFile(Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().GetName().CodeBase) + "\\sayfabekle.txt");
+								ld2.LoadFromFile(Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().Location) + "\\sayfabekle.txt");
 								Thread.Sleep(Convert.ToInt32(ld2.Text));
 							}
 							catch {

@@ -220,7 +220,7 @@ namespace NorteBex
                     lblPeykan.Width = pnlPeykanInner.Width - 2;
                     btnCancelPeykan.Left = (pnlPeykanInner.Width - btnCancelPeykan.Width) / 2;
 
-                    string appPath = Path.GetDirectoryName(Assembly.GetExecutingAssembly().GetName().CodeBase) + "\\";
+                    string appPath = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location) + "\\";
                     // Printing is offered only when bm.dat sits next to the executable.
                     lbPrint.Enabled = File.Exists(appPath + "bm.dat");
                 }

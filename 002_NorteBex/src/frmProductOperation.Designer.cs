@@ -1569,6 +1569,7 @@ namespace NorteBex
 			this.tbGridInput.GotFocus += new System.EventHandler(this.tbGridInput_GotFocus);
 			this.tbGridInput.KeyDown += new System.Windows.Forms.KeyEventHandler(this.tbGridInput_KeyDown);
 			this.tbGridInput.LostFocus += new System.EventHandler(this.tbGridInput_LostFocus);
+			this.tbGridInput.VisibleChanged += new System.EventHandler(this.tbGridInput_VisibleChanged);
 			this.tbGridInput.Validating += new System.ComponentModel.CancelEventHandler(this.tbGridInput_Validating);
 			// 
 			// ProductSearchResultList

@@ -7,7 +7,9 @@
 // template holds cells (TextCell, LinkCell, ImageCell) placed at Bounds inside the row (a width or
 // height of -1 reaches the row's edge); a cell shows CellSource.ConstantData, or the value of the
 // row's column CellSource.ColumnName passed through FormatString. HeaderRow/FooterRow are drawn
-// fixed above/below the rows. A click on a row raises CellClick for the cell under the mouse,
+// fixed above/below the rows. A press raises Click first (once: not again when the button is
+// released), so a Click handler runs before the editor a CellClick handler opens takes the focus.
+// A click on a row raises CellClick for the cell under the mouse,
 // then selects the row (MultiSelect: toggles it), makes it the active row (ActiveRowChanged) and
 // raises RowSelect; clicks on the header/footer raise HeaderClick/FooterClick. KeyNavigation moves
 // the active row with the arrow keys; ValidateData is raised once for each row taken from the
@@ -1352,6 +1354,15 @@ namespace Resco.Controls.AdvancedList
 			return new CellEventArgs(row, rowIndex, c, cellIndex, data ?? "", rowRect.Top);
 		}
 
+		private bool pressClick;
+
+		protected override void OnClick(EventArgs e)
+		{
+			if (e is MouseEventArgs && !pressClick)
+				return;
+			base.OnClick(e);
+		}
+
 		protected override void OnMouseDown(MouseEventArgs e)
 		{
 			base.OnMouseDown(e);
@@ -1359,6 +1370,18 @@ namespace Resco.Controls.AdvancedList
 				return;
 			if (CanFocus && !Focused)
 				Focus();
+			if (e.Clicks == 1)
+			{
+				pressClick = true;
+				try
+				{
+					OnClick(e);
+				}
+				finally
+				{
+					pressClick = false;
+				}
+			}
 			int index;
 			Rectangle rr;
 			Area area = HitTest(e.Location, out index, out rr);

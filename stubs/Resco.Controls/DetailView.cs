@@ -1251,7 +1251,9 @@ namespace Resco.Controls.DetailView
 		internal void FocusItem(Item item)
 		{
 			selectedItem = item;
-			if (item.Editor != null && item.Editor.Visible)
+			// Before the view is shown (no window yet) there is nothing to focus; Mono would make
+			// the windows early and out of their stacking order.
+			if (item.Editor != null && item.Editor.Visible && IsHandleCreated)
 			{
 				ScrollControlIntoView(item.Editor);
 				item.Editor.Focus();
