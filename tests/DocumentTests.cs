@@ -58,7 +58,18 @@ namespace Tests
                 Click(f, "btnSave");
             }));
             Login();
-            Menu("scSynchronizePDA", new Session("frmSync", f => Click(f, "btnSynchronizeFromWeb")));
+            TerminalUpdate(false);
+        }
+
+        /// <summary>"Terminal Güncelle" from the menu; with routes: the seller's routes are ticked and only their customers come.</summary>
+        private void TerminalUpdate(bool routes)
+        {
+            Menu("scSynchronizePDA", new Session("frmSync", f =>
+            {
+                foreach (ListViewItem route in Get<ListView>(f, "lvRoutes").Items)
+                    route.Checked = routes;
+                Click(f, "btnSynchronizeFromWeb");
+            }));
         }
 
         public void Dispose()
@@ -134,25 +145,31 @@ namespace Tests
 
         /// <summary>
         /// NorteBex started again and ADMIN logged in; on the first login the program asks for the
-        /// user's program settings and the vehicle store ARAC01 is chosen as the default store.
+        /// user's program settings: the vehicle store ARAC01 and the seller Ahmet Yılmaz.
         /// </summary>
         private void Login()
+        {
+            Login("ADMIN", "1234");
+        }
+
+        private void Login(string user, string password)
         {
             Stop(main);
             main = Start();
             Resco.Controls.DetailView.DetailView login = Get<Resco.Controls.DetailView.DetailView>(main, "dvUserLogin");
-            login.Items["UserName"].Text = "ADMIN";
-            login.Items["UserPassword"].Text = "1234";
+            login.Items["UserName"].Text = user;
+            login.Items["UserPassword"].Text = password;
             using (Session s = new Session("frmSetup", f =>
             {
                 Get<ComboBox>(f, "cbDefaultStore").SelectedValue = Convert.ToInt32(DB.ExecuteScalar("SELECT ID FROM Stores WHERE Code = 'ARAC01'"));
+                Get<ComboBox>(f, "cbDefaultSeller").SelectedValue = 1;         // Ahmet Yılmaz, routes R01 and R02
                 Click(f, "btnSave");
             }))
             {
                 Get<Button>(main, "btnLogin").PerformClick();
                 Application.DoEvents();
             }
-            Assert.Equal("ADMIN", NorteBexMain.ActiveUserName);
+            Assert.Equal(user, NorteBexMain.ActiveUserName);
         }
 
         /// <summary>A tap on the shortcut of NorteBex's menu; the session works the window it opens.</summary>
@@ -365,6 +382,8 @@ namespace Tests
         {
             public readonly List<string> Messages = new List<string>();
             public readonly Queue<DialogResult> Answers = new Queue<DialogResult>();
+            /// <summary>Answers to messages that begin with a text, given whenever they come (not taken from Answers).</summary>
+            public readonly Dictionary<string, DialogResult> AnswerTo = new Dictionary<string, DialogResult>();
             public readonly Queue<Action<Form>> Steps = new Queue<Action<Form>>();
             /// <summary>Windows of other types opened meanwhile (by type name): each is handed once to its action, which closes it.</summary>
             public readonly Dictionary<string, Action<Form>> Others = new Dictionary<string, Action<Form>>();
@@ -441,7 +460,14 @@ namespace Tests
                     if (f.GetType().Name == "MessageBoxForm" && f.Visible)
                     {
                         FieldInfo text = f.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic);
-                        Messages.Add(text == null ? f.Text : (string)text.GetValue(f));
+                        string message = text == null ? f.Text : (string)text.GetValue(f);
+                        Messages.Add(message);
+                        foreach (KeyValuePair<string, DialogResult> a in AnswerTo)
+                            if (message.StartsWith(a.Key))
+                            {
+                                f.DialogResult = a.Value;
+                                return;
+                            }
                         f.DialogResult = Answers.Count > 0 ? Answers.Dequeue() : closing ? DialogResult.Yes : DialogResult.OK;
                         return;
                     }
@@ -599,7 +625,6 @@ namespace Tests
             Session s = new Session("frmProductOperation", f =>
             {
                 Assert.Equal("Satış Faturası (Yeni Kayıt)", f.Text);
-                Console.WriteLine("z: master " + f.Controls.GetChildIndex(Get<Control>(f, "plMaster")) + " list " + f.Controls.GetChildIndex(Get<Control>(f, "plList")) + " masterBounds " + Get<Control>(f, "plMaster").Bounds + " listBounds " + Get<Control>(f, "plList").Bounds);
                 Assert.True(Get<Control>(f, "plMaster").Visible);
                 documentNo = Item(f, "MasterView", "DocumentNo").Text;
                 Assert.Equal("STŞF000-000001", documentNo);
@@ -831,12 +856,726 @@ namespace Tests
             Assert.Equal("0", Local("SELECT COUNT(*) FROM Operations"));
         }
 
+        /// <summary>
+        /// Job 2: a sales order and a sales waybill, the invoice's flow without payment. The order
+        /// moves neither stock nor balance; the waybill takes the stock out; the customer's risk
+        /// limit (C002: 10000, ask) stops a waybill over it when the user says No.
+        /// </summary>
         [Fact]
-        public void ZZProbe()
+        public void OrdersAndWaybillsAreSavedWithoutPaymentAndTheRiskLimitAsks()
         {
-            NorteBex.frmProductOperation f = new NorteBex.frmProductOperation();
-            foreach (string n in new[] { "plPriceMonitor", "LocalKeyboard", "plSummary", "plMaster", "plList", "plDetail", "MasterView", "MasterList", "SummaryView", "DetailsList", "plMasterHeader", "plListHeader", "lbMasterNext", "lbCloseOperationList" })
-                Console.WriteLine(n + " handle " + Get<Control>(f, n).IsHandleCreated);
+            Session s = new Session("frmProductOperation", f =>
+            {
+                Assert.Equal("Satış Siparişi (Yeni Kayıt)", f.Text);
+                Assert.Null(Item(f, "MasterView", "PaymentType"));
+                ChooseCustomer(f, "C002");
+                Click(f, "lbMasterNext");
+                Scan(f, "10*8690526010018", "8690504020026");            // 10 pieces, 1 box of 24
+                Click(f, "lbDetailNext");
+                Click(f, "lbSummaryNext");
+                Assert.Equal("Satış Siparişi (Eski Kayıt)", f.Text);
+            });
+            s.Answers.Enqueue(DialogResult.Yes);
+            Menu("scSalesOrder", s);
+            Assert.Equal(new[] { "Evrak Kayıt Edilecektir! Onaylıyormusunuz?" }, s.Messages.ToArray());
+            Assert.Equal("2", Local("SELECT COUNT(*) FROM Details WHERE OperationType = 50"));
+            Assert.Equal("11", Local("SELECT UnitID FROM Details WHERE OperationType = 50 AND ProductID = 2"));
+            Assert.Equal("0", Local("SELECT StockOut FROM Products WHERE ID = 1"));
+            Assert.Equal("612", Local("SELECT LoanTotal FROM Balances WHERE CustomerID = 2"));
+
+            s = new Session("frmProductOperation", f =>
+            {
+                Assert.Equal("Satış İrsaliyesi (Yeni Kayıt)", f.Text);
+                ChooseCustomer(f, "C002");
+                Click(f, "lbMasterNext");
+                Scan(f, "100*8690526010025");                           // 100 boxes: 100 x 12 x 18 = 21600 over the limit
+                Click(f, "lbDetailNext");
+                Click(f, "lbSummaryNext");                              // No: stays
+                Assert.True(Get<Control>(f, "plSummary").Visible);
+                Click(f, "lbSummaryBack");
+                EditCell(f, 0, "Quantity", "2");
+                TapRow(f, "DetailsList", 0);
+                Click(f, "lbDetailNext");
+                Click(f, "lbSummaryNext");
+                Assert.Equal("Satış İrsaliyesi (Eski Kayıt)", f.Text);
+            });
+            s.Answers.Enqueue(DialogResult.No);                         // Toplam Risk ... devam etmek istiyormusunuz?
+            s.Answers.Enqueue(DialogResult.Yes);                        // Evrak Kayıt Edilecektir!
+            Menu("scSalesWayBill", s);
+            Assert.Equal(new[] { "Toplam Risk, Açık Hesap Risk limitini aşmıştır, devam etmek istiyormusunuz?", "Evrak Kayıt Edilecektir! Onaylıyormusunuz?" }, s.Messages.ToArray());
+            Assert.Equal("1", Local("SELECT COUNT(*) FROM Operations WHERE OperationType = 120"));
+            Assert.Equal("2", Local("SELECT Quantity FROM Details WHERE OperationType = 120"));
+            Assert.Equal("24", Local("SELECT StockOut FROM Products WHERE ID = 1"));         // 2 boxes of 12
+            Assert.Equal("612", Local("SELECT LoanTotal FROM Balances WHERE CustomerID = 2"));
+        }
+
+        /// <summary>The count of the product's stock on the handheld (in minus out).</summary>
+        private static double Stock(int productID)
+        {
+            return Convert.ToDouble(DB.ExecuteScalar("SELECT StockIn - StockOut FROM Products WHERE ID = " + productID));
+        }
+
+        /// <summary>
+        /// Job 3: the stock documents, each saved from its line screen ("Sakla"): stock in, stock
+        /// out, a store transfer with its stores typed by code, the vehicle accept that takes the
+        /// vehicle store's balances from the server ("Al") and the vehicle return that prepares the
+        /// lines from what the vehicle holds ("Hazırla").
+        /// </summary>
+        [Fact]
+        public void StockDocumentsAreSavedFromTheLineScreen()
+        {
+            Action<string, string[]> simple = (shortcut, scans) =>
+            {
+                Session st = new Session("frmProductOperation", f =>
+                {
+                    Click(f, "lbMasterNext");
+                    Assert.Equal("Sakla", Get<Control>(f, "lbDetailNext").Text);
+                    Scan(f, scans);
+                    Click(f, "lbDetailNext");
+                    Assert.EndsWith("(Eski Kayıt)", f.Text);
+                });
+                st.Answers.Enqueue(DialogResult.Yes);
+                Menu(shortcut, st);
+                Assert.Equal(new[] { "Evrak Kayıt Edilecektir! Onaylıyormusunuz?" }, st.Messages.ToArray());
+            };
+            simple("scStockIn", new[] { "20*8690526010018" });
+            Assert.Equal(20.0, Stock(1));
+            Assert.Equal("2", Local("SELECT StoreInID FROM Operations WHERE OperationType = 260"));
+            simple("scStockOut", new[] { "5*8690526010018" });
+            Assert.Equal(15.0, Stock(1));
+            Assert.Equal("2", Local("SELECT StoreOutID FROM Operations WHERE OperationType = 270"));
+
+            // store transfer: both stores are needed; typed by code
+            Session s = new Session("frmProductOperation", f =>
+            {
+                Assert.Equal("Depo Nakil (Yeni Kayıt)", f.Text);
+                Click(f, "lbMasterNext");                              // no stores yet
+                Assert.True(Get<Control>(f, "plMaster").Visible);
+                EditItem(f, "MasterView", "StoreOutCode", "ARAC01", "StoreInCode");
+                EditItem(f, "MasterView", "StoreInCode", "MERKEZ", "StoreOutCode");
+                Assert.Equal("Merkez Depo", Item(f, "MasterView", "StoreInName").Text);
+                Click(f, "lbMasterNext");
+                Scan(f, "3*8690526010018");
+                Click(f, "lbDetailNext");
+            });
+            s.Answers.Enqueue(DialogResult.OK);
+            s.Answers.Enqueue(DialogResult.Yes);
+            Menu("scStoreTransfer", s);
+            Assert.Equal(new[] { "Giriş ve Çıkış Depo Alanlarını Boş Geçemezsiniz!", "Evrak Kayıt Edilecektir! Onaylıyormusunuz?" }, s.Messages.ToArray());
+            Assert.Equal("2", Local("SELECT StoreOutID FROM Operations WHERE OperationType = 170"));
+            Assert.Equal("1", Local("SELECT StoreInID FROM Operations WHERE OperationType = 170"));
+            Assert.Equal("3", Local("SELECT Quantity FROM Details WHERE OperationType = 170"));
+
+            // vehicle accept: "Al", not a transfer slip but the vehicle store's balances on the server
+            s = new Session("frmProductOperation", f =>
+            {
+                Assert.Equal("Araç Kabul (Yeni Kayıt)", f.Text);
+                Click(f, "lbMasterNext");
+                Assert.Equal("Al", Get<Control>(f, "lbPrepare").Text);
+                Click(f, "lbPrepare");
+                Assert.Equal(new[] { "ST001", "ST002", "ST003", "ST004", "ST005" }, Column(Table(f, "Details"), "ProductCode").ToArray());
+                Assert.Equal(50.0, Number(Line(f, "ST001", "Quantity")));
+                Click(f, "lbDetailNext");
+            });
+            s.Answers.Enqueue(DialogResult.No);                         // ... nolu depo nakil fişi merkezden alınacaktır!
+            s.Answers.Enqueue(DialogResult.Yes);                        // Araç 1 Deposu deposundaki mevcutlar alınacaktır!
+            s.Answers.Enqueue(DialogResult.Yes);                        // Evrak Kayıt Edilecektir!
+            Menu("scStockIncoming", s);
+            Assert.Equal("Araç 1 Deposu deposundaki mevcutlar alınacaktır! Onaylıyormusunuz?", s.Messages[1]);
+            Assert.Equal(65.0, Stock(1));
+            Assert.Equal(40.0, Stock(2));
+            Assert.Equal(48.0, Stock(4));
+
+            // vehicle return: "Hazırla" takes what the vehicle holds
+            s = new Session("frmProductOperation", f =>
+            {
+                Assert.Equal("Araç İade (Yeni Kayıt)", f.Text);
+                Click(f, "lbMasterNext");
+                Assert.Equal("Hazırla", Get<Control>(f, "lbPrepare").Text);
+                Click(f, "lbPrepare");
+                Assert.Equal(65.0, Number(Line(f, "ST001", "Quantity")));
+                Click(f, "lbDetailNext");
+            });
+            s.Answers.Enqueue(DialogResult.Yes);
+            Menu("scStockOutgoing", s);
+            Assert.Equal(0.0, Stock(1));
+            Assert.Equal(0.0, Stock(2));
+            Assert.Equal("1", Local("SELECT COUNT(*) FROM Operations WHERE OperationType = 30"));
+        }
+
+        /// <summary>A sales invoice for the customer with the scanned lines, saved.</summary>
+        private static void NewSalesInvoice(Form f, string customer, params string[] scans)
+        {
+            ChooseCustomer(f, customer);
+            Click(f, "lbMasterNext");
+            Scan(f, scans);
+            Click(f, "lbDetailNext");
+            Click(f, "lbSummaryNext");
+            Assert.EndsWith("(Eski Kayıt)", f.Text);
+        }
+
+        /// <summary>"Seçim": the document list; the document of that number opened with a double tap.</summary>
+        private static void OpenFromList(Form f, string documentNo)
+        {
+            Click(f, "lbSelectOperation");
+            Assert.True(Get<Control>(f, "plList").Visible);
+            Assert.False(Get<Control>(f, "plMaster").Visible);
+            int row = Column(Table(f, "Operations"), "DocumentNo").IndexOf(documentNo);
+            Assert.True(row >= 0, documentNo + " listede yok");
+            DoubleTapRow(f, "MasterList", row);
+            Assert.True(Get<Control>(f, "plMaster").Visible);
+            Assert.Equal(documentNo, Item(f, "MasterView", "DocumentNo").Text);
+        }
+
+        /// <summary>
+        /// Job 6: the document list. A saved invoice is opened from "Seçim", changed and saved
+        /// again (stock and balance follow the change), then deleted (both given back); a document
+        /// sent to the server cannot be changed; a user without the delete right of section 70
+        /// cannot delete.
+        /// </summary>
+        [Fact]
+        public void DocumentListOpensEditsAndDeletesAndGuardsSentDocuments()
+        {
+            Session s = new Session("frmProductOperation", f =>
+            {
+                NewSalesInvoice(f, "C001", "2*8690526010018");
+                Assert.Equal(2.0, -Stock(1));
+                OpenFromList(f, "STŞF000-000001");
+                Assert.Equal("C001", Item(f, "MasterView", "CustomerCode").Text);
+                Assert.Equal("Yıldız Market", Item(f, "MasterView", "CustomerName").Text);
+                Click(f, "lbMasterNext");
+                Assert.Equal(new[] { "ST001" }, Column(Table(f, "Details"), "ProductCode").ToArray());
+                EditCell(f, 0, "Quantity", "5");
+                TapRow(f, "DetailsList", 0);
+                Click(f, "lbDetailNext");
+                Click(f, "lbSummaryNext");
+                Assert.Equal(5.0, -Stock(1));
+                Assert.Equal("90", Local("SELECT OperationTotal FROM Operations"));
+                Assert.Equal("1890", Local("SELECT LoanTotal FROM Balances WHERE CustomerID = 1"));
+
+                // delete
+                OpenFromList(f, "STŞF000-000001");
+                Click(f, "lbDelete");
+                Assert.Equal("0", Local("SELECT COUNT(*) FROM Operations"));
+                Assert.Equal("0", Local("SELECT COUNT(*) FROM Details"));
+                Assert.Equal(0.0, Stock(1));
+                Assert.Equal("1800", Local("SELECT LoanTotal FROM Balances WHERE CustomerID = 1"));
+                Assert.Equal("Satış Faturası (Yeni Kayıt)", f.Text);
+
+                // a document sent to the server
+                NewSalesInvoice(f, "C001", "8690526010018");
+                Execute("UPDATE Operations SET Synchronized = 1");
+                OpenFromList(f, "STŞF000-000002");
+                Click(f, "lbMasterNext");
+                EditCell(f, 0, "Quantity", "3");
+                TapRow(f, "DetailsList", 0);
+                Click(f, "lbDetailNext");
+                Click(f, "lbSummaryNext");
+            });
+            s.Answers.Enqueue(DialogResult.Yes);                        // Evrak Kayıt Edilecektir!
+            s.Answers.Enqueue(DialogResult.Yes);                        // again, the change
+            s.Answers.Enqueue(DialogResult.Yes);                        // Kayıt Silinecektir!
+            s.Answers.Enqueue(DialogResult.Yes);                        // Evrak Kayıt Edilecektir!
+            Menu("scSalesInvoice", s);
+            Assert.Equal(new[] { "Evrak Kayıt Edilecektir! Onaylıyormusunuz?", "Evrak Kayıt Edilecektir! Onaylıyormusunuz?", "Kayıt Silinecektir! Onaylıyormusunuz?",
+                "Evrak Kayıt Edilecektir! Onaylıyormusunuz?", "Merkeze Gönderilmiş Evrak Değiştirilemez!" }, s.Messages.GetRange(0, 5).ToArray());
+            Assert.Equal("1", Local("SELECT Quantity FROM Details"));
+            Assert.Equal(-1.0, Stock(1));
+
+            // SATIS1 has no delete right on section 70 (rule 3)
+            Login("SATIS1", "1111");
+            s = new Session("frmProductOperation", f =>
+            {
+                OpenFromList(f, "STŞF000-000002");
+                Click(f, "lbDelete");
+            });
+            s.Answers.Enqueue(DialogResult.Yes);                        // the new document on the screen is dropped for the list
+            Menu("scSalesInvoice", s);
+            Assert.Equal(new[] { "Yaptığınız Değişiklikler İptal Edilecektir! Onaylıyormusunuz?", "Silme Yetkiniz Yok!" }, s.Messages.GetRange(0, 2).ToArray());
+            Assert.Equal("1", Local("SELECT COUNT(*) FROM Operations"));
+        }
+
+        /// <summary>What the printer stand-in received on COM2: (code page 857 bytes read back as Latin-1).</summary>
+        private string Printed()
+        {
+            return System.Text.Encoding.GetEncoding("iso-8859-1").GetString(File.ReadAllBytes(Dir + "COM2.prn"));
+        }
+
+        /// <summary>
+        /// Job 8: printing a saved invoice through the design fatura.xml named by the setting
+        /// PrintDesignFN-70. "Yazdır" is enabled only when the licence file bm.dat exists; no
+        /// licence is made, so the test calls the button's handler behind that gate: the printer
+        /// panel, "Yazdır", the question, and the page goes to the printer on COM2: (the stand-in's
+        /// COM2.prn), or with preview.txt to the preview window.
+        /// </summary>
+        [Fact]
+        public void SavedInvoicePrintsThroughItsDesignToThePrinterOrThePreview()
+        {
+            AppSettings.WriteSettingValue("Master", "cbPrinterActive1", "True");
+            AppSettings.WriteSettingValue("Master", "cbPortPrefix1", "COM");
+            AppSettings.WriteSettingValue("Master", "cbPrinterPort1", "1");
+            AppSettings.WriteSettingValue("Configuration", "PrintDesignFN-70", Dir + "fatura.xml");
+            Action<Form> print = f =>
+            {
+                Assert.False(Get<Control>(f, "lbPrint").Enabled);              // no bm.dat: the licence gate
+                Call(f, "lbPrint_Click", Get<Control>(f, "lbPrint"), EventArgs.Empty);
+                Assert.True(Get<Control>(f, "plPrint").Visible);                // the printer to print on
+                Assert.Equal("Varsayılan - 1", Item(f, "dvPrint", "cbPrinterSelection").Text);
+                Click(f, "btnPrint");
+                Assert.False(Get<Control>(f, "plPrint").Visible);
+            };
+            Session s = new Session("frmProductOperation", f =>
+            {
+                NewSalesInvoice(f, "C001", "2*8690526010018", "5*8690504020019");
+                print(f);
+            });
+            s.Answers.Enqueue(DialogResult.Yes);                        // Evrak Kayıt Edilecektir!
+            s.Answers.Enqueue(DialogResult.Yes);                        // Fatura Yazdırılacak!
+            Menu("scSalesInvoice", s);
+            Assert.Equal(new[] { "Evrak Kayıt Edilecektir! Onaylıyormusunuz?", "Fatura Yazdırılacak! Onaylıyormusunuz?", "Yazdırma İşlemi Tamamlandı!" }, s.Messages.GetRange(0, 3).ToArray());
+            string printed = Printed();
+            Assert.Contains("FATURA", printed);
+            Assert.Contains("F000-000001", printed);
+            Assert.Contains("C001", printed);
+            Assert.Contains("Eti Bur", printed);
+            Assert.Contains("36.00", printed);                              // 2 x 18.00
+            Assert.Contains("39.00", printed);                              // 5 x 7.80
+            Assert.Contains(Convert.ToDouble(DB.ExecuteScalar("SELECT OperationTotal FROM Operations")).ToString("n"), printed);
+            Assert.Contains("Teslim Alan", printed);
+            Assert.True(printed.IndexOf("Miktar") < printed.IndexOf("Eti Bur") && printed.IndexOf("Eti Bur") < printed.IndexOf("Ara Toplam"));
+
+            // preview.txt: the page goes to the preview window instead
+            File.Delete(Dir + "COM2.prn");
+            File.WriteAllText(Dir + "preview.txt", "");
+            Login();
+            Assert.True(NorteBexMain.isPreviewMode);
+            string shown = null;
+            s = new Session("frmProductOperation", f =>
+            {
+                OpenFromList(f, "STŞF000-000001");
+                print(f);
+                for (int i = 0; i < 100 && shown == null; i++)
+                    Pump(50);                                           // the preview window comes after the last message
+            });
+            s.Others["Form"] = preview =>
+            {
+                foreach (Control c in preview.Controls)
+                    if (c is TextBox)
+                        shown = c.Text;
+                preview.Close();
+            };
+            s.Answers.Enqueue(DialogResult.Yes);                        // the new document on the screen is dropped for the list
+            s.Answers.Enqueue(DialogResult.Yes);                        // Fatura Yazdırılacak!
+            Menu("scSalesInvoice", s);
+            Assert.False(File.Exists(Dir + "COM2.prn"));
+            Assert.NotNull(shown);
+            Assert.Contains("FATURA", shown);
+            Assert.Contains("Teslim Alan", shown);
+        }
+
+        /// <summary>
+        /// Job 9: the price monitor ("Fiyat Gör"). A scanned barcode shows the product's name, its
+        /// default sales and purchase prices of that unit, its VAT and its balance (here from the
+        /// server's vehicle store, cbUseWSForBalance); an unknown barcode says so.
+        /// </summary>
+        [Fact]
+        public void PriceMonitorShowsNamePricesVatAndBalanceOfABarcode()
+        {
+            AppSettings.WriteSettingValue("Master", "cbShowPurchasePrice", "True");
+            AppSettings.WriteSettingValue("Master", "cbUseWSForBalance", "True");
+            Session s = new Session("frmProductOperation", f =>
+            {
+                Assert.True(Get<Control>(f, "plPriceMonitor").Visible);
+                Assert.False(Get<Control>(f, "plMaster").Visible);
+                Assert.Equal(0, Get<ComboBox>(f, "cbFiyatGorAramaTipi").SelectedIndex);   // barcode
+                Type(Get<Control>(f, "tbBarcode"), "8690526010025", Keys.Enter);          // ST001 in boxes of 12
+                Assert.Equal("Eti Burçak 131 g", Get<Control>(f, "lbProductName").Text);
+                Assert.Equal("Satış: 170.00 TL / KOLİ", Get<Control>(f, "lbProductPriceSales").Text);
+                Type(Get<Control>(f, "tbBarcode"), "8690526010018", Keys.Enter);          // the same in pieces
+                Assert.Equal("Satış: 15.00 TL / ADET", Get<Control>(f, "lbProductPriceSales").Text);
+                Assert.Equal("Alış: 10.00 TL / ADET", Get<Control>(f, "lbProductPricePurchase").Text);
+                Assert.Equal("KDV: %20.00", Get<Control>(f, "lbProductVAT").Text);
+                Assert.Equal("Mik: 50.00 ADET", Get<Control>(f, "lblProductBalance").Text);   // ARAC01 on the server
+                Assert.Equal("", Get<Control>(f, "tbBarcode").Text);
+                Type(Get<Control>(f, "tbBarcode"), "1234567890123", Keys.Enter);
+                Click(f, "lbClosePriceMonitor");
+            });
+            Menu("scPriceMonitor", s);
+            Assert.Equal(new[] { "Kayıt Bulunamadı!" }, s.Messages.ToArray());
+        }
+
+        /// <summary>
+        /// Job 4: stock counts. A controlled count takes known products through the search; an
+        /// uncontrolled count takes whatever is scanned as it is (the barcode kept on the line,
+        /// repeats added up) with "Ekle" instead of the search, and a tap on a line's unit cell
+        /// deletes it. Neither moves the stock.
+        /// </summary>
+        [Fact]
+        public void StockCountsControlledAndUncontrolledAreSaved()
+        {
+            Session s = new Session("frmProductOperation", f =>
+            {
+                Assert.Equal("Stok Sayım (Yeni Kayıt)", f.Text);
+                Assert.Equal("Kontrollü", Item(f, "MasterView", "IsControlled").Text);
+                Item(f, "MasterView", "Notes").Text = "Raf 1";
+                Click(f, "lbMasterNext");
+                Assert.Equal("Sakla", Get<Control>(f, "lbDetailNext").Text);
+                Scan(f, "8690526010018", "8690526010018", "12*8690504020019");
+                Assert.Equal(2.0, Number(Line(f, "ST001", "Quantity")));
+                Assert.Equal(12.0, Number(Line(f, "ST002", "Quantity")));
+                Click(f, "lbDetailNext");
+                Assert.Equal("Stok Sayım (Eski Kayıt)", f.Text);
+
+                // uncontrolled
+                Click(f, "lbNew");
+                ((Resco.Controls.DetailView.ItemComboBox)Item(f, "MasterView", "IsControlled")).SelectedIndex = 1;
+                Click(f, "lbMasterNext");
+                Assert.False(Get<Control>(f, "lbProductSearchField").Visible);
+                Assert.Equal("Ekle", Get<Control>(f, "lbProductFind").Text);
+                Assert.Equal(2, List(f, "DetailsList").Templates["Header"].CellTemplates.Count);
+                Scan(f, "8690526010018", "9990000000001", "8690526010018", "4444");
+                Assert.Equal(new[] { "8690526010018", "9990000000001", "4444" }, Column(Table(f, "Details"), "SpecialArea1").ToArray());
+                Assert.Equal(new[] { "2", "1", "1" }, Column(Table(f, "Details"), "Quantity").ToArray());
+                TapRow(f, "DetailsList", 2);
+                TapCell(f, "DetailsList", 2, "Unit");                  // the last one was a mistake
+                Assert.Equal(2, Column(Table(f, "Details"), "SpecialArea1").Count);
+                Click(f, "lbDetailNext");
+                Assert.Equal("Stok Sayım (Eski Kayıt)", f.Text);
+            });
+            s.Answers.Enqueue(DialogResult.Yes);
+            s.Answers.Enqueue(DialogResult.Yes);
+            Menu("scStockInventory", s);
+            Assert.Equal(new[] { "Evrak Kayıt Edilecektir! Onaylıyormusunuz?", "Evrak Kayıt Edilecektir! Onaylıyormusunuz?" }, s.Messages.ToArray());
+            Assert.Equal("2", Local("SELECT COUNT(*) FROM Operations WHERE OperationType = 10"));
+            Assert.Equal("Raf 1", Local("SELECT Notes FROM Operations WHERE OperationType = 10 ORDER BY ID"));
+            Assert.Equal("2", Local("SELECT Quantity FROM Details WHERE ProductID = 1"));
+            Assert.Equal("2", Local("SELECT Quantity FROM Details WHERE ProductID = -1 AND SpecialArea1 = '8690526010018'"));
+            Assert.Equal("1", Local("SELECT COUNT(*) FROM Details WHERE ProductID = -1 AND SpecialArea1 = '9990000000001'"));
+            Assert.Equal("0", Local("SELECT COUNT(*) FROM Details WHERE SpecialArea1 = '4444'"));
+            Assert.Equal(0.0, Stock(1));
+        }
+
+        /// <summary>"Sipariş Yükle" (sales) or "Alış Siparişi Yükle" from the menu: every customer's open orders into SHOrder.</summary>
+        private void LoadOrders(string shortcut)
+        {
+            Menu(shortcut, new Session("frmSync", f =>
+            {
+                Get<ListView>(f, "lvCustomerList").Items[0].Checked = true;   // Hepsi
+                Click(f, "btnSynchronizeFromWeb");
+            }));
+        }
+
+        /// <summary>
+        /// Job 5: shipping from the loaded orders. By route the open orders of the route's
+        /// customers come as lines (such a shipment is printed, not saved); by customer the
+        /// scanned quantities fill the order lines and "Sakla" saves them as the chosen document
+        /// type, taking the stock out; goods receipt does the same from the purchase orders.
+        /// </summary>
+        [Fact]
+        public void ShippingFillsTheLoadedOrdersByRouteAndByCustomer()
+        {
+            TerminalUpdate(true);
+            LoadOrders("scLoadOrderSell");
+            Assert.Equal("SS000001", Local("SELECT FISNO FROM SHOrder WHERE CARIID = 2"));
+
+            // by route: R02 (Salı) holds Güneş Büfe, whose order SS000001 has 24 ST001 open and 24 of 36 ST004
+            Session s = new Session("frmProductOperation", f =>
+            {
+                Assert.Equal("Sevkiyat (Yeni Kayıt)", f.Text);
+                Item(f, "MasterView", "Route").Value = 2;
+                Assert.Equal(2, ((System.Collections.ArrayList)((Resco.Controls.DetailView.ItemComboBox)Item(f, "MasterView", "Customer")).DataSource).Count);
+                Click(f, "lbMasterNext");
+                Assert.Equal(new[] { "ST001", "ST004" }, Column(Table(f, "Details"), "ProductCode").ToArray());
+                Assert.Equal(new[] { "24", "24" }, Column(Table(f, "Details"), "OrderQuantity").ToArray());
+                Click(f, "lbDetailNext");
+                Assert.True(Get<Control>(f, "plDetail").Visible);
+            });
+            Menu("scShippingSell", s);
+            Assert.Equal("Rotadan oluşturulan sevkiyat kaydedilemez!", s.Messages[0]);
+            Assert.Equal("0", Local("SELECT COUNT(*) FROM Operations"));
+
+            // by customer: 10 of the 24 pieces and the 24 bottles still open as a sales waybill
+            s = new Session("frmProductOperation", f =>
+            {
+                Item(f, "MasterView", "Customer").Value = 2;
+                Assert.Equal("Satış İrsaliyesi", Item(f, "MasterView", "DocumentType").Text);
+                Click(f, "lbMasterNext");
+                Assert.Equal("Sakla", Get<Control>(f, "lbDetailNext").Text);
+                Scan(f, "10*8690526010018", "24*8690504040017");
+                Assert.Equal(10.0, Number(Line(f, "ST001", "Quantity")));
+                Assert.Equal(14.0, Number(Line(f, "ST001", "DifferenceQuantity")));
+                Assert.Equal("1", Convert.ToString(Line(f, "ST004", "OrderClosed")));
+                Click(f, "lbDetailNext");
+                Assert.Equal("Sevkiyat (Eski Kayıt)", f.Text);
+            });
+            s.Answers.Enqueue(DialogResult.Yes);
+            Menu("scShippingSell", s);
+            Assert.Contains("Evrak Kayıt Edilecektir! Onaylıyormusunuz?", s.Messages);
+            Assert.Equal("240", Local("SELECT OperationType FROM Operations"));
+            Assert.Equal("120", Local("SELECT OrderSaveType FROM Operations"));
+            Assert.Equal("2", Local("SELECT CustomerID FROM Operations"));
+            Assert.Equal("2", Local("SELECT COUNT(*) FROM Details WHERE OrderID = (SELECT ID FROM SHOrder WHERE FISNO = 'SS000001')"));
+            Assert.Equal(10.0, -Stock(1));
+            Assert.Equal(24.0, -Stock(4));
+
+            // goods receipt from the purchase order AS000001: 50 ST003
+            LoadOrders("scLoadOrderBuy");
+            s = new Session("frmProductOperation", f =>
+            {
+                Assert.Equal("Mal Kabul (Yeni Kayıt)", f.Text);
+                Item(f, "MasterView", "Customer").Value = 4;
+                Click(f, "lbMasterNext");
+                Scan(f, "50*8690526030016");
+                Click(f, "lbDetailNext");
+            });
+            s.Answers.Enqueue(DialogResult.Yes);
+            Menu("scShippingBuy", s);
+            Assert.Equal("245", Local("SELECT OperationType FROM Operations WHERE CustomerID = 4"));
+            Assert.Equal(50.0, Stock(3));
+        }
+
+        /// <summary>
+        /// Job 7: serial numbers. On a stock-in line of the serial product ST005 a tap on the
+        /// quantity opens the serial panel: serials are generated from a first one (MY0098, ...,
+        /// counting on), one is typed and added, the warranty start and months go with them, and
+        /// "Tamam" makes their count the line's quantity; saved, they are in stock. A sales invoice
+        /// then finds the product by a serial's number ("Seri No" search), the serial is ticked in
+        /// the list of serials in stock and goes out.
+        /// </summary>
+        [Fact]
+        public void SerialNumbersAreEnteredGeneratedAndSoldByTheirNumber()
+        {
+            string start = DateTime.Today.AddDays(-3).ToString("dd/MM/yyyy");
+            Session s = new Session("frmProductOperation", f =>
+            {
+                Click(f, "lbMasterNext");
+                Scan(f, "8680000050015");                               // Mobil Yazıcı, serial numbers in use
+                Assert.Equal("1", Convert.ToString(Line(f, "ST005", "SerialInUse")));
+                TapRow(f, "DetailsList", 0);
+                TapCell(f, "DetailsList", 0, "Quantity");
+                Assert.True(Get<Control>(f, "plSerial").Visible);
+                Assert.Equal("1", Get<Control>(f, "tbQuantity").Text);
+                Assert.Equal("30", Get<Control>(f, "tbWarrantyDay").Text);
+                Get<Control>(f, "tbSerialNo").Text = "MY0098";
+                Get<Control>(f, "tbQuantity").Text = "3";
+                Get<Control>(f, "tbWarrantyStartDate").Text = start;
+                Get<Control>(f, "tbWarrantyDay").Text = "24";
+                Click(f, "lbGenerateSerial");
+                Get<Control>(f, "tbSerialNo").Text = "YZC-7";
+                Click(f, "lbAddSerial");
+                Assert.Equal(new[] { "MY0098", "MY0099", "MY0100", "YZC-7" }, Column(Table(f, "SelectSerials"), "SerialNo").ToArray());
+                Assert.Equal(4, List(f, "SerialsList").SelectedRows.Length);
+                Click(f, "lbSerialOk");
+                Assert.False(Get<Control>(f, "plSerial").Visible);
+                Assert.Equal(4.0, Number(Line(f, "ST005", "Quantity")));
+                Click(f, "lbDetailNext");
+            });
+            s.Answers.Enqueue(DialogResult.Yes);
+            Menu("scStockIn", s);
+            Assert.Equal(new[] { "Evrak Kayıt Edilecektir! Onaylıyormusunuz?" }, s.Messages.ToArray());
+            Assert.Equal("4", Local("SELECT COUNT(*) FROM Serials WHERE ProductID = 5 AND State = 0"));
+            Assert.Equal("24", Local("SELECT WarrantyMonth FROM Serials WHERE SerialNo = 'MY0099'"));
+            Assert.Equal(DateTime.ParseExact(start, "dd/MM/yyyy", null).AddMonths(24), Convert.ToDateTime(DB.ExecuteScalar("SELECT WarrantyLastDate FROM Serials WHERE SerialNo = 'MY0100'")).Date);
+            Assert.Equal("4", Local("SELECT COUNT(*) FROM SerialDetails WHERE OperationType = 260"));
+            Assert.Equal(4.0, Stock(5));
+
+            // sold by its serial number
+            s = new Session("frmProductOperation", f =>
+            {
+                ChooseCustomer(f, "C001");
+                Click(f, "lbMasterNext");
+                Click(f, "lbProductSearchField");                       // Seri No
+                Assert.Equal("Seri No", Get<Control>(f, "lbProductSearchField").Text);
+                Scan(f, "MY0099");
+                Assert.Equal(1.0, Number(Line(f, "ST005", "Quantity")));
+                // the serial itself: the quantity's tap lists the serials in stock, MY0099 is ticked
+                TapRow(f, "DetailsList", 0);
+                TapCell(f, "DetailsList", 0, "Quantity");
+                Assert.True(Get<Control>(f, "plSerial").Visible);
+                Assert.False(Get<Control>(f, "lbGenerateSerial").Visible);
+                List<string> inStock = Column(Table(f, "SelectSerials"), "SerialNo");
+                Assert.Equal(new[] { "MY0098", "MY0099", "MY0100", "YZC-7" }, inStock.ToArray());
+                TapRow(f, "SerialsList", inStock.IndexOf("MY0099"));
+                Assert.Equal(1, List(f, "SerialsList").SelectedRows.Length);
+                Click(f, "lbSerialOk");
+                Assert.Equal(1.0, Number(Line(f, "ST005", "Quantity")));
+                Click(f, "lbDetailNext");
+                Click(f, "lbSummaryNext");
+            });
+            s.Answers.Enqueue(DialogResult.Yes);
+            Menu("scSalesInvoice", s);
+            Assert.Equal("1", Local("SELECT State FROM Serials WHERE SerialNo = 'MY0099'"));
+            Assert.Equal("0", Local("SELECT State FROM Serials WHERE SerialNo = 'MY0098'"));
+            Assert.Equal(3.0, Stock(5));
+        }
+
+        /// <summary>
+        /// Job 10, the server on the line screen: the stock of the line's product in every store
+        /// ("Mik" header, ExecuteDS on STK_AYLIK), its price list ("Fiyat" header; a double tap
+        /// takes a price), a line by tracking number (FindTrackingNumber), and a sales invoice of
+        /// the server taken in by its number (a tap on "Fatura No", GetInvoice).
+        /// </summary>
+        [Fact]
+        public void LineScreenAsksTheServerForStockPricesTrackingNumbersAndInvoices()
+        {
+            Session s = new Session("frmProductOperation", f =>
+            {
+                ChooseCustomer(f, "C001");
+                Click(f, "lbMasterNext");
+                Scan(f, "8690526010018");
+                TapRow(f, "DetailsList", 0);
+
+                TapHeader(f, "DetailsList", "lblQuantity");
+                Assert.True(Get<Control>(f, "plStockQueryResult").Visible);
+                DataTable stock = (DataTable)List(f, "StockQueryResultList").DataSource;
+                Assert.Equal(new[] { "MERKEZ", "ARAC01" }, Column(stock, "CODE").ToArray());
+                Assert.Equal(new[] { "400", "50" }, Column(stock, "QUANTITY").ToArray());
+                Click(f, "lbProductFind");                              // Kapat
+                Assert.False(Get<Control>(f, "plStockQueryResult").Visible);
+
+                TapHeader(f, "DetailsList", "lblPrice");
+                Assert.True(Get<Control>(f, "plPriceListResult").Visible);
+                List<string> names = Column(Table(f, "PriceListResult"), "PriceName");
+                Assert.Contains("BAYİ", names);
+                DoubleTapRow(f, "PriceListResultList", names.IndexOf("BAYİ"));
+                Assert.False(Get<Control>(f, "plPriceListResult").Visible);
+                Assert.Equal(16.2, Number(Line(f, "ST001", "Price")));  // 13.50 + 20 % VAT
+
+                for (int i = 0; i < 5; i++)
+                    Click(f, "lbProductSearchField");
+                Assert.Equal("TakipNo", Get<Control>(f, "lbProductSearchField").Text);
+                Scan(f, "TK0001");
+                Assert.Equal("TK0001", Convert.ToString(Line(f, "ST003", "TrackingNo")));
+                Assert.True(Convert.ToDouble(Line(f, "ST003", "Quantity")) > 0);
+                Scan(f, "TK9999");
+
+                // a new invoice: the server's FS000001 by its number
+                Click(f, "lbDetailBack");
+                Click(f, "lbNew");
+                Item(f, "MasterView", "DocumentNo").Text = "FS000001";
+                TapItem(f, "MasterView", "DocumentNo");
+                Assert.Equal("C001", Item(f, "MasterView", "CustomerCode").Text);
+                Assert.Equal(new[] { "ST001" }, Column(Table(f, "Details"), "ProductCode").ToArray());
+                Assert.Equal(100.0, Number(Line(f, "ST001", "Quantity")));
+                Assert.Equal(15.0, Number(Line(f, "ST001", "Price")));
+            });
+            s.Answers.Enqueue(DialogResult.OK);                         // Takip No Bulunamadı!
+            s.Answers.Enqueue(DialogResult.Yes);                        // Yaptığınız Değişiklikler İptal Edilecektir!
+            s.Answers.Enqueue(DialogResult.Yes);                        // FS000001 numaralı fiş merkezden alınacaktır!
+            Menu("scSalesInvoice", s);
+            Assert.Equal(new[] { "Takip No Bulunamadı!", "Yaptığınız Değişiklikler İptal Edilecektir! Onaylıyormusunuz?",
+                "FS000001 numaralı fiş merkezden alınacaktır! Onaylıyormusunuz?", "FS000001 numaralı fiş aktarıldı!" }, s.Messages.GetRange(0, 4).ToArray());
+        }
+
+        /// <summary>
+        /// Job 10, saving with the server: with auto-send on for sales invoices and the stock check
+        /// (the handheld's, then the server's), a line within the handheld's stock but over the
+        /// vehicle store's balance on the server is refused by the server; within it the invoice is
+        /// saved, sent (OnlineSync) and marked sent.
+        /// </summary>
+        [Fact]
+        public void InvoiceIsCheckedAgainstTheServersStockAndSentAfterSaving()
+        {
+            AppSettings.WriteSettingValue("Master", "cbAutoSync", "True");
+            AppSettings.WriteSettingValue("Master", "AutoSyncSection-70", "True");
+            AppSettings.WriteSettingValue("Master", "cbCheckProductBalance", "True");
+            // the handheld's own stock check comes first: 100 pieces taken in
+            Session s = new Session("frmProductOperation", f =>
+            {
+                Click(f, "lbMasterNext");
+                Scan(f, "100*8690526010018");
+                Click(f, "lbDetailNext");
+            });
+            s.Answers.Enqueue(DialogResult.Yes);
+            Menu("scStockIn", s);
+            Assert.Equal(100.0, Stock(1));
+
+            s = new Session("frmProductOperation", f =>
+            {
+                ChooseCustomer(f, "C001");
+                Click(f, "lbMasterNext");
+                Scan(f, "60*8690526010018");                           // ARAC01 holds 50 on the server
+                Click(f, "lbDetailNext");
+                Click(f, "lbSummaryNext");
+                Assert.Equal("0", Local("SELECT COUNT(*) FROM Operations WHERE OperationType = 70"));
+                Click(f, "lbMasterNext");                               // refused: back on the header
+                EditCell(f, 0, "Quantity", "5");
+                TapRow(f, "DetailsList", 0);
+                Click(f, "lbDetailNext");
+                Click(f, "lbSummaryNext");
+                Assert.Equal("Satış Faturası (Eski Kayıt)", f.Text);
+            });
+            s.AnswerTo["Evrak Kayıt Edilip Merkeze Gönderilecektir!"] = DialogResult.Yes;
+            Menu("scSalesInvoice", s);
+            Assert.Equal("Evrak Kayıt Edilip Merkeze Gönderilecektir! Onaylıyormusunuz?", s.Messages[0]);
+            Assert.Contains("Eti Burçak", s.Messages[1]);
+            Assert.Contains("Evrak Merkeze Gönderildi!", s.Messages);
+            Assert.Equal("1", Local("SELECT COUNT(*) FROM Operations WHERE OperationType = 70"));
+            Assert.Equal("1", Local("SELECT Synchronized FROM Operations WHERE OperationType = 70"));
+            DataTable sent = NorteBexMain.ByteWS.ExecuteDS("1234", "ORNEK", "Fatura", "SELECT FISNO, GENELTOPLAM FROM FATURA WHERE FISNO = 'STŞF000-000001'").Tables["Fatura"];
+            Assert.Equal(1, sent.Rows.Count);
+            Assert.Equal(Math.Round(Convert.ToDouble(DB.ExecuteScalar("SELECT OperationTotal FROM Operations WHERE OperationType = 70")), 2), Math.Round(Convert.ToDouble(sent.Rows[0]["GENELTOPLAM"]), 2));
+        }
+
+        /// <summary>
+        /// Job 1, cash payment: with the collections module (a licensed module, switched on for
+        /// the test as the licence would: the payment types other than "Açık" are offered only
+        /// then) a cash sales invoice takes its collection while it is saved (the collection
+        /// window owned by the invoice, "Sakla"), and with "go to collection after saving" the
+        /// collection screen opens afterwards.
+        /// </summary>
+        [Fact]
+        public void CashSalesInvoiceTakesItsCollectionAndOpensTheCollectionScreen()
+        {
+            AppSettings.WriteSettingValue("Master", "cbGoRevenueAfterSave", "True");
+            bool revenueEnabled = NorteBexMain.RevenueEnabled;
+            NorteBexMain.RevenueEnabled = true;
+            try
+            {
+                List<NorteBex.frmRevenue> collections = new List<NorteBex.frmRevenue>();
+                Session s = new Session("frmProductOperation", f =>
+                {
+                    Resco.Controls.DetailView.ItemComboBox payment = (Resco.Controls.DetailView.ItemComboBox)Item(f, "MasterView", "PaymentType");
+                    payment.SelectedIndex = 1;
+                    Assert.Equal("Nakit", payment.Text);
+                    ChooseCustomer(f, "C001");
+                    Click(f, "lbMasterNext");
+                    Scan(f, "10*8690526010018");                        // 180.00
+                    Click(f, "lbDetailNext");
+                    Click(f, "lbSummaryNext");
+                    Assert.Equal("Satış Faturası (Eski Kayıt)", f.Text);
+                });
+                s.Others["frmRevenue"] = r =>
+                {
+                    NorteBex.frmRevenue collection = (NorteBex.frmRevenue)r;
+                    collections.Add(collection);
+                    if (collection.oboRelatedRevenue)
+                    {
+                        Assert.Equal(180.0, collection.oboTotal);
+                        Click(r, "lbSave");                             // the invoice's own collection
+                    }
+                    else
+                        r.Close();                                      // the collection screen after saving
+                };
+                s.AnswerTo["Evrak Kayıt Edilecektir!"] = DialogResult.Yes;
+                Menu("scSalesInvoice", s);
+                Assert.Equal(2, collections.Count);
+                Assert.True(collections[0].oboRelatedRevenue);
+                Assert.False(collections[1].oboRelatedRevenue);
+                Assert.Equal(Sync.PaymentType.ptCash, collections[1].oboPayment);
+                Assert.Equal("1", Local("SELECT PaymentType FROM Operations"));
+                string revenue = Local("SELECT RevenueID FROM Operations");
+                Assert.True(Convert.ToInt32(revenue) > 0);
+                Assert.Equal(Local("SELECT ID FROM Operations"), Local("SELECT OperationID FROM CurrentMT WHERE ID = " + revenue));
+                Assert.Equal("180", Local("SELECT SUM(Total) FROM CurrentDT WHERE CurrentID = " + revenue));
+                // the debt of the invoice and the collection against it
+                Assert.Equal("1980", Local("SELECT LoanTotal FROM Balances WHERE CustomerID = 1"));
+                Assert.Equal("680", Local("SELECT CreditTotal FROM Balances WHERE CustomerID = 1"));
+            }
+            finally
+            {
+                NorteBexMain.RevenueEnabled = revenueEnabled;
+            }
         }
     }
 }

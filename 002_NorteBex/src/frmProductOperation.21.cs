@@ -173,6 +173,14 @@ namespace NorteBex
                     LocalKeyboard.Height = ((LocalKeyboard.Height / 5) % LocalKeyboard.Height + 1) * 5;
                     LocalKeyboard.Visible = useTurkishKeyboard;
 
+                    // Mono stacks the panels' windows in the order it makes them, not in the form's
+                    // order (the header above the document list, the keyboard above all); the
+                    // form's order is laid on them again.
+                    Control[] zOrder = new Control[Controls.Count];
+                    Controls.CopyTo(zOrder, 0);
+                    for (int i = zOrder.Length - 1; i >= 0; i--)
+                        zOrder[i].BringToFront();
+
                     // When this form is opened from another one, this form's current header values
                     // are written into the owner's current row. ID, OperationType, DocumentNo and
                     // PaymentType keep the owner's values so it keeps its own identity.

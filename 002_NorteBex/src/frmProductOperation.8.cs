@@ -584,6 +584,7 @@ namespace NorteBex
                             double mAmount = 1;
                             byte EBMDivide = 0;
                             int mSerialInUse = 0;
+                            mSerialInUse = Convert.ToInt32(DB.ExecuteScalar("SELECT SerialInUse FROM Products WHERE ID = @ID", new SqlCeParameter[] { new SqlCeParameter("@ID", myDataTable0.Rows[0]["ID"]) }));
                             // CalculateMultiplierValues is called with the ProductID argument, not
                             // the looked-up ID. For a barcode or serial lookup, ProductID can be
                             // -1 here.
