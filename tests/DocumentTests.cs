@@ -537,25 +537,6 @@ namespace Tests
             }
         }
 
-        #endregion
-
-        private static void Dump(string sql)
-        {
-            using (SqlCeCommand cmd = new SqlCeCommand())
-            {
-                cmd.Connection = NorteBexMain.DBConnection;
-                cmd.CommandText = sql;
-                using (SqlCeDataReader r = cmd.ExecuteReader())
-                    while (r.Read())
-                    {
-                        string line = "";
-                        for (int i = 0; i < r.FieldCount; i++)
-                            line += Convert.ToString(r.GetValue(i)) + "|";
-                        Console.WriteLine(line);
-                    }
-            }
-        }
-
         /// <summary>An item's value typed in as the user does: the field entered, the value typed, the next field entered.</summary>
         private static void EditItem(Form f, string view, string name, object value, string next)
         {
@@ -607,12 +588,60 @@ namespace Tests
                 Type(Get<Control>(f, "tbProductSearchText"), barcode, Keys.Enter);
         }
 
+        /// <summary>The count of the product's stock on the handheld (in minus out).</summary>
+        private static double Stock(int productID)
+        {
+            return Convert.ToDouble(DB.ExecuteScalar("SELECT StockIn - StockOut FROM Products WHERE ID = " + productID));
+        }
+
+        /// <summary>A sales invoice for the customer with the scanned lines, saved.</summary>
+        private static void NewSalesInvoice(Form f, string customer, params string[] scans)
+        {
+            ChooseCustomer(f, customer);
+            Click(f, "lbMasterNext");
+            Scan(f, scans);
+            Click(f, "lbDetailNext");
+            Click(f, "lbSummaryNext");
+            Assert.EndsWith("(Eski Kayıt)", f.Text);
+        }
+
+        /// <summary>"Seçim": the document list; the document of that number opened with a double tap.</summary>
+        private static void OpenFromList(Form f, string documentNo)
+        {
+            Click(f, "lbSelectOperation");
+            Assert.True(Get<Control>(f, "plList").Visible);
+            Assert.False(Get<Control>(f, "plMaster").Visible);
+            int row = Column(Table(f, "Operations"), "DocumentNo").IndexOf(documentNo);
+            Assert.True(row >= 0, documentNo + " listede yok");
+            DoubleTapRow(f, "MasterList", row);
+            Assert.True(Get<Control>(f, "plMaster").Visible);
+            Assert.Equal(documentNo, Item(f, "MasterView", "DocumentNo").Text);
+        }
+
+        /// <summary>What the serial printer stand-in received on COM2: (DOS Turkish characters read back as Latin-1).</summary>
+        private string Printed()
+        {
+            return System.Text.Encoding.GetEncoding("iso-8859-1").GetString(File.ReadAllBytes(Dir + "COM2.prn"));
+        }
+
+        /// <summary>"Sipariş Yükle" (sales) or "Alış Siparişi Yükle" from the menu: every customer's open orders into SHOrder.</summary>
+        private void LoadOrders(string shortcut)
+        {
+            Menu(shortcut, new Session("frmSync", f =>
+            {
+                Get<ListView>(f, "lvCustomerList").Items[0].Checked = true;   // Hepsi
+                Click(f, "btnSynchronizeFromWeb");
+            }));
+        }
+
+        #endregion
+
         /// <summary>
         /// Job 1: a sales invoice from the menu. New number; the customer through the customer
         /// search; lines by a scanned barcode, a weighing barcode, "n*" before a code, and a name
         /// search; quantity, unit, price, discount and VAT changed in the grid; the summary's totals
-        /// with a document discount; "Sakla" writes the document, its lines, the stock out, the
-        /// customer's balance and the counter.
+        /// with a document discount and rounding; "Sakla" writes the document, its lines, the stock
+        /// out, the customer's balance and the counter.
         /// </summary>
         [Fact]
         public void SalesInvoiceIsEnteredThroughTheSearchesAndTheGridAndSaved()
@@ -701,6 +730,10 @@ namespace Tests
                 Assert.True(Convert.ToDouble(Item(f, "SummaryView", "DiscountTotal1").Value) > 0);
                 Assert.Equal("TL", Item(f, "SummaryView", "CurrentCurrency").Text);
                 Assert.Equal(Math.Round(total, 2), Math.Round(Convert.ToDouble(Item(f, "SummaryView", "CurrentTotal").Value), 2));
+                // rounding: kept apart from the total, added to the amount in the document currency
+                EditItem(f, "SummaryView", "RoundTotal", 0.3, "DiscountRate2");
+                Assert.Equal(Math.Round(total, 2), Math.Round(Convert.ToDouble(Item(f, "SummaryView", "Total").Value), 2));
+                Assert.Equal(Math.Round(total + 0.3, 2), Math.Round(Convert.ToDouble(Item(f, "SummaryView", "CurrentTotal").Value), 2));
 
                 // "Sakla"
                 Click(f, "lbSummaryNext");
@@ -720,6 +753,9 @@ namespace Tests
             double saved = Convert.ToDouble(DB.ExecuteScalar("SELECT OperationTotal FROM Operations"));
             Assert.True(saved > 0);
             Assert.Equal(Math.Round(saved, 2), Math.Round(Convert.ToDouble(DB.ExecuteScalar("SELECT PreTotal + VATTotal FROM Operations")), 2));
+            Assert.Equal("0.3", Local("SELECT RoundTotal FROM Operations"));
+            Assert.Equal(Math.Round(saved + 0.3, 2), Math.Round(Convert.ToDouble(DB.ExecuteScalar("SELECT CurrentOperationTotal FROM Operations")), 2));
+            Assert.True(Convert.ToDouble(DB.ExecuteScalar("SELECT DiscountTotal1 FROM Operations")) > 0);
             Assert.Equal("3", Local("SELECT COUNT(*) FROM Details WHERE OperationID = (SELECT ID FROM Operations)"));
             Assert.Equal("12", Local("SELECT Quantity FROM Details WHERE ProductID = 1"));
             Assert.Equal("11", Local("SELECT UnitID FROM Details WHERE ProductID = 2"));
@@ -727,8 +763,8 @@ namespace Tests
             Assert.Equal("12", Local("SELECT StockOut FROM Products WHERE ID = 1"));
             Assert.Equal("2.25", Local("SELECT StockOut FROM Products WHERE ID = 3"));
             Assert.Equal("120", Local("SELECT StockOut FROM Products WHERE ID = 2"));
-            // the customer's balance: 1800 before
-            Assert.Equal(Math.Round(1800 + saved, 2), Math.Round(Convert.ToDouble(DB.ExecuteScalar("SELECT LoanTotal FROM Balances WHERE CustomerID = 1 AND CurrencyID = 1")), 2));
+            // the customer's balance (1800 before) takes the amount in the document currency, rounding included
+            Assert.Equal(Math.Round(1800 + saved + 0.3, 2), Math.Round(Convert.ToDouble(DB.ExecuteScalar("SELECT LoanTotal FROM Balances WHERE CustomerID = 1 AND CurrencyID = 1")), 2));
             // the counter: the next invoice takes number 2
             Assert.Equal("STŞF000-000002", Customers.DocumentNumbering.GetLatesDocumentNumber(70));
         }
@@ -816,7 +852,7 @@ namespace Tests
                 f.Close();
             });
             s.Answers.Enqueue(DialogResult.Yes);                            // Tevkifatlı fatura olarak kaydedilsinmi?
-            s.Answers.Enqueue(DialogResult.OK);                             // (Mono) the customer code's field loses the focus: Stok Seçilmiş Fişlerin Carisi Değiştirilemez!
+            s.AnswerTo["Stok Seçilmiş Fişlerin Carisi Değiştirilemez!"] = DialogResult.OK;   // (Mono) the customer code's field loses the focus when the window opens
             s.Answers.Enqueue(DialogResult.Yes);                            // Evrak Kayıt Edilecektir!
             Menu("scSalesInvoice", s);
             Assert.Equal("Fatura tutarı tevkifat limitini aştı! Tevkifatlı fatura olarak kaydedilsinmi?", s.Messages[0]);
@@ -909,12 +945,6 @@ namespace Tests
             Assert.Equal("612", Local("SELECT LoanTotal FROM Balances WHERE CustomerID = 2"));
         }
 
-        /// <summary>The count of the product's stock on the handheld (in minus out).</summary>
-        private static double Stock(int productID)
-        {
-            return Convert.ToDouble(DB.ExecuteScalar("SELECT StockIn - StockOut FROM Products WHERE ID = " + productID));
-        }
-
         /// <summary>
         /// Job 3: the stock documents, each saved from its line screen ("Sakla"): stock in, stock
         /// out, a store transfer with its stores typed by code, the vehicle accept that takes the
@@ -1003,30 +1033,6 @@ namespace Tests
             Assert.Equal("1", Local("SELECT COUNT(*) FROM Operations WHERE OperationType = 30"));
         }
 
-        /// <summary>A sales invoice for the customer with the scanned lines, saved.</summary>
-        private static void NewSalesInvoice(Form f, string customer, params string[] scans)
-        {
-            ChooseCustomer(f, customer);
-            Click(f, "lbMasterNext");
-            Scan(f, scans);
-            Click(f, "lbDetailNext");
-            Click(f, "lbSummaryNext");
-            Assert.EndsWith("(Eski Kayıt)", f.Text);
-        }
-
-        /// <summary>"Seçim": the document list; the document of that number opened with a double tap.</summary>
-        private static void OpenFromList(Form f, string documentNo)
-        {
-            Click(f, "lbSelectOperation");
-            Assert.True(Get<Control>(f, "plList").Visible);
-            Assert.False(Get<Control>(f, "plMaster").Visible);
-            int row = Column(Table(f, "Operations"), "DocumentNo").IndexOf(documentNo);
-            Assert.True(row >= 0, documentNo + " listede yok");
-            DoubleTapRow(f, "MasterList", row);
-            Assert.True(Get<Control>(f, "plMaster").Visible);
-            Assert.Equal(documentNo, Item(f, "MasterView", "DocumentNo").Text);
-        }
-
         /// <summary>
         /// Job 6: the document list. A saved invoice is opened from "Seçim", changed and saved
         /// again (stock and balance follow the change), then deleted (both given back); a document
@@ -1093,12 +1099,6 @@ namespace Tests
             Menu("scSalesInvoice", s);
             Assert.Equal(new[] { "Yaptığınız Değişiklikler İptal Edilecektir! Onaylıyormusunuz?", "Silme Yetkiniz Yok!" }, s.Messages.GetRange(0, 2).ToArray());
             Assert.Equal("1", Local("SELECT COUNT(*) FROM Operations"));
-        }
-
-        /// <summary>What the printer stand-in received on COM2: (code page 857 bytes read back as Latin-1).</summary>
-        private string Printed()
-        {
-            return System.Text.Encoding.GetEncoding("iso-8859-1").GetString(File.ReadAllBytes(Dir + "COM2.prn"));
         }
 
         /// <summary>
@@ -1253,16 +1253,6 @@ namespace Tests
             Assert.Equal("1", Local("SELECT COUNT(*) FROM Details WHERE ProductID = -1 AND SpecialArea1 = '9990000000001'"));
             Assert.Equal("0", Local("SELECT COUNT(*) FROM Details WHERE SpecialArea1 = '4444'"));
             Assert.Equal(0.0, Stock(1));
-        }
-
-        /// <summary>"Sipariş Yükle" (sales) or "Alış Siparişi Yükle" from the menu: every customer's open orders into SHOrder.</summary>
-        private void LoadOrders(string shortcut)
-        {
-            Menu(shortcut, new Session("frmSync", f =>
-            {
-                Get<ListView>(f, "lvCustomerList").Items[0].Checked = true;   // Hepsi
-                Click(f, "btnSynchronizeFromWeb");
-            }));
         }
 
         /// <summary>
@@ -1576,6 +1566,105 @@ namespace Tests
             {
                 NorteBexMain.RevenueEnabled = revenueEnabled;
             }
+        }
+
+        /// <summary>
+        /// The line layouts of Design\SI_DL_WOC.Xml and SI_DL_WC.Xml as the settings cut them: the
+        /// selected line keeps its discount and payment-plan rows only when those are in use; with
+        /// currencies a line shows and edits its currency and rate; the detail special area takes
+        /// the last column.
+        /// </summary>
+        [Fact]
+        public void LineLayoutsFollowTheCurrencyDiscountPlanAndSpecialAreaSettings()
+        {
+            Func<Form, List<string>> selected = f =>
+            {
+                List<string> names = new List<string>();
+                foreach (Resco.Controls.AdvancedList.Cell c in List(f, "DetailsList").Templates["Selected"].CellTemplates)
+                    names.Add(c.Name);
+                return names;
+            };
+            // without currency: 5 cells, + 10 discount cells, + 6 plan cells
+            Session s = new Session("frmProductOperation", f =>
+            {
+                Assert.Equal(new[] { "Name", "lblDelete", "Quantity", "Unit", "Price" }, selected(f).ToArray());
+                Assert.Equal(20, List(f, "DetailsList").Templates["Selected"].Height);
+            });
+            Menu("scSalesInvoice", s);
+            AppSettings.WriteSettingValue("Master", "cbUseDiscounts", "True");
+            s = new Session("frmProductOperation", f =>
+            {
+                Assert.Equal(15, selected(f).Count);
+                Assert.Equal("Discount5", selected(f)[14]);
+                Assert.Equal(60, List(f, "DetailsList").Templates["Selected"].Height);
+            });
+            Menu("scSalesInvoice", s);
+
+            // with currency, plans on and discounts off: 13 + 6 cells; the rate of a foreign line edited
+            AppSettings.WriteSettingValue("Master", "cbUseDiscounts", "False");
+            AppSettings.WriteSettingValue("Master", "cbUsePRPlans", "True");
+            AppSettings.WriteSettingValue("Master", "cbUseCurrency", "True");
+            s = new Session("frmProductOperation", f =>
+            {
+                Assert.Equal(19, selected(f).Count);
+                Assert.Equal(new[] { "Currency", "CurrencyValue" }, selected(f).GetRange(9, 2).ToArray());
+                Assert.Equal("PRPlan", selected(f)[18]);
+                ChooseCustomer(f, "C001");
+                Click(f, "lbMasterNext");
+                Scan(f, "8680000050015");                               // Mobil Yazıcı: 95.00 USD
+                Assert.Equal("USD", Convert.ToString(Line(f, "ST005", "CurrencySymbol")));
+                EditCell(f, 0, "CurrencyValue", "32.5");
+                TapRow(f, "DetailsList", 0);
+                Assert.Equal(32.5, Number(Line(f, "ST005", "LocalCurrencyValue")));
+                Assert.Equal(Math.Round(Convert.ToDouble(Line(f, "ST005", "PriceCurrency")) * 32.5, 2), Number(Line(f, "ST005", "Price")));
+            });
+            Menu("scSalesInvoice", s);
+
+            // the detail special area (without currency)
+            AppSettings.WriteSettingValue("Master", "cbUseCurrency", "False");
+            AppSettings.WriteSettingValue("Master", "cbUseDetailSA", "True");
+            AppSettings.WriteSettingValue("Master", "tbUseDetailSA", "Not");
+            s = new Session("frmProductOperation", f =>
+            {
+                Assert.Equal("Not", List(f, "DetailsList").Templates["Header"].CellTemplates[4].CellSource.ConstantData);
+                Assert.Equal("SpecialArea2", selected(f)[selected(f).Count - 1]);
+            });
+            Menu("scSalesInvoice", s);
+        }
+
+        /// <summary>
+        /// Job 1, the customer search's fields and criteria: by a part of the name, and by route
+        /// day (the seller's routes loaded with the terminal update).
+        /// </summary>
+        [Fact]
+        public void CustomerIsFoundByPartOfTheNameAndByRouteDay()
+        {
+            TerminalUpdate(true);
+            Session s = new Session("frmProductOperation", f =>
+            {
+                TapItem(f, "MasterView", "CustomerName");
+                Click(f, "lbCustomerSearchField");                       // Adı
+                Click(f, "lbCustomerSearchCriteria");                    // Başında
+                Click(f, "lbCustomerSearchCriteria");                    // İçinde
+                Assert.Equal("Adı", Get<Control>(f, "lbCustomerSearchField").Text);
+                Assert.Equal("İçinde", Get<Control>(f, "lbCustomerSearchCriteria").Text);
+                Type(Get<Control>(f, "tbCustomerSearchText"), "market", Keys.Enter);
+                Assert.Equal(new[] { "C001" }, Column(Table(f, "CustomerSearchResult"), "Code").ToArray());
+                Click(f, "lbCustomerFind");                              // Kapat
+
+                TapItem(f, "MasterView", "CustomerName");
+                Click(f, "lbCustomerSearchField");                       // Ö.Alan
+                Click(f, "lbCustomerSearchField");                       // Gün
+                ComboBox days = Get<ComboBox>(f, "cbDays");
+                Assert.True(days.Visible);
+                days.SelectedIndex = 2;                                  // Salı: route R02
+                Application.DoEvents();
+                Assert.Equal(new[] { "C002" }, Column(Table(f, "CustomerSearchResult"), "Code").ToArray());
+                DoubleTapRow(f, "CustomerSearchResultList", 0);
+                Assert.Equal("C002", Item(f, "MasterView", "CustomerCode").Text);
+                Assert.Equal("Güneş Büfe", Item(f, "MasterView", "CustomerName").Text);
+            });
+            Menu("scSalesInvoice", s);
         }
     }
 }
