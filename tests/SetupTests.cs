@@ -74,16 +74,13 @@ namespace Tests
 
         /// <summary>
         /// Works the Setup form while DoAction (or NorteBex through it) holds it open: once the form
-        /// shows, runs the user's steps on it, answers the message boxes (remembering their texts),
-        /// picks FileToPick in an open file dialog and, unless the form closed itself, closes it
-        /// afterwards with "Vazgeç".
+        /// shows, runs the user's steps on it, answers the message boxes (remembering their texts)
+        /// and, unless the form closed itself, closes it afterwards with "Vazgeç".
         /// </summary>
         private class User : IDisposable
         {
             public readonly List<string> Messages = new List<string>();
             public Exception Failure;
-            public OpenFileDialog FileDialog;
-            public string FileToPick;
             private readonly Action<Form> steps;
             // two timers: Mono does not fire a timer again while its Tick runs, and the steps run
             // in one (the message boxes they raise are answered from the other)
@@ -117,16 +114,6 @@ namespace Tests
                         Messages.Add(text == null ? f.Text : (string)text.GetValue(f));
                         f.DialogResult = DialogResult.OK;
                         return;
-                    }
-                }
-                if (FileDialog != null)
-                {
-                    Form dialog = Get<Form>(FileDialog, "form");
-                    if (dialog != null && dialog.Visible)
-                    {
-                        Get<ComboBox>(FileDialog, "fileNameComboBox").Text = FileToPick;
-                        Get<Button>(FileDialog, "openSaveButton").PerformClick();
-                        FileDialog = null;
                     }
                 }
             }
