@@ -412,6 +412,7 @@ namespace Tests
             {
                 Assert.Equal("Program Ayarları", setup.Text);
                 Get<ComboBox>(setup, "cbDefaultStore").SelectedValue = Convert.ToInt32(DB.ExecuteScalar("SELECT ID FROM Stores WHERE Code = 'ARAC01'"));
+                Get<ComboBox>(setup, "cbDefaultSeller").SelectedIndex = 0;
                 Click(setup, "btnSave");
             });
             using (programSetup)
@@ -546,6 +547,20 @@ namespace Tests
             Assert.Equal("", Open(1, 1, user));
             Assert.Equal(new string[] { "Varsayılan Plasiyer Seçilmemiş!", "Varsayılan Kasa Seçilmemiş!", "Varsayılan Depo Seçilmemiş!", "Yerel Para Birimi Seçilmemiş!" }, user.Messages.ToArray());
             Assert.Null(Setting("Configuration", "DefaultStoreID"));
+
+            // a stored store that matches none of the user's stores shows no store; saving so is refused too
+            Downloaded();
+            AppSettings.WriteSettingValue("Configuration", "DefaultStoreID", "7");
+            user = new User(delegate (Form setup)
+            {
+                Get<ComboBox>(setup, "cbDefaultSeller").SelectedValue = 1;
+                Get<ComboBox>(setup, "cbLocalCurrency").SelectedValue = 1;
+                Click(setup, "btnSave");
+                Assert.True(setup.Visible);
+            });
+            Assert.Equal("", Open(1, 1, user));
+            Assert.Equal(new string[] { "Varsayılan Depo Seçilmemiş!" }, user.Messages.ToArray());
+            Assert.Equal("7", Setting("Configuration", "DefaultStoreID"));
         }
 
         [Fact]

@@ -539,24 +539,24 @@ namespace Setup
         			bool SetupOk;
 
 							SetupOk = true;
-							if (cbDefaultSeller.Text == "")
+							if (cbDefaultSeller.SelectedIndex == -1)
 							{
 							  SetupOk = false;
 							  MessageBox.Show("Varsayılan Plasiyer Seçilmemiş!");
 							}
-							if (cbDefaultCash.Text == "")
+							if (cbDefaultCash.SelectedIndex == -1)
 							{
 							  SetupOk = false;
 							 MessageBox.Show("Varsayılan Kasa Seçilmemiş!");
 							}
 
-							if (cbDefaultStore.Text == "")
+							if (cbDefaultStore.SelectedIndex == -1)
 							{
 							  SetupOk = false;
 							  MessageBox.Show("Varsayılan Depo Seçilmemiş!");
 							}
 
-              if (cbLocalCurrency.Text == "")
+              if (cbLocalCurrency.SelectedIndex == -1)
               {
                 SetupOk = false;
                 MessageBox.Show("Yerel Para Birimi Seçilmemiş!");
