@@ -11,6 +11,7 @@ using System.Text;
 using System.Threading;
 using System.Windows.Forms;
 using Xunit;
+using static Tests.Helpers;
 using AppSettings = Customers.AppSettings;
 using DB = Customers.DB;
 using NorteBexMain = NorteBex.frmMain;
@@ -37,13 +38,7 @@ namespace Tests
 
         public CustomersTests()
         {
-            foreach (string fn in DataFiles)
-            {
-                if (File.Exists(Dir + fn + ".testsave"))
-                    File.Delete(Dir + fn + ".testsave");
-                if (File.Exists(Dir + fn))
-                    File.Move(Dir + fn, Dir + fn + ".testsave");
-            }
+            PutAside(Dir, DataFiles);
 
             // first start: the databases; the data and settings a synchronised handheld holds
             main = Start();
@@ -76,63 +71,10 @@ namespace Tests
             }
             if (Directory.Exists(ServerData))
                 Directory.Delete(ServerData, true);
-            foreach (string fn in DataFiles)
-            {
-                if (File.Exists(Dir + fn))
-                    File.Delete(Dir + fn);
-                if (File.Exists(Dir + fn + ".testsave"))
-                    File.Move(Dir + fn + ".testsave", Dir + fn);
-            }
+            PutBack(Dir, DataFiles);
         }
 
         #region helpers
-
-        private static int FreePort()
-        {
-            TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-            probe.Stop();
-            return port;
-        }
-
-        private void StartServer()
-        {
-            ProcessStartInfo psi = new ProcessStartInfo("mono", "BMService.exe 127.0.0.1 " + Port + " \"" + ServerData + "\"");
-            psi.WorkingDirectory = Dir;
-            psi.UseShellExecute = false;
-            psi.RedirectStandardOutput = true;
-            server = Process.Start(psi);
-            for (int i = 0; i < 200; i++)
-            {
-                try
-                {
-                    using (TcpClient c = new TcpClient("127.0.0.1", Port))
-                        return;
-                }
-                catch (SocketException)
-                {
-                    Thread.Sleep(100);
-                }
-            }
-            throw new InvalidOperationException("BMService başlamadı");
-        }
-
-        private NorteBexMain Start()
-        {
-            NorteBexMain frm = new NorteBexMain();
-            frm.Show();
-            Application.DoEvents();
-            return frm;
-        }
-
-        private void Stop(NorteBexMain frm)
-        {
-            frm.CloseNorteBex = true;
-            frm.Close();
-            frm.Dispose();
-            Application.DoEvents();
-        }
 
         /// <summary>NorteBex started again with the data above and the user logged in.</summary>
         private void Login(string user, string password)
@@ -147,18 +89,6 @@ namespace Tests
             Assert.Equal(user, NorteBexMain.ActiveUserName);
         }
 
-        private static void Execute(string sql, params object[] values)
-        {
-            using (SqlCeCommand cmd = new SqlCeCommand())
-            {
-                cmd.Connection = NorteBexMain.DBConnection;
-                cmd.CommandText = sql;
-                for (int i = 0; i < values.Length; i++)
-                    cmd.Parameters.Add(new SqlCeParameter("@p" + i, values[i]));
-                cmd.ExecuteNonQuery();
-            }
-        }
-
         private static void AddCustomer(int id, string code, string name, string specialArea)
         {
             Execute("INSERT INTO Customers (ID, RecordState, Code, Name, TaxOffice, TaxNumber, Address1, Address2, Country, City, County, Part, Phone1, Phone2, Fax, GSM, " +
@@ -169,11 +99,6 @@ namespace Tests
         private static string Local(string sql)
         {
             return Convert.ToString(DB.ExecuteScalar(sql));
-        }
-
-        private static T Get<T>(object o, string name)
-        {
-            return (T)o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(o);
         }
 
         /// <summary>A click on a label or button of the window, as the user's tap raises it.</summary>
@@ -489,7 +414,7 @@ namespace Tests
         [Fact]
         public void StatementListsLocalMovementsOrTheServersWithInvoiceLines()
         {
-            StartServer();
+            server = StartServer(Dir, Port, ServerData);
             Execute("INSERT INTO CurrentDetails VALUES (?, ?, ?, ?, ?, ?)", 1, 2, new DateTime(2024, 5, 2), "FS000001 Satış Faturası", "B", 1800.0);
             Execute("INSERT INTO CurrentDetails VALUES (?, ?, ?, ?, ?, ?)", 2, 4, new DateTime(2024, 5, 15), "FS000002 Satış Faturası", "B", 612.0);
             Login("ADMIN", "1234");
@@ -610,7 +535,7 @@ namespace Tests
         [Fact]
         public void SavedNewCardIsSentAndTakesTheServersId()
         {
-            StartServer();
+            server = StartServer(Dir, Port, ServerData);
             AppSettings.WriteSettingValue("Master", "cbAutoSync", "True");
             AppSettings.WriteSettingValue("Master", "AutoSyncSection-180", "True");
             // a document, a collection and a balance already written for the card about to be made (-1)

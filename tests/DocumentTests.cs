@@ -10,6 +10,7 @@ using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using Xunit;
+using static Tests.Helpers;
 using AppSettings = Customers.AppSettings;
 using DB = Customers.DB;
 using NorteBexMain = NorteBex.frmMain;
@@ -37,14 +38,8 @@ namespace Tests
 
         public DocumentTests()
         {
-            foreach (string fn in DataFiles)
-            {
-                if (File.Exists(Dir + fn + ".testsave"))
-                    File.Delete(Dir + fn + ".testsave");
-                if (File.Exists(Dir + fn))
-                    File.Move(Dir + fn, Dir + fn + ".testsave");
-            }
-            StartServer();
+            PutAside(Dir, DataFiles);
+            server = StartServer(Dir, Port, ServerData);
 
             // first start: communication setup and terminal update from the menu
             main = Start();
@@ -83,65 +78,10 @@ namespace Tests
             }
             if (Directory.Exists(ServerData))
                 Directory.Delete(ServerData, true);
-            foreach (string fn in DataFiles)
-            {
-                if (File.Exists(Dir + fn))
-                    File.Delete(Dir + fn);
-                if (File.Exists(Dir + fn + ".testsave"))
-                    File.Move(Dir + fn + ".testsave", Dir + fn);
-            }
+            PutBack(Dir, DataFiles);
         }
 
         #region helpers
-
-        private static int FreePort()
-        {
-            TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-            probe.Stop();
-            return port;
-        }
-
-        private void StartServer()
-        {
-            ProcessStartInfo psi = new ProcessStartInfo("mono", "BMService.exe 127.0.0.1 " + Port + " \"" + ServerData + "\"");
-            psi.WorkingDirectory = Dir;
-            psi.UseShellExecute = false;
-            psi.RedirectStandardOutput = true;
-            server = Process.Start(psi);
-            server.OutputDataReceived += delegate { };
-            server.BeginOutputReadLine();
-            for (int i = 0; i < 200; i++)
-            {
-                try
-                {
-                    using (TcpClient c = new TcpClient("127.0.0.1", Port))
-                        return;
-                }
-                catch (SocketException)
-                {
-                    Thread.Sleep(100);
-                }
-            }
-            throw new InvalidOperationException("BMService başlamadı");
-        }
-
-        private NorteBexMain Start()
-        {
-            NorteBexMain frm = new NorteBexMain();
-            frm.Show();
-            Application.DoEvents();
-            return frm;
-        }
-
-        private void Stop(NorteBexMain frm)
-        {
-            frm.CloseNorteBex = true;
-            frm.Close();
-            frm.Dispose();
-            Application.DoEvents();
-        }
 
         /// <summary>
         /// NorteBex started again and ADMIN logged in; on the first login the program asks for the
@@ -202,32 +142,9 @@ namespace Tests
             Assert.Equal(0, s.Steps.Count);
         }
 
-        private static void Execute(string sql, params object[] values)
-        {
-            using (SqlCeCommand cmd = new SqlCeCommand())
-            {
-                cmd.Connection = NorteBexMain.DBConnection;
-                cmd.CommandText = sql;
-                for (int i = 0; i < values.Length; i++)
-                    cmd.Parameters.Add(new SqlCeParameter("@p" + i, values[i]));
-                cmd.ExecuteNonQuery();
-            }
-        }
-
         private static string Local(string sql)
         {
             return Convert.ToString(DB.ExecuteScalar(sql));
-        }
-
-        private static T Get<T>(object o, string name)
-        {
-            for (Type t = o.GetType(); t != null; t = t.BaseType)
-            {
-                FieldInfo f = t.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
-                if (f != null)
-                    return (T)f.GetValue(o);
-            }
-            throw new MissingFieldException(o.GetType().Name, name);
         }
 
         private static object Call(object o, string name, params object[] args)

@@ -12,6 +12,7 @@ using System.Windows.Forms;
 using NorteBex;
 using Sync;
 using Xunit;
+using static Tests.Helpers;
 
 namespace Tests
 {
@@ -30,36 +31,16 @@ namespace Tests
 
         public NorteBexTests()
         {
-            foreach (string fn in DataFiles)
-            {
-                if (File.Exists(Dir + fn + ".testsave"))
-                    File.Delete(Dir + fn + ".testsave");
-                if (File.Exists(Dir + fn))
-                    File.Move(Dir + fn, Dir + fn + ".testsave");
-            }
+            PutAside(Dir, DataFiles);
         }
 
         public void Dispose()
         {
             foreach (frmMain frm in started)
-            {
-                if (!frm.IsDisposed)
-                {
-                    frm.CloseNorteBex = true;
-                    frm.Close();
-                    frm.Dispose();
-                }
-            }
-            Application.DoEvents();
+                Stop(frm);
             if (licenseServer != null && !licenseServer.HasExited)
                 licenseServer.Kill();
-            foreach (string fn in DataFiles)
-            {
-                if (File.Exists(Dir + fn))
-                    File.Delete(Dir + fn);
-                if (File.Exists(Dir + fn + ".testsave"))
-                    File.Move(Dir + fn + ".testsave", Dir + fn);
-            }
+            PutBack(Dir, DataFiles);
         }
 
         #region helpers
@@ -119,19 +100,6 @@ namespace Tests
             return frm;
         }
 
-        private void Stop(frmMain frm)
-        {
-            frm.CloseNorteBex = true;
-            frm.Close();
-            frm.Dispose();
-            Application.DoEvents();
-        }
-
-        private static T Get<T>(object o, string name)
-        {
-            return (T)o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(o);
-        }
-
         private static object Call(object o, string name, params object[] args)
         {
             try
@@ -184,18 +152,6 @@ namespace Tests
                 if (name == null || list[i].Name == name)
                     n++;
             return n;
-        }
-
-        private static void Execute(string sql, params object[] values)
-        {
-            using (SqlCeCommand cmd = new SqlCeCommand())
-            {
-                cmd.Connection = frmMain.DBConnection;
-                cmd.CommandText = sql;
-                for (int i = 0; i < values.Length; i++)
-                    cmd.Parameters.Add(new SqlCeParameter("@p" + i, values[i]));
-                cmd.ExecuteNonQuery();
-            }
         }
 
         /// <summary>A user (password kept upper case, as the login compares it) allowed on the default store -1.</summary>

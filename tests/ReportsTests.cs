@@ -9,6 +9,7 @@ using System.Text;
 using System.Windows.Forms;
 using Reports;
 using Xunit;
+using static Tests.Helpers;
 using AppSettings = Customers.AppSettings;
 using PrnTools = Customers.PrnTools;
 using ReportItem = Customers.ReportItem;
@@ -34,47 +35,18 @@ namespace Tests
 
         public ReportsTests()
         {
-            foreach (string fn in DataFiles)
-            {
-                if (File.Exists(Dir + fn + ".testsave"))
-                    File.Delete(Dir + fn + ".testsave");
-                if (File.Exists(Dir + fn))
-                    File.Move(Dir + fn, Dir + fn + ".testsave");
-            }
-            main = new NorteBexMain();
-            main.Show();
-            Application.DoEvents();
+            PutAside(Dir, DataFiles);
+            main = Start();
             MakeDocuments();
         }
 
         public void Dispose()
         {
-            main.CloseNorteBex = true;
-            main.Close();
-            main.Dispose();
-            Application.DoEvents();
-            foreach (string fn in DataFiles)
-            {
-                if (File.Exists(Dir + fn))
-                    File.Delete(Dir + fn);
-                if (File.Exists(Dir + fn + ".testsave"))
-                    File.Move(Dir + fn + ".testsave", Dir + fn);
-            }
+            Stop(main);
+            PutBack(Dir, DataFiles);
         }
 
         #region helpers
-
-        private static void Execute(string sql, params object[] values)
-        {
-            using (SqlCeCommand cmd = new SqlCeCommand())
-            {
-                cmd.Connection = NorteBexMain.DBConnection;
-                cmd.CommandText = sql;
-                for (int i = 0; i < values.Length; i++)
-                    cmd.Parameters.Add(new SqlCeParameter("@p" + i, values[i]));
-                cmd.ExecuteNonQuery();
-            }
-        }
 
         /// <summary>The ID the last row inserted into table got.</summary>
         private static int LastID(string table)
@@ -137,11 +109,6 @@ namespace Tests
             Document(70, "SF000000", now.AddDays(-10), 999.0, 1, 10, 100.0);
             Revenue("TH000001", now, 1, 100.0);
             Revenue("TH000002", now, 2, 50.0);
-        }
-
-        private static T Get<T>(object o, string name)
-        {
-            return (T)o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(o);
         }
 
         /// <summary>A click on the form's button or label of that name (its Click handler).</summary>

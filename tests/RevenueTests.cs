@@ -14,6 +14,7 @@ using System.Windows.Forms;
 using NorteBex;
 using Sync;
 using Xunit;
+using static Tests.Helpers;
 using AppSettings = Customers.AppSettings;
 using DB = Customers.DB;
 
@@ -38,13 +39,7 @@ namespace Tests
 
         public RevenueTests()
         {
-            foreach (string fn in DataFiles)
-            {
-                if (File.Exists(Dir + fn + ".testsave"))
-                    File.Delete(Dir + fn + ".testsave");
-                if (File.Exists(Dir + fn))
-                    File.Move(Dir + fn, Dir + fn + ".testsave");
-            }
+            PutAside(Dir, DataFiles);
 
             // first start: the databases; then what a terminal update leaves on the handheld
             main = Start();
@@ -94,65 +89,10 @@ namespace Tests
             }
             if (Directory.Exists(ServerData))
                 Directory.Delete(ServerData, true);
-            foreach (string fn in DataFiles)
-            {
-                if (File.Exists(Dir + fn))
-                    File.Delete(Dir + fn);
-                if (File.Exists(Dir + fn + ".testsave"))
-                    File.Move(Dir + fn + ".testsave", Dir + fn);
-            }
+            PutBack(Dir, DataFiles);
         }
 
         #region helpers
-
-        private static int FreePort()
-        {
-            TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-            probe.Stop();
-            return port;
-        }
-
-        private void StartServer()
-        {
-            ProcessStartInfo psi = new ProcessStartInfo("mono", "BMService.exe 127.0.0.1 " + Port + " \"" + ServerData + "\"");
-            psi.WorkingDirectory = Dir;
-            psi.UseShellExecute = false;
-            psi.RedirectStandardOutput = true;
-            server = Process.Start(psi);
-            server.OutputDataReceived += delegate { };
-            server.BeginOutputReadLine();
-            for (int i = 0; i < 200; i++)
-            {
-                try
-                {
-                    using (TcpClient c = new TcpClient("127.0.0.1", Port))
-                        return;
-                }
-                catch (SocketException)
-                {
-                    Thread.Sleep(100);
-                }
-            }
-            throw new InvalidOperationException("BMService başlamadı");
-        }
-
-        private static frmMain Start()
-        {
-            frmMain frm = new frmMain();
-            frm.Show();
-            Application.DoEvents();
-            return frm;
-        }
-
-        private static void Stop(frmMain frm)
-        {
-            frm.CloseNorteBex = true;
-            frm.Close();
-            frm.Dispose();
-            Application.DoEvents();
-        }
 
         /// <summary>NorteBex started again with the data above and the user logged in.</summary>
         private void Login(string user, string password)
@@ -165,18 +105,6 @@ namespace Tests
             Get<Button>(main, "btnLogin").PerformClick();
             Application.DoEvents();
             Assert.Equal(user, frmMain.ActiveUserName);
-        }
-
-        private static void Execute(string sql, params object[] values)
-        {
-            using (SqlCeCommand cmd = new SqlCeCommand())
-            {
-                cmd.Connection = frmMain.DBConnection;
-                cmd.CommandText = sql;
-                for (int i = 0; i < values.Length; i++)
-                    cmd.Parameters.Add(new SqlCeParameter("@p" + i, values[i]));
-                cmd.ExecuteNonQuery();
-            }
         }
 
         private static void AddCustomer(int id, string code, string name, string specialArea)
@@ -202,11 +130,6 @@ namespace Tests
                 da.Fill(ds, "T");
             }
             return ds.Tables["T"];
-        }
-
-        private static T Get<T>(object o, string name)
-        {
-            return (T)o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(o);
         }
 
         private static void Call(object o, string name, params object[] args)
@@ -706,7 +629,7 @@ namespace Tests
         [Fact]
         public void WithAutoSendOnTheSavedCollectionGoesToTheServerAndIsMarkedSent()
         {
-            StartServer();
+            server = StartServer(Dir, Port, ServerData);
             AppSettings.WriteSettingValue("Master", "cbAutoSync", "True");
             AppSettings.WriteSettingValue("Master", "AutoSyncSection-160", "True");
             AppSettings.WriteSettingValue("Configuration", "Counter-160", "100");   // the server holds TH000001 already

@@ -17,6 +17,7 @@ using NorteBex;
 using Setup;
 using Sync;
 using Xunit;
+using static Tests.Helpers;
 
 namespace Tests
 {
@@ -34,19 +35,13 @@ namespace Tests
         private static readonly string[] DataFiles = { "NorteBex.sdf", "BMConfig.sdf", "Rules.Txt", "Profile.Txt", "Currencies.txt", "bm.dat" };
         private readonly string Dir = Path.GetDirectoryName(typeof(frmMain).Assembly.Location) + Path.DirectorySeparatorChar;
         private readonly string ServerData = Path.Combine(Path.GetTempPath(), "SetupTests-" + Guid.NewGuid().ToString("N"));
-        private int Port;
+        private readonly int Port = FreePort();
         private Process server;
         private frmMain main;
 
         public SetupTests()
         {
-            foreach (string fn in DataFiles)
-            {
-                if (File.Exists(Dir + fn + ".testsave"))
-                    File.Delete(Dir + fn + ".testsave");
-                if (File.Exists(Dir + fn))
-                    File.Move(Dir + fn, Dir + fn + ".testsave");
-            }
+            PutAside(Dir, DataFiles);
             Directory.CreateDirectory(ServerData);
             main = Start();
         }
@@ -60,13 +55,7 @@ namespace Tests
                     server.Kill();
                 server.WaitForExit(5000);
             }
-            foreach (string fn in DataFiles)
-            {
-                if (File.Exists(Dir + fn))
-                    File.Delete(Dir + fn);
-                if (File.Exists(Dir + fn + ".testsave"))
-                    File.Move(Dir + fn + ".testsave", Dir + fn);
-            }
+            PutBack(Dir, DataFiles);
             try { Directory.Delete(ServerData, true); } catch (IOException) { }
         }
 
@@ -167,69 +156,6 @@ namespace Tests
             return result;
         }
 
-        private static frmMain Start()
-        {
-            frmMain frm = new frmMain();
-            frm.Show();
-            Application.DoEvents();
-            return frm;
-        }
-
-        private static void Stop(frmMain frm)
-        {
-            if (!frm.IsDisposed)
-            {
-                frm.CloseNorteBex = true;
-                frm.Close();
-                frm.Dispose();
-            }
-            Application.DoEvents();
-        }
-
-        private void StartServer()
-        {
-            Port = FreePort();
-            ProcessStartInfo psi = new ProcessStartInfo("mono", "BMService.exe 127.0.0.1 " + Port + " \"" + ServerData + "\"");
-            psi.WorkingDirectory = Dir;
-            psi.UseShellExecute = false;
-            psi.RedirectStandardOutput = true;
-            server = Process.Start(psi);
-            server.OutputDataReceived += delegate { };
-            server.BeginOutputReadLine();
-            for (int i = 0; i < 100; i++)
-            {
-                try
-                {
-                    using (TcpClient c = new TcpClient("127.0.0.1", Port))
-                        break;
-                }
-                catch (SocketException)
-                {
-                    Thread.Sleep(100);
-                }
-            }
-        }
-
-        private static int FreePort()
-        {
-            TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-            probe.Stop();
-            return port;
-        }
-
-        private static T Get<T>(object o, string name)
-        {
-            for (Type t = o.GetType(); t != null; t = t.BaseType)
-            {
-                FieldInfo f = t.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
-                if (f != null)
-                    return (T)f.GetValue(o);
-            }
-            throw new MissingFieldException(o.GetType().Name, name);
-        }
-
         private static void Call(object o, string name, params object[] args)
         {
             try
@@ -292,18 +218,6 @@ namespace Tests
             return list;
         }
 
-        private static void Execute(string sql, params object[] values)
-        {
-            using (SqlCeCommand cmd = new SqlCeCommand())
-            {
-                cmd.Connection = frmMain.DBConnection;
-                cmd.CommandText = sql;
-                for (int i = 0; i < values.Length; i++)
-                    cmd.Parameters.Add(new SqlCeParameter("@p" + i, values[i]));
-                cmd.ExecuteNonQuery();
-            }
-        }
-
         private static int Count(string sql)
         {
             return Convert.ToInt32(DB.ExecuteScalar(sql));
@@ -362,7 +276,7 @@ namespace Tests
         [Fact]
         public void CommunicationSetupDownloadsTheCompanyAndNorteBexLogsInWithItsUsersAndRules()
         {
-            StartServer();
+            server = StartServer(Dir, Port, ServerData);
             User user = new User(delegate (Form setup)
             {
                 Assert.Equal("İletişim Ayarları", setup.Text);
@@ -438,7 +352,7 @@ namespace Tests
         [Fact]
         public void CommunicationSetupRefusesAnEmptyPasswordAWrongOneAndAnUnreachableServer()
         {
-            StartServer();
+            server = StartServer(Dir, Port, ServerData);
             int closedPort = FreePort();
             User empty = new User(delegate (Form setup)
             {

@@ -14,6 +14,7 @@ using Customers;
 using NorteBex;
 using Sync;
 using Xunit;
+using static Tests.Helpers;
 
 // Mono's WinForms takes one UI thread at a time: a test class showing forms on another thread
 // at the same time (LibrariesTests) keeps the database download's Invoke calls from arriving.
@@ -34,47 +35,16 @@ namespace Tests
         private static readonly string[] DataFiles = { "NorteBex.sdf", "BMConfig.sdf", "Rules.Txt", "Profile.Txt", "Currencies.txt", "bm.dat", "byte.sdf", "byte.zip" };
         private readonly string Dir = Path.GetDirectoryName(typeof(frmMain).Assembly.Location) + Path.DirectorySeparatorChar;
         private readonly string ServerData = Path.Combine(Path.GetTempPath(), "SyncTests-" + Guid.NewGuid().ToString("N"));
-        private readonly int Port;
+        private readonly int Port = FreePort();
         private readonly Process server;
         private readonly frmMain main;
 
         public SyncTests()
         {
-            foreach (string fn in DataFiles)
-            {
-                if (File.Exists(Dir + fn + ".testsave"))
-                    File.Delete(Dir + fn + ".testsave");
-                if (File.Exists(Dir + fn))
-                    File.Move(Dir + fn, Dir + fn + ".testsave");
-            }
+            PutAside(Dir, DataFiles);
 
-            TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            Port = ((IPEndPoint)probe.LocalEndpoint).Port;
-            probe.Stop();
-            ProcessStartInfo psi = new ProcessStartInfo("mono", "BMService.exe 127.0.0.1 " + Port + " \"" + ServerData + "\"");
-            psi.WorkingDirectory = Dir;
-            psi.UseShellExecute = false;
-            psi.RedirectStandardOutput = true;
-            server = Process.Start(psi);
-            server.OutputDataReceived += delegate { };
-            server.BeginOutputReadLine();
-            for (int i = 0; i < 100; i++)
-            {
-                try
-                {
-                    using (TcpClient c = new TcpClient("127.0.0.1", Port))
-                        break;
-                }
-                catch (SocketException)
-                {
-                    Thread.Sleep(100);
-                }
-            }
-
-            main = new frmMain();
-            main.Show();
-            Application.DoEvents();
+            server = StartServer(Dir, Port, ServerData);
+            main = Start();
 
             AppSettings.WriteSettingValue("Configuration", "WebService", "127.0.0.1:" + Port);
             AppSettings.WriteSettingValue("Configuration", "WebServicePass", "1234");
@@ -89,23 +59,11 @@ namespace Tests
 
         public void Dispose()
         {
-            if (!main.IsDisposed)
-            {
-                main.CloseNorteBex = true;
-                main.Close();
-                main.Dispose();
-            }
-            Application.DoEvents();
+            Stop(main);
             if (!server.HasExited)
                 server.Kill();
             server.WaitForExit(5000);
-            foreach (string fn in DataFiles)
-            {
-                if (File.Exists(Dir + fn))
-                    File.Delete(Dir + fn);
-                if (File.Exists(Dir + fn + ".testsave"))
-                    File.Move(Dir + fn + ".testsave", Dir + fn);
-            }
+            PutBack(Dir, DataFiles);
             try { Directory.Delete(ServerData, true); } catch (IOException) { }
         }
 
@@ -213,27 +171,10 @@ namespace Tests
             return result;
         }
 
-        private static T Get<T>(object o, string name)
-        {
-            return (T)o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(o);
-        }
-
         private static void Click(Form sync, string button)
         {
             Get<Button>(sync, button).PerformClick();
             Application.DoEvents();
-        }
-
-        private static void Execute(string sql, params object[] values)
-        {
-            using (SqlCeCommand cmd = new SqlCeCommand())
-            {
-                cmd.Connection = frmMain.DBConnection;
-                cmd.CommandText = sql;
-                for (int i = 0; i < values.Length; i++)
-                    cmd.Parameters.Add(new SqlCeParameter("@p" + i, values[i]));
-                cmd.ExecuteNonQuery();
-            }
         }
 
         private static int Count(string sql)
