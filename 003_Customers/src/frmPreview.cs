@@ -166,6 +166,7 @@ namespace Customers
 			lbl.Width=100;
 			lbl.Height=20;
 			lbl.BackColor=Color.Black;
+			lbl.ForeColor=Color.White;
 			lbl.Show();
 		}
 

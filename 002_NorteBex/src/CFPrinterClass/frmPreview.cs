@@ -143,6 +143,7 @@ namespace CFPrinterClass
             LocalLabel.Width = 100;
             LocalLabel.Height = 20;
             LocalLabel.BackColor = Color.Black;
+            LocalLabel.ForeColor = Color.White;
             LocalLabel.Show();
         }
 
