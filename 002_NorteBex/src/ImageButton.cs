@@ -82,6 +82,7 @@ namespace NorteBex
 
             // fill the surface entirely in the background color
             g.FillRectangle(drawBrush, ClientRectangle);
+            drawBrush.Dispose();
 
             // draw the image in the middle of the canvas
             if (this.image != null)
@@ -111,6 +112,7 @@ namespace NorteBex
                 imageAttr.SetColorKey(BackgroundImageColor(this.image), BackgroundImageColor(this.image));
                 // draw the image with the atributes set
                 g.DrawImage(this.image, destRect, 0, 0, this.image.Width, this.image.Height, GraphicsUnit.Pixel, imageAttr);
+                imageAttr.Dispose();
             }
 
             if (this.bPushed)
@@ -120,11 +122,13 @@ namespace NorteBex
                 // client area.
                 borderRect.Width -= 1;
                 borderRect.Height -= 1;
-                g.DrawRectangle(new Pen(Color.CornflowerBlue), borderRect);
+                using (Pen borderPen = new Pen(Color.CornflowerBlue))
+                    g.DrawRectangle(borderPen, borderRect);
             }
 
             // copy the offscreen bitmap to the screen and call the base
             e.Graphics.DrawImage(m_bmpOffscreen, 0, 0);
+            g.Dispose();
             // Base is called after the offscreen copy, so the finished image is already on screen.
             base.OnPaint(e);
         }
@@ -160,9 +164,11 @@ namespace NorteBex
         /// </summary>
         private System.Drawing.Color BackgroundImageColor(System.Drawing.Image image)
         {
-            Bitmap bmp = new Bitmap(image);
-            //color of pixel in position where x=0 and y=0
-            return bmp.GetPixel(0, 0);
+            using (Bitmap bmp = new Bitmap(image))
+            {
+                //color of pixel in position where x=0 and y=0
+                return bmp.GetPixel(0, 0);
+            }
         }
 
 
