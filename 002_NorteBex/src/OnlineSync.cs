@@ -564,7 +564,7 @@ namespace NorteBex
                     if (ResultDS.Tables.IndexOf("Message") > -1) ServiceErrorExists = (ResultDS.Tables["Message"].Rows.Count > 0);
                     if (ServiceErrorExists)
                     {
-                        string ReturnStr = Convert.ToString(ResultDS.Tables["Message"].Rows[0]["Information"]);
+                        string ReturnStr = (ResultDS.Tables.IndexOf("Message") > -1) ? Convert.ToString(ResultDS.Tables["Message"].Rows[0]["Information"]) : "";
                         MessageBox.Show("EXP 1 : " + ReturnStr);
                     }
                     else
