@@ -29,6 +29,7 @@ namespace NorteBex
             {
                 ThreadStart loopDelegate = new ThreadStart(Loop);
                 Thread loopThread = new Thread(loopDelegate);
+                loopThread.IsBackground = true;
                 loopThread.Start();
             }
         }
