@@ -208,6 +208,7 @@ namespace NorteBex
             {
                 int ProductID = -1;
                 int ProcessType = -1;
+                int NewProductID = -1;
                 double StockTotal = 0;
                 double OldMultiplier = 1;
                 double NewMultiplier = 1;
@@ -232,9 +233,10 @@ namespace NorteBex
                             ProcessType = Convert.ToInt32(StockRow["ProcessType", DataRowVersion.Original]);
                             break;
                         case DataRowState.Modified:
-                            // For an edit, ProductID comes from the Original version, so the whole
-                            // delta is booked against the original product.
+                            // For an edit, the old quantity is taken from the original product and
+                            // the new quantity is booked on the current product.
                             ProductID = Convert.ToInt32(StockRow["ProductID", DataRowVersion.Original]);
+                            NewProductID = Convert.ToInt32(StockRow["ProductID"]);
                             OldMultiplier = Convert.ToDouble(StockRow["Multiplier1", DataRowVersion.Original]);
                             NewMultiplier = Convert.ToDouble(StockRow["Multiplier1"]);
                             // ProcessType is read from the Current version. If it changed, the old
@@ -267,6 +269,18 @@ namespace NorteBex
                             // the new one. For example, 10 at 1 changed to 3 at 12 turns a stock
                             // of 50 into 50 - 10 + 36 = 76.
                             StockTotal = StockTotal - (Convert.ToDouble(StockRow["Quantity", DataRowVersion.Original]) * OldMultiplier);
+                            if (NewProductID != ProductID)
+                            {
+                                CmdProduct.CommandText = "UPDATE Products SET " + StockColName + " = ? WHERE ID = ?";
+                                CmdProduct.Parameters.Add("@" + StockColName, SqlDbType.Float, 8, StockColName).Value = StockTotal;
+                                CmdProduct.Parameters.Add("@ID", SqlDbType.Int, 4, "ID").Value = ProductID;
+                                CmdProduct.ExecuteNonQuery();
+                                ProductID = NewProductID;
+                                StockResult = DB.ExecuteScalar("SELECT " + StockColName + " FROM Products WHERE ID = " + Convert.ToString(ProductID));
+                                StockTotal = 0;
+                                if (StockResult != DBNull.Value)
+                                    StockTotal = Convert.ToDouble(StockResult);
+                            }
                             StockTotal = StockTotal + (Convert.ToDouble(StockRow["Quantity", DataRowVersion.Current]) * NewMultiplier);
                             break;
                     }
