@@ -98,6 +98,7 @@ namespace NorteBex
                     for (int i = 0; i < MasterDS.Tables["Details"].Rows.Count; i++)
                     {
                         n3s4_TmpRow = MasterDS.Tables["Details"].Rows[i];
+                        if (n3s4_TmpRow.RowState == DataRowState.Deleted) continue;
                         n3s4_TmpCmd.CommandText = "SELECT CardType FROM Products WHERE ID = @ProductID";
                         n3s4_TmpCmd.Parameters.Clear();
                         n3s4_TmpCmd.Parameters.AddWithValue("@ProductID", n3s4_TmpRow["ProductID"]);
@@ -110,7 +111,7 @@ namespace NorteBex
                             for (int j = 0; j < MasterDS.Tables["Details"].Rows.Count; j++)
                             {
                                 SetRow = MasterDS.Tables["Details"].Rows[j];
-                                if (Convert.ToInt32(SetRow["OwnerDetailID"]) == Convert.ToInt32(n3s4_TmpRow["ID"]) && Convert.ToDouble(SetRow["Quantity"]) > 0) HasChild = true;
+                                if (SetRow.RowState != DataRowState.Deleted && Convert.ToInt32(SetRow["OwnerDetailID"]) == Convert.ToInt32(n3s4_TmpRow["ID"]) && Convert.ToDouble(SetRow["Quantity"]) > 0) HasChild = true;
                             }
                             if (HasChild)
                             {
@@ -118,10 +119,10 @@ namespace NorteBex
                                 for (int j = 0; j < MasterDS.Tables["Details"].Rows.Count; j++)
                                 {
                                     SetRow = MasterDS.Tables["Details"].Rows[j];
-                                    // Only components whose OwnerDetailID is below -1 are checked.
-                                    // These point at set lines whose ID is below -1. The earlier
-                                    // HasChild loop accepts any matching OwnerDetailID.
-                                    if ((Convert.ToInt32(SetRow["OwnerDetailID"]) < -1) && (Convert.ToInt32(SetRow["OwnerDetailID"]) == Convert.ToInt32(n3s4_TmpRow["ID"])))
+                                    // Components with an OwnerDetailID of -1 belong to no set and
+                                    // are skipped. Any other matching OwnerDetailID is checked, as
+                                    // in the earlier HasChild loop.
+                                    if (SetRow.RowState != DataRowState.Deleted && (Convert.ToInt32(SetRow["OwnerDetailID"]) != -1) && (Convert.ToInt32(SetRow["OwnerDetailID"]) == Convert.ToInt32(n3s4_TmpRow["ID"])))
                                     {
                                         // Per-set share = component ordered / set ordered. For
                                         // example, 12 ordered of a component in a 4-set order
@@ -326,6 +327,7 @@ namespace NorteBex
                         for (int i = 0; i < MasterDS.Tables["Details"].Rows.Count; i++)
                         {
                             mDataRow = MasterDS.Tables["Details"].Rows[i];
+                            if (mDataRow.RowState == DataRowState.Deleted) continue;
                             // When the unit has no Units row, the division gives NULL and
                             // available stock counts as 0. Any positive quantity on a new line
                             // then fails.
