@@ -107,10 +107,6 @@ namespace NorteBex
                 DetailsRow["Total"] = myRound(Convert.ToDouble(DetailsRow["Quantity"]) * Convert.ToDouble(DetailsRow["Price"]), 2);
                 DetailsRow["CurrencyTotal"] = myRound(Convert.ToDouble(DetailsRow["Quantity"]) * Convert.ToDouble(DetailsRow["PriceCurrency"]), 2);
 
-                // Counts one more price list selection on this line. The current value must not be
-                // DBNull, or Convert.ToInt32 throws.
-                DetailsRow["PacketCount"] = Convert.ToInt32(DetailsRow["PacketCount"]) + 1;
-
                 // The result table is dropped so that the next price list search can create it
                 // again under the same name.
                 if (MasterDS.Tables["PriceListResult"] != null)
