@@ -402,7 +402,7 @@ namespace NorteBex
                     // total from 120 to 150 gives 500 - 120 = 380, then 380 + 150 = 530.
                     if (OldCurrencyID > -1)
                     {
-                        BalanceTotal = Convert.ToDouble(DB.ExecuteScalar("SELECT " + BalanceColName + " FROM Balances WHERE (CustomerID = " + Convert.ToString(OldCustomerID) + ") AND (CurrencyID = " + Convert.ToString(OldCurrencyID) + ")"));
+                        BalanceTotal = Convert.ToDouble(DB.ExecuteScalar("SELECT CASE WHEN " + BalanceColName + " IS NULL THEN 0 ELSE " + BalanceColName + " END FROM Balances WHERE (CustomerID = " + Convert.ToString(OldCustomerID) + ") AND (CurrencyID = " + Convert.ToString(OldCurrencyID) + ")"));
                         BalanceTotal = BalanceTotal - OldOperationTotal;
                         CmdBalanceUpdate.CommandText = "UPDATE Balances SET " + BalanceColName + " = ? WHERE (CustomerID = " + Convert.ToString(OldCustomerID) + ") AND (CurrencyID = " + Convert.ToString(OldCurrencyID) + ")";
                         // The insert above left four parameters on the command. They are cleared
@@ -414,7 +414,7 @@ namespace NorteBex
                     }
                     if (NewCurrencyID > -1)
                     {
-                        BalanceTotal = Convert.ToDouble(DB.ExecuteScalar("SELECT " + BalanceColName + " FROM Balances WHERE (CustomerID = " + Convert.ToString(NewCustomerID) + ") AND (CurrencyID = " + Convert.ToString(NewCurrencyID) + ")"));
+                        BalanceTotal = Convert.ToDouble(DB.ExecuteScalar("SELECT CASE WHEN " + BalanceColName + " IS NULL THEN 0 ELSE " + BalanceColName + " END FROM Balances WHERE (CustomerID = " + Convert.ToString(NewCustomerID) + ") AND (CurrencyID = " + Convert.ToString(NewCurrencyID) + ")"));
                         BalanceTotal = BalanceTotal + NewOperationTotal;
                         CmdBalanceUpdate.CommandText = "UPDATE Balances SET " + BalanceColName + " = ? WHERE (CustomerID = " + Convert.ToString(NewCustomerID) + ") AND (CurrencyID = " + Convert.ToString(NewCurrencyID) + ")";
                         CmdBalanceUpdate.Parameters.Clear();

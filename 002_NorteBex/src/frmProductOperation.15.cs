@@ -444,7 +444,7 @@ namespace NorteBex
 						
 						SqlCeCommand dcom = new SqlCeCommand();
 						dcom.Connection = frmMain.DBConnection;
-						dcom.CommandText = "SELECT CurrencyID, LoanTotal - CreditTotal FROM Balances WHERE CustomerID = @CustomerID";
+						dcom.CommandText = "SELECT CurrencyID, (CASE WHEN LoanTotal IS NULL THEN 0 ELSE LoanTotal END) - (CASE WHEN CreditTotal IS NULL THEN 0 ELSE CreditTotal END) FROM Balances WHERE CustomerID = @CustomerID";
 						dcom.Parameters.Add("@CustomerID", SqlDbType.Int).Value = Convert.ToInt32(MasterView.Items["CustomerName"].Value);
 						
 						SqlCeDataReader dread;
@@ -456,8 +456,8 @@ namespace NorteBex
 							if (!dread.IsDBNull(0))
 							{
 								// Balances in every currency are turned into local currency at the
-								// current rate and added up. Rows with a null CurrencyID are left
-								// out.
+								// current rate and added up, a null total counting as 0. Rows with a
+								// null CurrencyID are left out.
 								currentBalance += dread.GetDouble(1) * GetCurrency(dread.GetInt32(0));
 							}
 						}

@@ -342,7 +342,7 @@ namespace NorteBex
 				// minus old. For example, 500 − 200 + 300 gives 500 + 100.
 				if( OldCurrencyID > -1 )
 				{
-					prTotal = Convert.ToDouble( DB.ExecuteScalar("SELECT " + FieldName + " FROM Balances WHERE (CustomerID = " + Convert.ToString( OldCustomerID ) + ") AND (CurrencyID = " + Convert.ToString( OldCurrencyID ) + ")" ) );
+					prTotal = Convert.ToDouble( DB.ExecuteScalar("SELECT CASE WHEN " + FieldName + " IS NULL THEN 0 ELSE " + FieldName + " END FROM Balances WHERE (CustomerID = " + Convert.ToString( OldCustomerID ) + ") AND (CurrencyID = " + Convert.ToString( OldCurrencyID ) + ")" ) );
 					prTotal -= OldTotal;
 					bCmd.CommandText = "UPDATE Balances SET " + FieldName + " = ? WHERE (CustomerID = " + Convert.ToString( OldCustomerID ) + ") AND (CurrencyID = " + Convert.ToString( OldCurrencyID ) + ")";
 					// bCmd is reused for the second update, so its parameters are cleared first.
@@ -355,7 +355,7 @@ namespace NorteBex
 				// This is -1 only for deleted rows. In that case only the reversal above runs.
 				if( CurrencyID > -1 )
 				{
-					prTotal = Convert.ToDouble( DB.ExecuteScalar("SELECT " + FieldName + " FROM Balances WHERE (CustomerID = " + Convert.ToString( CustomerID ) + ") AND (CurrencyID = " + Convert.ToString( CurrencyID ) + ")" ) );
+					prTotal = Convert.ToDouble( DB.ExecuteScalar("SELECT CASE WHEN " + FieldName + " IS NULL THEN 0 ELSE " + FieldName + " END FROM Balances WHERE (CustomerID = " + Convert.ToString( CustomerID ) + ") AND (CurrencyID = " + Convert.ToString( CurrencyID ) + ")" ) );
 					prTotal += LocalTotal;
 					bCmd.CommandText = "UPDATE Balances SET " + FieldName + " = ? WHERE (CustomerID = " + Convert.ToString( CustomerID ) + ") AND (CurrencyID = " + Convert.ToString( CurrencyID ) + ")";
 					bCmd.Parameters.Clear();
