@@ -272,9 +272,10 @@ namespace NorteBex
                             scSender.Parameters.Add("@ID", System.Data.SqlDbType.Int).Value = MasterView.Items["StoreInName"].Value;
                             SqlCeDataReader sSender = scSender.ExecuteReader();
 
-                            // The result of Read is not checked. If no store matches, the
-                            // GetString calls below run against an empty reader.
-                            sSender.Read();
+                            // The store lines are printed only when a store matches. Otherwise
+                            // they are left blank.
+                            if (sSender.Read())
+                            {
                             if (!(sSender.IsDBNull(2))) PrintToEngine(PE, 1, 7, sSender.GetString(2), 50, AlignmentType.atLeft);
                             if (!(sSender.IsDBNull(3))) PrintToEngine(PE, 1, 8, sSender.GetString(3), 50, AlignmentType.atLeft);
                             if (!(sSender.IsDBNull(4))) PrintToEngine(PE, 1, 9, sSender.GetString(4), 50, AlignmentType.atLeft);
@@ -283,6 +284,7 @@ namespace NorteBex
                             // 55-column field, which is wider than the 50 used for the other
                             // lines.
                             if (!(sSender.IsDBNull(0)) && !(sSender.IsDBNull(1))) PrintToEngine(PE, 1, 11, sSender.GetString(0) + " " + sSender.GetString(1), 55, AlignmentType.atLeft);
+                            }
 
                             // Item lines start at row 15 and take one row each. The page created
                             // above is 66 rows.
