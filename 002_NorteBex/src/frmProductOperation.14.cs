@@ -210,10 +210,7 @@ namespace NorteBex {
 															drNew["SerialNo"] = drOri["SERINO"];
 															drNew["WarrantyMonth"] = drOri["GRN_AY"];
 															drNew["WarrantyFirstDate"] = drOri["GRN_BASTAR"];
-															// WarrantyLastDate on the detail row takes the
-															// warranty finish date (GRN_BITTAR), whereas the
-															// Serials row uses GRN_SONTAR for the same column.
-															drNew["WarrantyLastDate"] = drOri["GRN_BITTAR"];
+															drNew["WarrantyLastDate"] = drOri["GRN_SONTAR"];
 															drNew["OperationType"] = (int)this.OpType;
 															drNew["OperationID"] = this.MasterView.CurrentRow["ID"];
 															drNew["DetailID"] = insertID;

@@ -71,7 +71,7 @@ namespace NorteBex
                             DataRow row = MasterDS.Tables["Details"].Rows[i];
                             // Lines that CanDeleteDetail refuses are kept, so the grid may still
                             // hold rows after the user agrees.
-                            if (CanDeleteDetail(Convert.ToInt32(row["ID"])))
+                            if (row.RowState != DataRowState.Deleted && CanDeleteDetail(Convert.ToInt32(row["ID"])))
                                 DeleteDetailListItem(Convert.ToInt32(row["ID"]));
                         }
                     }
@@ -320,7 +320,7 @@ namespace NorteBex
 										                pSerialDetail["SerialNo"] = pSerialTable["SERINO"];
 										                pSerialDetail["WarrantyMonth"] = pSerialTable["GRN_AY"];
 										                pSerialDetail["WarrantyFirstDate"] = pSerialTable["GRN_BASTAR"];
-										                pSerialDetail["WarrantyLastDate"] = pSerialTable["GRN_BITTAR"];
+										                pSerialDetail["WarrantyLastDate"] = pSerialTable["GRN_SONTAR"];
 										                pSerialDetail["OperationType"] = (int)OpType;
 										                pSerialDetail["OperationID"] = MasterView.CurrentRow["ID"];
 										                pSerialDetail["DetailID"] = NewIn_DetailID;
