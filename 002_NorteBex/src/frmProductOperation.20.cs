@@ -285,11 +285,11 @@ namespace NorteBex
 					sqlCommand1C.Parameters.Add("@CurrentID", SqlDbType.Int).Value = currentMTID;
 					sqlCommand1C.CommandText = "SELECT SUM(Total) FROM CurrentDT WHERE CurrentID = @CurrentID";
 					tempObject = sqlCommand1C.ExecuteScalar();
-					if (tempObject != null) CurrentTransFormerBalance = Convert.ToDouble(tempObject);
+					if (tempObject != null && tempObject != DBNull.Value) CurrentTransFormerBalance = Convert.ToDouble(tempObject);
 
 					sqlCommand1C.CommandText = "SELECT SUM(LocalTotal) FROM CurrentDT WHERE CurrentID = @CurrentID";
 					tempObject = sqlCommand1C.ExecuteScalar();
-					if (tempObject != null) CustomerTRYBalance = Convert.ToDouble(tempObject);
+					if (tempObject != null && tempObject != DBNull.Value) CustomerTRYBalance = Convert.ToDouble(tempObject);
 				}
 
 				SqlCeCommand sqlCommand1 = new SqlCeCommand();
@@ -475,11 +475,12 @@ namespace NorteBex
 								int IDTemp;
 								if (IntIndexList.IndexOf(Convert.ToString(productID)) == -1)
 								{
-									// The row's position i is stored in ArrangedIndexList, and its
-									// negative is used as the temporary ID for the merged row. The
-									// first row of each group sets both the ID and where the
-									// merged row is inserted. Row 0 gives ID 0.
-									IDTemp = i * (-1);
+									// The row's position i is stored in ArrangedIndexList, and the
+									// negative of i + 2 is used as the temporary ID for the merged
+									// row, so it never equals the -1 default. The first row of
+									// each group sets both the ID and where the merged row is
+									// inserted. Row 0 gives ID -2.
+									IDTemp = (i + 2) * (-1);
 									IntIndexList.Append(Convert.ToString(productID));
 									ArrangedIndexList.Append(Convert.ToString(i));
 									DataRow NewRow = MasterDT.NewRow();
@@ -493,7 +494,7 @@ namespace NorteBex
 									// Later rows for a product that was already seen reuse the
 									// negative index of that product's first row, so they join the
 									// same group.
-									IDTemp = Convert.ToInt32(ArrangedIndexList[IntIndexList.IndexOf(Convert.ToString(productID))]) * (-1);
+									IDTemp = (Convert.ToInt32(ArrangedIndexList[IntIndexList.IndexOf(Convert.ToString(productID))]) + 2) * (-1);
 								}
 								row["OWNER_STOK_ID"] = productID;
 								row["OWNER_TREE_ID"] = IDTemp;
@@ -577,22 +578,21 @@ namespace NorteBex
 						double res2 = DetailRowCount - 2;
 						totalPageCount = myRound(res1 / res2, 2);
 
-						// Any fraction left after rounding to two places adds one more page. Only
-						// in that case does isCantFit become true and the SHM_TUTAR field is
-						// looked up to hold the carry-over sums. An exact multiple gets no
-						// carry-over lines at all.
+						// Any fraction left after rounding to two places adds one more page. In
+						// every multi-page case isCantFit becomes true and the SHM_TUTAR field is
+						// looked up to hold the carry-over sums.
 						if (myMath.myFrac(totalPageCount) > 0)
 						{
 							totalPageCount -= myMath.myFrac(totalPageCount);
 							totalPageCount++;
-							isCantFit = true;
+						}
+						isCantFit = true;
 
-							for (int i=0; i < FieldList.Count; i++)
-							{
-								DetailField = (ReportField)FieldList[i];
-								if (DetailField.FT == FieldType.ftDynamic && DetailField.DynamicText == "SHM_TUTAR")
-									TotalField = DetailField;
-							}
+						for (int i=0; i < FieldList.Count; i++)
+						{
+							DetailField = (ReportField)FieldList[i];
+							if (DetailField.FT == FieldType.ftDynamic && DetailField.DynamicText == "SHM_TUTAR")
+								TotalField = DetailField;
 						}
 					}
 					// One pass per page. Each page gets the header rows again, up to
