@@ -181,9 +181,9 @@ namespace NorteBex
                     for (int i = zOrder.Length - 1; i >= 0; i--)
                         zOrder[i].BringToFront();
 
-                    // When this form is opened from another one, this form's current header values
-                    // are written into the owner's current row. ID, OperationType, DocumentNo and
-                    // PaymentType keep the owner's values so it keeps its own identity.
+                    // When this form is opened from another one, the owner's current header values
+                    // are written into this form's current row. ID, OperationType, DocumentNo and
+                    // PaymentType keep this form's values so it keeps its own identity.
                     if (arrOwner != null)
                     {
                         DataRow drArrOwner = arrOwner.MasterView.CurrentRow;
@@ -191,7 +191,7 @@ namespace NorteBex
                         foreach (DataColumn clmnt in drArrOwner.Table.Columns)
                         {
                             if (clmnt.ColumnName != "ID" && clmnt.ColumnName != "OperationType" && clmnt.ColumnName != "DocumentNo" && clmnt.ColumnName != "PaymentType")
-                                drArrOwner[clmnt.ColumnName] = dr[clmnt.ColumnName];
+                                dr[clmnt.ColumnName] = drArrOwner[clmnt.ColumnName];
                         }
                         SelectCustomer(arrOwner.arrBuyPriceGroupID, arrOwner.arrSellPriceGroupID, arrOwner.arrCustomerCode, arrOwner.arrCustomerNameInt, arrOwner.arrCustomerNameText, arrOwner.arrDiscountRate1, arrOwner.arrBuyPRPlanNameInt, arrOwner.arrSellPRPlanNameInt, arrOwner.arrLoanLimit, arrOwner.arrLoanAction);
 
