@@ -223,11 +223,11 @@ namespace NorteBex
                             // tried.
                             StrIndex -= 1;
                           
-                            // When the carry reaches the first position and more serials are still
+                            // When the carry passes the first position and more serials are still
                             // due, the string grows by one leading character chosen from the
                             // current first character. The longer string is added as a serial, and
                             // stepping starts again from the end.
-                            if ((StrIndex == 0) && (Convert.ToInt32(tbQuantity.Text) > j))
+                            if ((StrIndex < 0) && (Convert.ToInt32(tbQuantity.Text) > j))
                             {
                                 switch (CompStr[0])
                                 {
@@ -272,8 +272,8 @@ namespace NorteBex
                                         break;
                                     default:
                                         // For other first characters, the new leading character is
-                                        // a copy of the second character.
-                                        CompStr = CompStr[1] + CompStr;
+                                        // a copy of the second character, or of the only one.
+                                        CompStr = CompStr[Math.Min(1, CompStr.Length - 1)] + CompStr;
                                         break;
                                 }
 
