@@ -290,6 +290,13 @@ namespace NorteBex
                     detailRow.Delete();
                 }
             }
+            else
+            {
+                foreach (DataRow detailRow in this.MasterDS.Tables["Details"].Rows)
+                {
+                    detailRow.Delete();
+                }
+            }
             // Serial detail rows are deleted for every operation type, including orders.
             foreach (DataRow serialRow in this.MasterDS.Tables["SerialDetails"].Rows)
             {
