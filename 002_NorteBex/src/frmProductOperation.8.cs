@@ -34,13 +34,13 @@ namespace NorteBex
             // Unknown-barcode path. An existing placeholder row whose SpecialArea1 equals
             // BarcodeText gets the new quantity added to it, so scanning the same text twice never
             // produces two placeholder rows.
-            if (ProductID == -1 && BarcodeID == -1)
+            if (ProductID == -1 && BarcodeID == -1 && SerialID == -1)
             {
                 if (MasterDS.Tables["Details"].Rows.Count > 0)
                 {
                     for (int i = 0; i < MasterDS.Tables["Details"].Rows.Count; i++)
                     {
-                        if (Convert.ToString(MasterDS.Tables["Details"].Rows[i]["SpecialArea1"]) == BarcodeText)
+                        if (MasterDS.Tables["Details"].Rows[i].RowState != DataRowState.Deleted && Convert.ToString(MasterDS.Tables["Details"].Rows[i]["SpecialArea1"]) == BarcodeText)
                         {
                             myDestRow = MasterDS.Tables["Details"].Rows[i];
                             RowUpdated = true;
@@ -504,13 +504,13 @@ namespace NorteBex
                                 {
                                     CancelDetailAdding = true;
                                     AddRow = false;
+                                    MasterRowsExists = false;
                                     MessageBox.Show("Sipariş Edilen Miktara Ulaşıldı/Aşıldı!");
                                     foreach (DataRow myRow in RowList)
                                     {
                                         myRow["Quantity"] = OldQuantityList[RowList.IndexOf(myRow)];
                                         myRow["DifferenceQuantity"] = Convert.ToDouble(myRow["OrderQuantity"]) - Convert.ToDouble(myRow["Quantity"]);
-                                        if (Convert.ToDouble(myRow["DifferenceQuantity"]) == 0)
-                                            myRow["OrderClosed"] = 1;
+                                        myRow["OrderClosed"] = Convert.ToDouble(myRow["DifferenceQuantity"]) == 0 ? 1 : 0;
                                     }
                                 }
                                 else
@@ -562,6 +562,8 @@ namespace NorteBex
                         // a new row is added anyway.
                         if (!JoinSameRows)
                             myDestRow = null;
+                        if (!AddRow)
+                            MasterRowsExists = false;
                         if (CodeQtyList.IndexOf(Convert.ToString(myDataTable0.Rows[0]["ID"]) + "-" + Convert.ToString(myDataTable0.Rows[0]["UnitID"]) + "-" + Convert.ToString(Quantity)) == -1)
                             CodeQtyList.Append(Convert.ToString(myDataTable0.Rows[0]["ID"]) + "-" + Convert.ToString(myDataTable0.Rows[0]["UnitID"]) + "-" + Convert.ToString(Quantity));
                     }
@@ -585,10 +587,9 @@ namespace NorteBex
                             byte EBMDivide = 0;
                             int mSerialInUse = 0;
                             mSerialInUse = Convert.ToInt32(DB.ExecuteScalar("SELECT SerialInUse FROM Products WHERE ID = @ID", new SqlCeParameter[] { new SqlCeParameter("@ID", myDataTable0.Rows[0]["ID"]) }));
-                            // CalculateMultiplierValues is called with the ProductID argument, not
-                            // the looked-up ID. For a barcode or serial lookup, ProductID can be
-                            // -1 here.
-                            CalculateMultiplierValues(ProductID, Convert.ToInt32(myDataTable0.Rows[0]["UnitID"]), out EBMDivide, out mMultiplyer, out mdivider, out mAmount);
+                            // CalculateMultiplierValues is called with the looked-up ID, not the
+                            // ProductID argument, which can be -1 for a barcode or serial lookup.
+                            CalculateMultiplierValues(Convert.ToInt32(myDataTable0.Rows[0]["ID"]), Convert.ToInt32(myDataTable0.Rows[0]["UnitID"]), out EBMDivide, out mMultiplyer, out mdivider, out mAmount);
                             myDestRow = MasterDS.Tables["Details"].NewRow();
                             myDestRow["SellerID"] = frmMain.ActiveSellerID;
                             myDestRow["OperationID"] = MasterView.CurrentRow["ID"];
@@ -717,7 +718,7 @@ namespace NorteBex
                                 int CustomerTypeID = -1;
                                 string productGroupNo = Convert.ToString(DiscountProductGroupNo + 1);
                                 string customerGroupNo = Convert.ToString(DiscountCustomerGroupNo + 1);
-                                object am = DB.ExecuteScalar("select SpecialGroup" + productGroupNo + " from Products Where ID= " + Convert.ToString(ProductID));
+                                object am = DB.ExecuteScalar("select SpecialGroup" + productGroupNo + " from Products Where ID= " + Convert.ToString(myDataTable0.Rows[0]["ID"]));
                                 if (am != null && am != System.DBNull.Value)
                                     ProductTypeID = Convert.ToInt32(am);
                                 am = DB.ExecuteScalar("select SpecialGroup" + customerGroupNo + " from Customers Where ID= " + Convert.ToString(MasterView.CurrentRow["CustomerID"]));
@@ -767,7 +768,7 @@ namespace NorteBex
                                     myDiscountCommand.Parameters.Add("MatrixID", SqlDbType.Int, 4);
                                     myDiscountCommand.Parameters.Add("ProductID", SqlDbType.Int, 4);
                                     myDiscountCommand.Parameters["MatrixID"].Value = MatrixID;
-                                    myDiscountCommand.Parameters["ProductID"].Value = ProductID;
+                                    myDiscountCommand.Parameters["ProductID"].Value = myDataTable0.Rows[0]["ID"];
                                     SqlCeDataReader myDiscountReader = myDiscountCommand.ExecuteReader();
                                     while (myDiscountReader.Read())
                                     {
@@ -976,12 +977,12 @@ namespace NorteBex
                         #region Update master row if current row is a detail row of a set
                         // A CardType 7 row is a set component. Its owner row's quantity is set
                         // again to the sum of all rows sharing that OwnerDetailID, and its totals
-                        // are worked out again. Deleted rows are not skipped in this sum.
+                        // are worked out again. Deleted rows are skipped in this sum.
                         if (Convert.ToInt32(myDataTable0.Rows[0]["CardType"]) == 7)
                         {
                             double PartsCount = 0;
                             foreach (DataRow myRow in MasterDS.Tables["Details"].Rows)
-                                if (Convert.ToInt32(myRow["OwnerDetailID"]) == Convert.ToInt32(myDestRow["OwnerDetailID"]))
+                                if (myRow.RowState != DataRowState.Deleted && Convert.ToInt32(myRow["OwnerDetailID"]) == Convert.ToInt32(myDestRow["OwnerDetailID"]))
                                     PartsCount += Convert.ToDouble(myRow["Quantity"]);
 
                             DataRow masterRow = MasterDS.Tables["Details"].Rows.Find(Convert.ToInt32(myDestRow["OwnerDetailID"]));

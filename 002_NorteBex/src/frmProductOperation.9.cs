@@ -335,7 +335,7 @@ namespace NorteBex
                                             {
                                                 for (int i = 0; i < MasterDS.Tables["Details"].Rows.Count; i++)
                                                 {
-                                                    if (Convert.ToInt32(MasterDS.Tables["Details"].Rows[i]["TrackingID"]) == trackingNo)
+                                                    if (MasterDS.Tables["Details"].Rows[i].RowState != DataRowState.Deleted && Convert.ToInt32(MasterDS.Tables["Details"].Rows[i]["TrackingID"]) == trackingNo)
                                                         sameTrackingNoOnDetailsTable = true;
                                                 }
                                             }
