@@ -348,9 +348,10 @@ namespace NorteBex
                                                     sameTrackingProductOnDatabase = Convert.ToInt32(ob) > -1;
                                             }
 
-                                            // A tracking number with nothing left, where out is
-                                            // equal to or greater than in, adds no line.
-                                            if (quantitytOut >= quantity)
+                                            // A tracking number already on this document or in the
+                                            // stored Details table, or with nothing left, where out
+                                            // is equal to or greater than in, adds no line.
+                                            if (sameTrackingNoOnDetailsTable || sameTrackingProductOnDatabase || quantitytOut >= quantity)
                                             {
                                                 MessageBox.Show("Takip No'dan Yeterli Miktar Yok!");
                                             }
