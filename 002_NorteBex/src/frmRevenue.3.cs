@@ -284,7 +284,12 @@ namespace NorteBex
                                 if (MasterDS.Tables["CurrentDT"].Rows.Count == 1 &&
                                     (Convert.ToInt32(MasterDS.Tables["CurrentDT"].Rows[0]["DetailType"]) == 1 ||
                                     Convert.ToInt32(MasterDS.Tables["CurrentDT"].Rows[0]["DetailType"]) == 2))
+                                {
                                     MasterDS.Tables["CurrentDT"].Rows[0]["Total"] = oboTotal;
+                                    if (Convert.ToInt32(MasterDS.Tables["CurrentDT"].Rows[0]["DetailType"]) == 1 &&
+                                        frmMain.LocalCurrencyID != Convert.ToInt32(MasterDS.Tables["CurrentDT"].Rows[0]["CurrencyID"]))
+                                        MasterDS.Tables["CurrentDT"].Rows[0]["Total"] = oboTotal / Convert.ToDouble(MasterDS.Tables["CurrentDT"].Rows[0]["LocalCurrencyValue"]);
+                                }
                             }
                             else
                             {
