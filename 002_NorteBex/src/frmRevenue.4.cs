@@ -26,6 +26,7 @@ namespace NorteBex
         {
             if (lbAdd.Text == "Ekle" || lbAdd.Text == "Düzelt")
             {
+                detailAdding = lbAdd.Text == "Ekle";
                 lbNew.Enabled = false;
                 lbDelete.Enabled = false;
                 lbSelectRevenue.Enabled = false;
@@ -375,21 +376,23 @@ namespace NorteBex
             }
         }
 
+        private bool detailAdding;
+
         private void lbAdd_Click(object sender, EventArgs e)
         {
-            // Cancel first discards the pending edit on the bound row. It then removes the last
-            // row only if that row was never saved (state Added). A row that was loaded and only
-            // edited is kept.
+            // Cancel first discards the pending edit on the bound row. When the editor was opened
+            // to add, it then removes the last row only if that row was never saved (state Added).
+            // A row that was loaded and only edited is kept.
             if (lbAdd.Text == "Vazgeç")
             {
                 CurrencyManager cm = (CurrencyManager)BindingContext[RevenueList.DataSource];
                 cm.CancelCurrentEdit();
 
-                // This assumes the row being cancelled is the last one in the table. That matches
+                // In add mode the row being cancelled is the last one in the table. That matches
                 // how the add path appends and selects the new row.
                 DataRow drc = MasterDS.Tables["CurrentDT"].Rows[MasterDS.Tables["CurrentDT"].Rows.Count - 1];
 
-                if (drc.RowState == DataRowState.Added)
+                if (detailAdding && drc.RowState == DataRowState.Added)
                     MasterDS.Tables["CurrentDT"].Rows.Remove(drc);
             }
 
