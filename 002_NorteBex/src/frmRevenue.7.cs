@@ -313,7 +313,7 @@ namespace NorteBex
 									if (mfield.DynamicText == "FİRMA_İLÇE") print_value = GetProfileValue.GetValue(11, "");
 									if (mfield.DynamicText == "FİRMA_ŞEHİR") print_value = GetProfileValue.GetValue(12, "");
 									if (mfield.DynamicText == "FİRMA_ÜLKE") print_value = GetProfileValue.GetValue(13, "");
-									if (mfield.DynamicText == "FİRMA_ÜLKE") print_value = Convert.ToString(mt["SpecialArea1"]);
+									if (mfield.DynamicText == "CARİ_OZEL_ALAN1") print_value = Convert.ToString(mt["SpecialArea1"]);
 
 									if (mfield.DynamicText == "FİŞ_NUMARASI") print_value = Convert.ToString(mt["DocumentNo"]);
 									if (mfield.DynamicText == "FİŞ_TARİHİ") print_value = Convert.ToDateTime(mt["CreationDate"]).ToString("dd/MM/yyyy");
