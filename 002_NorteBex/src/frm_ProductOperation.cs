@@ -235,11 +235,18 @@ namespace NorteBex
 
                     }
                     // Only the first "test" in the file is used. A value that cannot be parsed
-                    // here is not caught, so the whole import stops.
+                    // here is taken as zero.
                     myPos = myFile.Text.IndexOf("test");
                     if (myPos > -1)
                     {
-                        myTestValue = Convert.ToDouble(myFile.Text.Substring(myPos + 25, 7).Trim());
+                        try
+                        {
+                            myTestValue = Convert.ToDouble(myFile.Text.Substring(myPos + 25, 7).Trim());
+                        }
+                        catch
+                        {
+                            myTestValue = 0;
+                        }
                     }
                     // Check total count
                     myPos = myFile.Text.IndexOf("toplam sayimi");
@@ -269,10 +276,15 @@ namespace NorteBex
                                 // The quantity is the sum of two 5-character fields at offsets 16
                                 // and 31. For example " 12" and "  3" give 15.
                                 myValue = Convert.ToDouble(myFile.Text.Substring(myPos + 16, 5).Trim()) + Convert.ToDouble(myFile.Text.Substring(myPos + 31, 5).Trim());
-                                // Test counts from every selection add up across the loop. If
-                                // parsing fails after this line has run, the test count is kept
-                                // even though the selection is dropped.
-                                myTestValue += Convert.ToDouble(CleanNonNumeric(myFile.Text.Substring(myPos + 48, 5)));
+                                // Test counts from every selection add up across the loop. A test
+                                // count that cannot be parsed is skipped and the selection is kept.
+                                try
+                                {
+                                    myTestValue += Convert.ToDouble(CleanNonNumeric(myFile.Text.Substring(myPos + 48, 5)));
+                                }
+                                catch
+                                {
+                                }
                             }
                             catch
                             {
@@ -334,8 +346,16 @@ namespace NorteBex
                     if (myPos > -1)
                     {
                         // This overwrites any test value collected above when a file holds markers
-                        // for more than one machine format.
-                        myTestValue = Convert.ToDouble(myFile.Text.Substring(myPos + 30, 10).Trim());
+                        // for more than one machine format. A value that cannot be parsed is
+                        // taken as zero.
+                        try
+                        {
+                            myTestValue = Convert.ToDouble(myFile.Text.Substring(myPos + 30, 10).Trim());
+                        }
+                        catch
+                        {
+                            myTestValue = 0;
+                        }
                     }
                     // Check total count
                     myPos = myFile.Text.IndexOf("total count");
