@@ -20,16 +20,28 @@ namespace Customers
 			string strFixedName="";
 			strFixedName=Convert.ToString(PartID)+"_"+Convert.ToString(OperationTypeID)+"_0"+AccessType+"=1";
 
-			outValue=(frmMain.ActiveUserAccess.IndexOf("10100_0_1=1")>-1);
+			outValue=HasEntry(frmMain.ActiveUserAccess,"10100_0_1=1");
 			if(!outValue)
 			{
-				outValue=(frmMain.ActiveUserAccess.IndexOf(strFixedName)>-1);
+				outValue=HasEntry(frmMain.ActiveUserAccess,strFixedName);
 			}
 			if(!outValue)
 			{
-				outValue=((frmMain.ActiveUserAccess.IndexOf(Convert.ToString(PartID)+"_"+Convert.ToString(OperationTypeID)+"_0"+AccessType+"=")==-1));
+				outValue=!HasEntry(frmMain.ActiveUserAccess,Convert.ToString(PartID)+"_"+Convert.ToString(OperationTypeID)+"_0"+AccessType+"=");
 			}
 			return outValue;
+		}
+
+		private static bool HasEntry(string access, string entry)
+		{
+			int pos=access.IndexOf(entry);
+			while(pos>-1)
+			{
+				if(pos==0 || !Char.IsDigit(access[pos-1]))
+					return true;
+				pos=access.IndexOf(entry,pos+1);
+			}
+			return false;
 		}
 	}
 }

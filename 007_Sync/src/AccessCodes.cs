@@ -18,16 +18,28 @@ namespace Sync
             string TsmPartOpType = "";
             TsmPartOpType = Convert.ToString(PartID) + "_" + Convert.ToString(OperationTypeID) + "_0" + AccessType + "=1";
 
-            Result = ((frmMain.ActiveUserAccess.IndexOf("10100_0_1=1")) > -1);   //Admine full yetki veriliyor.
+            Result = HasEntry(frmMain.ActiveUserAccess, "10100_0_1=1");   //Admine full yetki veriliyor.
             if (!Result)
             {
-                Result = (frmMain.ActiveUserAccess.IndexOf(TsmPartOpType) > -1);
+                Result = HasEntry(frmMain.ActiveUserAccess, TsmPartOpType);
             }
             if (!Result)
             {
-                Result = (frmMain.ActiveUserAccess.IndexOf(Convert.ToString(PartID) + "_" + Convert.ToString(OperationTypeID) + "_0" + AccessType + "=" ) == -1);
+                Result = !HasEntry(frmMain.ActiveUserAccess, Convert.ToString(PartID) + "_" + Convert.ToString(OperationTypeID) + "_0" + AccessType + "=");
             }
             return Result;
+        }
+
+        private static bool HasEntry(string access, string entry)
+        {
+            int pos = access.IndexOf(entry);
+            while (pos > -1)
+            {
+                if (pos == 0 || !Char.IsDigit(access[pos - 1]))
+                    return true;
+                pos = access.IndexOf(entry, pos + 1);
+            }
+            return false;
         }
     }
 }
