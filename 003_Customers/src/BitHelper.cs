@@ -17,7 +17,7 @@ namespace Customers
         {
             if (Bit <= 0) return false;
             int BitBase = Bit == 64 ? -2 : 2;
-            return (((long)(Math.Pow(BitBase, Bit - 1)) & Value) > 0);
+            return (((long)(Math.Pow(BitBase, Bit - 1)) & Value) != 0);
         }
 
         /// <summary>
