@@ -12,7 +12,7 @@ namespace Customers
 		public static string GetValue(int intProfileKey, string DefaultValue)
 		{
 			string outStr=DefaultValue;
-			string intKey=Convert.ToString(intProfileKey).PadRight(2,'0');
+			string intKey=Convert.ToString(intProfileKey).PadLeft(2,'0');
 			if(File.Exists(frmMain.ApplicationPath+"Profile.Txt"))
 			{
 				TStringList TSL = new TStringList();

@@ -8,13 +8,13 @@ namespace Sync
 
         /// <summary>
         /// Looks up a key in Profile.Txt, a name=value file in the application folder. The key is
-        /// the number padded on the right with '0' to two characters, so 5 becomes "50" and 12
+        /// the number padded on the left with '0' to two characters, so 5 becomes "05" and 12
         /// stays "12". A missing file or an empty value returns DefaultValue.
         /// </summary>
         public static string GetValue(int intProfileKey, string DefaultValue)
         {
             string Result = DefaultValue;
-            string cKey = Convert.ToString(intProfileKey).PadRight(2, '0');
+            string cKey = Convert.ToString(intProfileKey).PadLeft(2, '0');
 
             if (File.Exists(frmMain.ApplicationPath + "Profile.Txt"))
             {
