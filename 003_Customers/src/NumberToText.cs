@@ -103,7 +103,7 @@ namespace Customers
             string srp_p1 = "";
             string srp_p2 = "";
 
-            string s = Convert.ToString(sayi);
+            string s = Convert.ToString(Math.Round(sayi, 2, MidpointRounding.AwayFromZero));
             string sep = FindSeparator(s);
 
             if (sep == "")
