@@ -113,7 +113,7 @@ namespace Customers
             int iBufferIndex = 0;
             int iSent = 0;
             uint Size = PACKAGE_SIZE;
-            byte[] SendBuffer = new byte[PACKAGE_SIZE];
+            byte[] SendBuffer = new byte[PACKAGE_SIZE + 2];
             byte[] WriteBuffer = new byte[1];
             byte[] ReadBuffer = new byte[1];
 
@@ -135,13 +135,10 @@ namespace Customers
                     iBufferIndex++;
 
                     // Package size reached or page ended
-                    if (iPackageIndex == PACKAGE_SIZE || iBufferIndex == (iColumn * iRow))
+                    if (iPackageIndex >= PACKAGE_SIZE || iBufferIndex == (iColumn * iRow))
                     {
-                        // Reset Package index
-                        iPackageIndex = 0;
-
                         // Start Sending Package data
-                        for (int j = 0; j < PACKAGE_SIZE; j++)
+                        for (int j = 0; j < iPackageIndex; j++)
                         {
                             WriteBuffer[0] = SendBuffer[j];
                             commDevice.Output = WriteBuffer;
@@ -149,6 +146,9 @@ namespace Customers
                             if (iSendDelay > 0)
                                 System.Threading.Thread.Sleep(iSendDelay);
                         }
+
+                        // Reset Package index
+                        iPackageIndex = 0;
                     }
                 }
                 // The CR/LF goes into the buffer after the row's flush check, so for the last row
@@ -466,12 +466,12 @@ namespace Customers
         }
 
         /// <summary>
-        /// File.OpenWrite does not truncate, so an existing longer file keeps its old trailing
-        /// bytes. Convert.ToByte throws for any character above 255.
+        /// An existing file is overwritten from the start. Convert.ToByte throws for any
+        /// character above 255.
         /// </summary>
         public void PrintToFile(string FileName)
         {
-            FileStream fs = File.OpenWrite(FileName);
+            FileStream fs = File.Create(FileName);
             string sRow = "";
             byte[] bRow;
 
