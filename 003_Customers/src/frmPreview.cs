@@ -112,6 +112,7 @@ namespace Customers
 			this.btnBack.Location = new System.Drawing.Point(8, 262);
 			this.btnBack.Size = new System.Drawing.Size(48, 24);
 			this.btnBack.Text = "Back";
+			this.btnBack.Click += new System.EventHandler(this.btnBack_Click);
 			// 
 			// Page
 			// 
@@ -148,6 +149,11 @@ namespace Customers
 
 		}
 #endregion
+
+		private void btnBack_Click(object sender, System.EventArgs e)
+		{
+			this.Close();
+		}
 		
         /// <summary>
         /// Yazı Ver

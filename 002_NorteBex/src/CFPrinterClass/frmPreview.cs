@@ -81,6 +81,7 @@ namespace CFPrinterClass
             this.btnBack.Size = new System.Drawing.Size(48, 24);
             this.btnBack.TabIndex = 3;
             this.btnBack.Text = "Geri";
+            this.btnBack.Click += new System.EventHandler(this.btnBack_Click);
             // 
             // Page
             // 
@@ -126,6 +127,11 @@ namespace CFPrinterClass
             this.MainPanel.ResumeLayout(false);
             this.ResumeLayout(false);
 
+        }
+
+        private void btnBack_Click(object sender, EventArgs e)
+        {
+            this.Close();
         }
 
         /// <summary>
