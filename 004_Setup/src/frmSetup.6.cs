@@ -24,7 +24,7 @@ namespace Setup
 			{
         		case SetupType.stImportExport:
 
-          			if (tbWebServicePass.Text.Trim() == "")
+          			if (tbWebServicePass.Text.Trim() == "" || tbWebServiceAddr.Text.Trim() == "")
           			{
 		              MessageBox.Show("Servis Adresini Giriniz!");
 		              break;
@@ -73,6 +73,11 @@ namespace Setup
                   }
 
                   MessageBox.Show(sb.ToString());
+                  DBVersion = "ESKİ";
+                }
+                catch (CommunicationException ce)
+                {
+                  MessageBox.Show(string.Format("Messsage: {0}", ce.Message));
                   DBVersion = "ESKİ";
                 }
                 if (frmMain.DBVersion.IndexOf(DBVersion) == -1)
@@ -480,7 +485,7 @@ namespace Setup
 	                    cmd.Parameters.Add("@SectionID", System.Data.SqlDbType.Int, 4, "SectionID");
 	                    cmd.Parameters.Add("@ParameterText", System.Data.SqlDbType.NText);
 
-  	                    DB.ExecuteNonQuery("DELETE FROM Parameters WHERE (SectionID = 10000) OR (SectionID = 11000) OR (SectionID = 11200) OR (SectionID = 12700)");
+  	                    DB.ExecuteNonQuery("DELETE FROM Parameters WHERE (SectionID = 10000) OR (SectionID = 11000) OR (SectionID = 11200) OR (SectionID = 11700) OR (SectionID = 12700)");
   	                    foreach (DataRow row in dsParameters.Tables["Parameters"].Rows)
   	                    {
   	                    	cmd.Parameters["@ID"].Value = row["ID"];

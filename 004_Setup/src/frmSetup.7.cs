@@ -25,7 +25,7 @@ namespace Setup
         {
             bool NoInternet = false;
             bool WrongPass = false;
-            if (tbWebServicePass.Text.Trim() == "")
+            if (tbWebServicePass.Text.Trim() == "" || tbWebServiceAddr.Text.Trim() == "")
             {
                 MessageBox.Show("Servis Adresini Giriniz!");
                 return;
