@@ -422,7 +422,7 @@ namespace dalriRia
             // The size passed here must stay equal to the buffer length so the driver does not
             // write past it.
             retVal = (Int32)DllFunction.GetProductNo(product, 256);
-            productno = product.ToString();
+            productno = Encoding.Default.GetString(product, 0, product.Length).TrimEnd('\0');
             return retVal;            
         }
         #endregion
