@@ -837,6 +837,10 @@ namespace Reports
                         MessageBox.Show("Kriterlere Uyan Kayıt Buunamadı!");
                 }
             }
+            catch (FormatException)
+            {
+                MessageBox.Show("Tarih " + DateTime.Now.ToString("dd/MM/yyyy") + " biçiminde olmalıdır!");
+            }
             finally
             {
                 Cursor.Current = Cursors.Default;
