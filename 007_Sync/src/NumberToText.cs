@@ -93,7 +93,7 @@ namespace Sync
 
             // Convert.ToString uses the current culture, so the separator may be "." or ",". That
             // is why any non-digit is searched for.
-            string strNumber = Convert.ToString(sayi);
+            string strNumber = Convert.ToString(Math.Round(sayi, 2, MidpointRounding.AwayFromZero));
             string separator = FindSeparator(strNumber);
             if (separator == "")
             {
