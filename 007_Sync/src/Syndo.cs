@@ -41,6 +41,7 @@ namespace Sync
                     break;
                 case SynchronizationType.stSynchronizeServer:
                     {
+                        if (lvSyncCompanies.FocusedItem != null)
                         foreach (ListViewItem LVISection in lvSyncSections.Items)
                         {
                             if (AppSettings.ReadSettingValue("Configuration", "Company" + System.Convert.ToString(lvSyncCompanies.FocusedItem.Tag) + "-Section" + System.Convert.ToString(LVISection.Tag), "Unchecked") == "Checked")
@@ -543,6 +544,7 @@ namespace Sync
 
         private void lvSyncSections_ItemCheck(object sender, ItemCheckEventArgs e)
         {
+            if (lvSyncCompanies.FocusedItem != null)
             AppSettings.WriteSettingValue("Configuration", "Company" + System.Convert.ToString(lvSyncCompanies.FocusedItem.Tag) + "-Section" + System.Convert.ToString(lvSyncSections.Items[e.Index].Tag), e.NewValue.ToString());
         }
 
