@@ -144,8 +144,8 @@ namespace Sync
                     if (RemoteColumnName == "ID") functionReturnValue = "ID";
                     if (RemoteColumnName == "KOD") functionReturnValue = "Code";
                     if (RemoteColumnName == "ADI") functionReturnValue = "Name";
-                    if (RemoteColumnName == "ALIS_GRUPID") functionReturnValue = "SellPriceGroupID";
-                    if (RemoteColumnName == "SATIS_GRUPID") functionReturnValue = "BuyPriceGroupID";
+                    if (RemoteColumnName == "ALIS_GRUPID") functionReturnValue = "BuyPriceGroupID";
+                    if (RemoteColumnName == "SATIS_GRUPID") functionReturnValue = "SellPriceGroupID";
                     if (RemoteColumnName == "VERGIDAIRESI") functionReturnValue = "TaxOffice";
                     if (RemoteColumnName == "VERGINO") functionReturnValue = "TaxNumber";
                     if (RemoteColumnName == "ADRES1") functionReturnValue = "Address1";
