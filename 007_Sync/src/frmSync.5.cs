@@ -357,10 +357,10 @@ namespace Sync
 						commandInsert.Parameters["@Phone2"].Value = rowTemp["TELEFON2"];
 						commandInsert.Parameters["@Fax"].Value = rowTemp["FAX"];
 						commandInsert.Parameters["@GSM"].Value = rowTemp["GSM"];
-						// The buy price group parameter takes SATIS_GRUPID and the sell price
-						// group takes ALIS_GRUPID, so the server columns pair up in this order.
-						commandInsert.Parameters["@BuyPriceGroupID"].Value = rowTemp["SATIS_GRUPID"];
-						commandInsert.Parameters["@SellPriceGroupID"].Value = rowTemp["ALIS_GRUPID"];
+						// The buy price group parameter takes ALIS_GRUPID and the sell price
+						// group takes SATIS_GRUPID, so the server columns pair up in this order.
+						commandInsert.Parameters["@BuyPriceGroupID"].Value = rowTemp["ALIS_GRUPID"];
+						commandInsert.Parameters["@SellPriceGroupID"].Value = rowTemp["SATIS_GRUPID"];
 						commandInsert.Parameters["@GeneralDiscount"].Value = rowTemp["ISKONTO"];
 						commandInsert.Parameters["@LoanLimit"].Value = rowTemp["ACIK_HES_LIMIT"];
 						commandInsert.Parameters["@LoanAction"].Value = rowTemp["ACIK_HES_LIMIT_TIPI"];
