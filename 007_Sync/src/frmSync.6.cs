@@ -298,12 +298,12 @@ namespace Sync
                 }
 
                 LocalRecordCountText += INC + "DiscountGroup";
-                RecordCountCommandText += INC + "ISKMATRIS_GRUP.STOKGRUPID";
+                RecordCountCommandText += INC + "ISKMATRIS_GRUP.STOKGRUPID, ISKMATRIS_GRUP.CARIGRUPID";
                 LocalFromText += INC + "ISKMATRIS_GRUP";
                 FromRecordCommandText += INC + "ISKMATRIS_GRUP.STOKGRUPID, ISKMATRIS_GRUP.CARIGRUPID, ISKMATRIS_GRUP.ISKONTO1, ISKMATRIS_GRUP.ISKONTO2, ISKMATRIS_GRUP.ISKONTO3, ISKMATRIS_GRUP.ISKONTO4, ISKMATRIS_GRUP.ISKONTO5 FROM ISKMATRIS_GRUP";
 
                 LocalRecordCountText += INC + "DiscountProduct";
-                RecordCountCommandText += INC + "ISKMATRIS_STOK.MATRISID";
+                RecordCountCommandText += INC + "ISKMATRIS_STOK.MATRISID, ISKMATRIS_STOK.STOKID";
                 LocalFromText += INC + "ISKMATRIS_STOK";
                 FromRecordCommandText += INC + "ISKMATRIS_STOK.MATRISID, ISKMATRIS_STOK.STOKID, ISKMATRIS_STOK.ISKONTO1, ISKMATRIS_STOK.ISKONTO2, ISKMATRIS_STOK.ISKONTO3, ISKMATRIS_STOK.ISKONTO4, ISKMATRIS_STOK.ISKONTO5 FROM ISKMATRIS_STOK";
 
@@ -320,7 +320,7 @@ namespace Sync
                 if (cbSynchorizeCustomerBalances.Checked)
                 {
                     LocalRecordCountText += INC + "Balances";
-                    RecordCountCommandText += INC + "CARI_AYLIK.KARTID";
+                    RecordCountCommandText += INC + "CARI_AYLIK.KARTID, CARI_AYLIK.DOVIZID, CARI_AYLIK.SUBEID";
                     LocalFromText += INC + "CARI_AYLIK";
                     FromRecordCommandText += INC + "CARI_AYLIK.KARTID, CARI_AYLIK.DOVIZID, CARI_AYLIK.BORC_TUTAR, CARI_AYLIK.ALACAK_TUTAR FROM CARI_AYLIK WHERE (CARI_AYLIK.KARTID > 0) AND (CARI_AYLIK.AY = 0) AND (CARI_AYLIK.YIL = 0) AND (CARI_AYLIK.SUBEID IN (SELECT DISTINCT SDK.SUBEID FROM SUBE_DEPO_KULLANICI SDK WHERE SDK.DEPOID=" + Convert.ToString(AppSettings.ReadSettingValue("Configuration", "DefaultStoreID", "-1")) + ")) " + ProductCustomerGroupText;
                 }
@@ -412,7 +412,7 @@ namespace Sync
                 string SelectText_1 = "";
                 Boolean OperationAction = false;
 
-                for (rowCounter = 0; rowCounter < divReturnCommandText.Length; rowCounter++)
+                for (rowCounter = 0; rowCounter < divReturnCommandText.Length && !OperationCancelled; rowCounter++)
                 {
 
                     AddToStatus(DateTime.Now.ToLongTimeString() + " - " + divTableName[rowCounter] + " Alınıyor...");
@@ -552,7 +552,7 @@ namespace Sync
                                     cmd2.ExecuteNonQuery();
                                 }
                             }
-                            returnValue.Dispose();
+                            if (returnValue != null) returnValue.Dispose();
                         }
                         pbStatus.Value += 1;
                     }
