@@ -752,6 +752,7 @@ namespace Tests
             Session s = new Session("frmProductOperation", f =>
             {
                 ChooseCustomer(f, "C001");
+                Item(f, "MasterView", "SpecialArea1").Text = "Kapıda";
                 Click(f, "lbMasterNext");
                 Scan(f, "10*8690526010018");                               // 10 x 18 = 180 > 100
                 Click(f, "lbDetailNext");
@@ -777,6 +778,7 @@ namespace Tests
             Assert.Equal("1", Local("SELECT COUNT(*) FROM Operations"));
             Assert.Equal("210", Local("SELECT OperationType FROM Operations"));
             Assert.Equal("1", Local("SELECT CustomerID FROM Operations"));
+            Assert.Equal("Kapıda", Local("SELECT SpecialArea1 FROM Operations"));     // the header's other values come from the first window
             Assert.Equal("10", Local("SELECT Quantity FROM Details"));
             Assert.Equal("10", Local("SELECT StockOut FROM Products WHERE ID = 1"));
         }
@@ -860,6 +862,19 @@ namespace Tests
             Assert.Equal("2", Local("SELECT Quantity FROM Details WHERE OperationType = 120"));
             Assert.Equal("24", Local("SELECT StockOut FROM Products WHERE ID = 1"));         // 2 boxes of 12
             Assert.Equal("612", Local("SELECT LoanTotal FROM Balances WHERE CustomerID = 2"));
+
+            // the order deleted from the list takes its lines with it
+            string order = Local("SELECT DocumentNo FROM Operations WHERE OperationType = 50");
+            s = new Session("frmProductOperation", f =>
+            {
+                OpenFromList(f, order);
+                Click(f, "lbDelete");
+            });
+            s.Answers.Enqueue(DialogResult.Yes);                        // the new document on the screen is dropped for the list
+            s.Answers.Enqueue(DialogResult.Yes);                        // Kayıt Silinecektir!
+            Menu("scSalesOrder", s);
+            Assert.Equal("0", Local("SELECT COUNT(*) FROM Operations WHERE OperationType = 50"));
+            Assert.Equal("0", Local("SELECT COUNT(*) FROM Details WHERE OperationType = 50"));
         }
 
         /// <summary>
@@ -1208,6 +1223,9 @@ namespace Tests
                 Assert.Equal("Satış İrsaliyesi", Item(f, "MasterView", "DocumentType").Text);
                 Click(f, "lbMasterNext");
                 Assert.Equal("Sakla", Get<Control>(f, "lbDetailNext").Text);
+                Scan(f, "30*8690526010018");                            // more than the 24 ordered: refused, the line stays open
+                Assert.Equal(0.0, Number(Line(f, "ST001", "Quantity")));
+                Assert.Equal("0", Convert.ToString(Line(f, "ST001", "OrderClosed")));
                 Scan(f, "10*8690526010018", "24*8690504040017");
                 Assert.Equal(10.0, Number(Line(f, "ST001", "Quantity")));
                 Assert.Equal(14.0, Number(Line(f, "ST001", "DifferenceQuantity")));
@@ -1215,8 +1233,10 @@ namespace Tests
                 Click(f, "lbDetailNext");
                 Assert.Equal("Sevkiyat (Eski Kayıt)", f.Text);
             });
+            s.AnswerTo["Sipariş Edilen Miktara Ulaşıldı/Aşıldı!"] = DialogResult.OK;
             s.Answers.Enqueue(DialogResult.Yes);
             Menu("scShippingSell", s);
+            Assert.Equal("Sipariş Edilen Miktara Ulaşıldı/Aşıldı!", s.Messages[0]);
             Assert.Contains("Evrak Kayıt Edilecektir! Onaylıyormusunuz?", s.Messages);
             Assert.Equal("240", Local("SELECT OperationType FROM Operations"));
             Assert.Equal("120", Local("SELECT OrderSaveType FROM Operations"));
@@ -1243,7 +1263,7 @@ namespace Tests
 
         /// <summary>
         /// Job 7: serial numbers. On a stock-in line of the serial product ST005 a tap on the
-        /// quantity opens the serial panel: serials are generated from a first one (MY0098, ...,
+        /// quantity opens the serial panel: serials are generated from a first one (A98, ...,
         /// counting on), one is typed and added, the warranty start and months go with them, and
         /// "Tamam" makes their count the line's quantity; saved, they are in stock. A sales invoice
         /// then finds the product by a serial's number ("Seri No" search), the serial is ticked in
@@ -1263,14 +1283,14 @@ namespace Tests
                 Assert.True(Get<Control>(f, "plSerial").Visible);
                 Assert.Equal("1", Get<Control>(f, "tbQuantity").Text);
                 Assert.Equal("30", Get<Control>(f, "tbWarrantyDay").Text);
-                Get<Control>(f, "tbSerialNo").Text = "MY0098";
+                Get<Control>(f, "tbSerialNo").Text = "A98";
                 Get<Control>(f, "tbQuantity").Text = "3";
                 Get<Control>(f, "tbWarrantyStartDate").Text = start;
                 Get<Control>(f, "tbWarrantyDay").Text = "24";
                 Click(f, "lbGenerateSerial");
                 Get<Control>(f, "tbSerialNo").Text = "YZC-7";
                 Click(f, "lbAddSerial");
-                Assert.Equal(new[] { "MY0098", "MY0099", "MY0100", "YZC-7" }, Column(Table(f, "SelectSerials"), "SerialNo").ToArray());
+                Assert.Equal(new[] { "A98", "A99", "B00", "YZC-7" }, Column(Table(f, "SelectSerials"), "SerialNo").ToArray());
                 Assert.Equal(4, List(f, "SerialsList").SelectedRows.Length);
                 Click(f, "lbSerialOk");
                 Assert.False(Get<Control>(f, "plSerial").Visible);
@@ -1281,8 +1301,8 @@ namespace Tests
             Menu("scStockIn", s);
             Assert.Equal(new[] { "Evrak Kayıt Edilecektir! Onaylıyormusunuz?" }, s.Messages.ToArray());
             Assert.Equal("4", Local("SELECT COUNT(*) FROM Serials WHERE ProductID = 5 AND State = 0"));
-            Assert.Equal("24", Local("SELECT WarrantyMonth FROM Serials WHERE SerialNo = 'MY0099'"));
-            Assert.Equal(DateTime.ParseExact(start, "dd/MM/yyyy", null).AddMonths(24), Convert.ToDateTime(DB.ExecuteScalar("SELECT WarrantyLastDate FROM Serials WHERE SerialNo = 'MY0100'")).Date);
+            Assert.Equal("24", Local("SELECT WarrantyMonth FROM Serials WHERE SerialNo = 'A99'"));
+            Assert.Equal(DateTime.ParseExact(start, "dd/MM/yyyy", null).AddMonths(24), Convert.ToDateTime(DB.ExecuteScalar("SELECT WarrantyLastDate FROM Serials WHERE SerialNo = 'B00'")).Date);
             Assert.Equal("4", Local("SELECT COUNT(*) FROM SerialDetails WHERE OperationType = 260"));
             Assert.Equal(4.0, Stock(5));
 
@@ -1293,16 +1313,16 @@ namespace Tests
                 Click(f, "lbMasterNext");
                 Click(f, "lbProductSearchField");                       // Seri No
                 Assert.Equal("Seri No", Get<Control>(f, "lbProductSearchField").Text);
-                Scan(f, "MY0099");
+                Scan(f, "A99");
                 Assert.Equal(1.0, Number(Line(f, "ST005", "Quantity")));
-                // the serial itself: the quantity's tap lists the serials in stock, MY0099 is ticked
+                // the serial itself: the quantity's tap lists the serials in stock, A99 is ticked
                 TapRow(f, "DetailsList", 0);
                 TapCell(f, "DetailsList", 0, "Quantity");
                 Assert.True(Get<Control>(f, "plSerial").Visible);
                 Assert.False(Get<Control>(f, "lbGenerateSerial").Visible);
                 List<string> inStock = Column(Table(f, "SelectSerials"), "SerialNo");
-                Assert.Equal(new[] { "MY0098", "MY0099", "MY0100", "YZC-7" }, inStock.ToArray());
-                TapRow(f, "SerialsList", inStock.IndexOf("MY0099"));
+                Assert.Equal(new[] { "A98", "A99", "B00", "YZC-7" }, inStock.ToArray());
+                TapRow(f, "SerialsList", inStock.IndexOf("A99"));
                 Assert.Equal(1, List(f, "SerialsList").SelectedRows.Length);
                 Click(f, "lbSerialOk");
                 Assert.Equal(1.0, Number(Line(f, "ST005", "Quantity")));
@@ -1311,8 +1331,8 @@ namespace Tests
             });
             s.Answers.Enqueue(DialogResult.Yes);
             Menu("scSalesInvoice", s);
-            Assert.Equal("1", Local("SELECT State FROM Serials WHERE SerialNo = 'MY0099'"));
-            Assert.Equal("0", Local("SELECT State FROM Serials WHERE SerialNo = 'MY0098'"));
+            Assert.Equal("1", Local("SELECT State FROM Serials WHERE SerialNo = 'A99'"));
+            Assert.Equal("0", Local("SELECT State FROM Serials WHERE SerialNo = 'A98'"));
             Assert.Equal(3.0, Stock(5));
         }
 

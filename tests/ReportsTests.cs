@@ -228,6 +228,8 @@ namespace Tests
                 rows = (ArrayList)Data(frm);
                 Run(frm, 0, today.AddDays(-10), today.AddDays(-10));
                 older = (ArrayList)Data(frm);
+                Get<TextBox>(frm, "tbFirstDate").Text = "2024-05-01";                   // not as the form asks
+                Click(frm, "lbGo_Click");
             });
 
             string[] expected = {
@@ -262,7 +264,7 @@ namespace Tests
             Assert.Equal("Satışlar (1 fiş)", ((ReportItem)older[3]).Info);
             Assert.Equal(Money(999), ((ReportItem)older[3]).Total);
             Assert.Equal("Alışlar (0 fiş)", ((ReportItem)older[0]).Info);
-            Assert.Empty(messages);
+            Assert.Equal(new string[] { "Tarih " + DateTime.Now.ToString("dd/MM/yyyy") + " biçiminde olmalıdır!" }, messages.ToArray());
         }
 
         [Fact]

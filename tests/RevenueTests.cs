@@ -412,6 +412,9 @@ namespace Tests
                     Assert.Equal("250", Convert.ToString(Item(f, "RevenueView", "Total").Value));
                     Item(f, "RevenueView", "Total").Value = 300;
                     Click(f, "lbRevenueType");
+                    DoubleClickRow(f, "RevenueList", 1);                       // opened and given up: nothing changes
+                    Click(f, "lbAdd");                                          // Vazgeç
+                    Assert.Equal(5, Get<Resco.Controls.AdvancedList.AdvancedList>(f, "RevenueList").DataRows.Count);
                     ClickRow(f, "RevenueList", 4);
                     ClickRow(f, "RevenueList", 4, 210);
                     Assert.Equal(new[] { "300", "100", "400", "50" }, Column(Lines(f), "Total"));

@@ -277,6 +277,7 @@ namespace Tests
         public void CommunicationSetupDownloadsTheCompanyAndNorteBexLogsInWithItsUsersAndRules()
         {
             server = StartServer(Dir, Port, ServerData);
+            Execute("INSERT INTO Parameters (SectionID, ParameterText) VALUES (?, ?)", 11700, "003=9");   // left by an earlier download
             User user = new User(delegate (Form setup)
             {
                 Assert.Equal("İletişim Ayarları", setup.Text);
@@ -360,9 +361,13 @@ namespace Tests
                 Get<TextBox>(setup, "tbWebServicePass").Text = "";
                 ClickLabel(setup, "lbTestConnection");
                 Click(setup, "btnSave");
+                Get<TextBox>(setup, "tbWebServiceAddr").Text = "";
+                Get<TextBox>(setup, "tbWebServicePass").Text = "1234";
+                ClickLabel(setup, "lbTestConnection");
+                Click(setup, "btnSave");
             });
             Assert.Equal("", Open(0, frmMain.ActiveUserID, empty));
-            Assert.Equal(new string[] { "Servis Adresini Giriniz!", "Servis Adresini Giriniz!" }, empty.Messages.ToArray());
+            Assert.Equal(Enumerable.Repeat("Servis Adresini Giriniz!", 4).ToArray(), empty.Messages.ToArray());
 
             User unreachable = new User(delegate (Form setup)
             {

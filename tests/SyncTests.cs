@@ -235,6 +235,8 @@ namespace Tests
             Assert.Equal(2, Count("SELECT COUNT(*) FROM Products"));
             Assert.Equal("Mobil Yazıcı 58 mm", DB.ExecuteScalar("SELECT Name FROM Products WHERE Code = 'ST005'"));
             Assert.Equal(4, Count("SELECT COUNT(*) FROM Customers"));
+            Assert.Equal(0, Count("SELECT COUNT(*) FROM Customers WHERE BuyPriceGroupID <> 20"));      // ALIS_GRUPID: the purchase price group
+            Assert.Equal(22, Count("SELECT SellPriceGroupID FROM Customers WHERE Code = 'C002'"));     // SATIS_GRUPID
             Assert.True(Count("SELECT COUNT(*) FROM Balances") > 0);
             Assert.Equal(3, Count("SELECT COUNT(*) FROM Stores"));
             Assert.True(Count("SELECT COUNT(*) FROM Parameters WHERE SectionID = 11000") == 1);
