@@ -64,15 +64,15 @@ namespace NorteBex
                 int cnDeletedRows = 0;
                 if (flSave && (OpType == OperationType.opShippingSell || OpType == OperationType.opShippingBuy))
                 {
-                    DataRow n3s4_TmpRow;
+                    DataRow detailRow;
                     // Walks backwards so the indexes stay valid for the later pass, which does
                     // delete rows in this same order.
                     for (int i = MasterDS.Tables["Details"].Rows.Count - 1; i >= 0; i--)
                     {
-                        n3s4_TmpRow = MasterDS.Tables["Details"].Rows[i];
-                        if (n3s4_TmpRow.RowState != DataRowState.Deleted && Convert.ToDouble(n3s4_TmpRow["Quantity"]) <= 0)
+                        detailRow = MasterDS.Tables["Details"].Rows[i];
+                        if (detailRow.RowState != DataRowState.Deleted && Convert.ToDouble(detailRow["Quantity"]) <= 0)
                         {
-                            if (CanDeleteDetail(System.Convert.ToInt32(n3s4_TmpRow["ID"]))) cnDeletedRows++;
+                            if (CanDeleteDetail(System.Convert.ToInt32(detailRow["ID"]))) cnDeletedRows++;
                         }
                     }
                 }
@@ -90,19 +90,19 @@ namespace NorteBex
                 if (flSave && (OpType == OperationType.opShippingSell || OpType == OperationType.opShippingBuy))
                 {
                     DataRow SetRow;
-                    DataRow n3s4_TmpRow;
+                    DataRow detailRow;
                     double OneProduct = 0;
                     bool HasChild;
-                    SqlCeCommand n3s4_TmpCmd = new SqlCeCommand();
-                    n3s4_TmpCmd.Connection = frmMain.DBConnection;
+                    SqlCeCommand command = new SqlCeCommand();
+                    command.Connection = frmMain.DBConnection;
                     for (int i = 0; i < MasterDS.Tables["Details"].Rows.Count; i++)
                     {
-                        n3s4_TmpRow = MasterDS.Tables["Details"].Rows[i];
-                        if (n3s4_TmpRow.RowState == DataRowState.Deleted) continue;
-                        n3s4_TmpCmd.CommandText = "SELECT CardType FROM Products WHERE ID = @ProductID";
-                        n3s4_TmpCmd.Parameters.Clear();
-                        n3s4_TmpCmd.Parameters.AddWithValue("@ProductID", n3s4_TmpRow["ProductID"]);
-                        if (Convert.ToInt32(n3s4_TmpCmd.ExecuteScalar()) == 8)
+                        detailRow = MasterDS.Tables["Details"].Rows[i];
+                        if (detailRow.RowState == DataRowState.Deleted) continue;
+                        command.CommandText = "SELECT CardType FROM Products WHERE ID = @ProductID";
+                        command.Parameters.Clear();
+                        command.Parameters.AddWithValue("@ProductID", detailRow["ProductID"]);
+                        if (Convert.ToInt32(command.ExecuteScalar()) == 8)
                         {
                             HasChild = false;
                             // A set line is only recalculated when at least one component has a
@@ -111,24 +111,24 @@ namespace NorteBex
                             for (int j = 0; j < MasterDS.Tables["Details"].Rows.Count; j++)
                             {
                                 SetRow = MasterDS.Tables["Details"].Rows[j];
-                                if (SetRow.RowState != DataRowState.Deleted && Convert.ToInt32(SetRow["OwnerDetailID"]) == Convert.ToInt32(n3s4_TmpRow["ID"]) && Convert.ToDouble(SetRow["Quantity"]) > 0) HasChild = true;
+                                if (SetRow.RowState != DataRowState.Deleted && Convert.ToInt32(SetRow["OwnerDetailID"]) == Convert.ToInt32(detailRow["ID"]) && Convert.ToDouble(SetRow["Quantity"]) > 0) HasChild = true;
                             }
                             if (HasChild)
                             {
-                                n3s4_TmpRow["Quantity"] = 0;
+                                detailRow["Quantity"] = 0;
                                 for (int j = 0; j < MasterDS.Tables["Details"].Rows.Count; j++)
                                 {
                                     SetRow = MasterDS.Tables["Details"].Rows[j];
                                     // Components with an OwnerDetailID of -1 belong to no set and
                                     // are skipped. Any other matching OwnerDetailID is checked, as
                                     // in the earlier HasChild loop.
-                                    if (SetRow.RowState != DataRowState.Deleted && (Convert.ToInt32(SetRow["OwnerDetailID"]) != -1) && (Convert.ToInt32(SetRow["OwnerDetailID"]) == Convert.ToInt32(n3s4_TmpRow["ID"])))
+                                    if (SetRow.RowState != DataRowState.Deleted && (Convert.ToInt32(SetRow["OwnerDetailID"]) != -1) && (Convert.ToInt32(SetRow["OwnerDetailID"]) == Convert.ToInt32(detailRow["ID"])))
                                     {
                                         // Per-set share = component ordered / set ordered. For
                                         // example, 12 ordered of a component in a 4-set order
                                         // gives 3 per set. Shipping 6 of that component then means
                                         // 2 sets.
-                                        OneProduct = Convert.ToDouble(SetRow["OrderQuantity"]) / Convert.ToDouble(Convert.ToString(n3s4_TmpRow["OrderQuantity"]));
+                                        OneProduct = Convert.ToDouble(SetRow["OrderQuantity"]) / Convert.ToDouble(Convert.ToString(detailRow["OrderQuantity"]));
                                         // A component with zero quantity, or one that is not an
                                         // exact multiple of its share (for example 7 with a share
                                         // of 3), fails the whole save. The % is a floating-point
@@ -138,13 +138,13 @@ namespace NorteBex
                                             // The first valid component fixes the set count. Every
                                             // later component must give the same count, otherwise
                                             // the save is refused.
-                                            if (Convert.ToDouble(n3s4_TmpRow["Quantity"]) == 0) n3s4_TmpRow["Quantity"] = Convert.ToDouble(SetRow["Quantity"]) / OneProduct;
+                                            if (Convert.ToDouble(detailRow["Quantity"]) == 0) detailRow["Quantity"] = Convert.ToDouble(SetRow["Quantity"]) / OneProduct;
                                             else
                                             {
-                                                if (Convert.ToDouble(n3s4_TmpRow["Quantity"]) != (Convert.ToDouble(SetRow["Quantity"]) / OneProduct))
+                                                if (Convert.ToDouble(detailRow["Quantity"]) != (Convert.ToDouble(SetRow["Quantity"]) / OneProduct))
                                                 {
                                                     flSave = false;
-                                                    System.Windows.Forms.MessageBox.Show(Convert.ToString(n3s4_TmpRow["ProductCode"]) + " Ürününün sevkiyat miktarı hatalı!");
+                                                    System.Windows.Forms.MessageBox.Show(Convert.ToString(detailRow["ProductCode"]) + " Ürününün sevkiyat miktarı hatalı!");
                                                     // The break only leaves the component loop. The
                                                     // outer loop keeps checking the remaining set lines,
                                                     // so more than one error message can appear.
@@ -155,7 +155,7 @@ namespace NorteBex
                                         else
                                         {
                                             flSave = false;
-                                            System.Windows.Forms.MessageBox.Show(Convert.ToString(n3s4_TmpRow["ProductCode"]) + " Ürününün sevkiyat miktarı hatalı!");
+                                            System.Windows.Forms.MessageBox.Show(Convert.ToString(detailRow["ProductCode"]) + " Ürününün sevkiyat miktarı hatalı!");
                                             break;
                                         }
                                     }
@@ -164,11 +164,11 @@ namespace NorteBex
                             // After any failure, this set line's quantity is zeroed. That includes
                             // failures raised by earlier set lines, so it applies to every set
                             // line checked after the first error.
-                            if (!flSave) n3s4_TmpRow["Quantity"] = 0;
+                            if (!flSave) detailRow["Quantity"] = 0;
                         }
                     }
-                    n3s4_TmpCmd.Dispose();
-                    n3s4_TmpCmd = null;
+                    command.Dispose();
+                    command = null;
                 }
                 // Compares against the rows still shown in DetailsList. If every shown row is a
                 // deletable zero-quantity line, the document counts as empty.
@@ -182,13 +182,13 @@ namespace NorteBex
                 // also copied into AddressCode for the header row.
                 if (!DontAskAnything && flSave && (OpType == OperationType.opShippingSell || OpType == OperationType.opShippingBuy))
                 {
-                    DataRow n3s4_TmpRow;
+                    DataRow detailRow;
                     for (int i = MasterDS.Tables["Details"].Rows.Count - 1; i >= 0; i--)
                     {
-                        n3s4_TmpRow = MasterDS.Tables["Details"].Rows[i];
-                        if (n3s4_TmpRow.RowState != DataRowState.Deleted && Convert.ToDouble(n3s4_TmpRow["Quantity"]) <= 0)
+                        detailRow = MasterDS.Tables["Details"].Rows[i];
+                        if (detailRow.RowState != DataRowState.Deleted && Convert.ToDouble(detailRow["Quantity"]) <= 0)
                         {
-                            if (CanDeleteDetail(System.Convert.ToInt32(n3s4_TmpRow["ID"]))) DeleteDetailListItem(System.Convert.ToInt32(n3s4_TmpRow["ID"]));
+                            if (CanDeleteDetail(System.Convert.ToInt32(detailRow["ID"]))) DeleteDetailListItem(System.Convert.ToInt32(detailRow["ID"]));
                         }
                     }
                     MasterView.CurrentRow["AddressCode"] = ((ItemComboBox)(object)MasterView.Items["Address"]).Text;
@@ -284,25 +284,25 @@ namespace NorteBex
         private void SaveOperationAndDetails()
         {
             bool SaveIt = true;
-            int n3s4_TmpTermDays = 0;
+            int termDays = 0;
             // If the term-days lookup fails, the failure is ignored and the term date equals the
             // creation date.
             try
             {
                 if (Convert.ToInt32(MasterView.CurrentRow["CustomerID"]) > -1)
                 {
-                    SqlCeCommand n3s4_TmpCmd = new SqlCeCommand();
-                    n3s4_TmpCmd.Connection = frmMain.DBConnection;
-                    n3s4_TmpCmd.CommandText = "SELECT TermDays FROM Customers WHERE ID = @CustomerID";
-                    n3s4_TmpCmd.Parameters.AddWithValue("@CustomerID", Convert.ToInt32(MasterView.CurrentRow["CustomerID"]));
-                    object n3s4_TmpObj = n3s4_TmpCmd.ExecuteScalar();
-                    if (n3s4_TmpObj != null && n3s4_TmpObj != DBNull.Value) n3s4_TmpTermDays = System.Convert.ToInt32(n3s4_TmpObj);
-                    n3s4_TmpCmd.Dispose();
-                    n3s4_TmpCmd = null;
+                    SqlCeCommand command = new SqlCeCommand();
+                    command.Connection = frmMain.DBConnection;
+                    command.CommandText = "SELECT TermDays FROM Customers WHERE ID = @CustomerID";
+                    command.Parameters.AddWithValue("@CustomerID", Convert.ToInt32(MasterView.CurrentRow["CustomerID"]));
+                    object scalarValue = command.ExecuteScalar();
+                    if (scalarValue != null && scalarValue != DBNull.Value) termDays = System.Convert.ToInt32(scalarValue);
+                    command.Dispose();
+                    command = null;
                 }
             }
             catch (Exception) { }
-            MasterView.CurrentRow["TermDate"] = Convert.ToDateTime(MasterView.CurrentRow["CreationDate"]).AddDays(n3s4_TmpTermDays);
+            MasterView.CurrentRow["TermDate"] = Convert.ToDateTime(MasterView.CurrentRow["CreationDate"]).AddDays(termDays);
             // A document already sent to head office is locked, unless auto-send is on for this
             // document type. In that case it is resent after saving instead.
             if (Convert.ToInt32(MasterView.CurrentRow["Synchronized"]) == 1 && (!(Convert.ToBoolean(AppSettings.ReadSettingValue("Master", "cbAutoSync", "False")) && Convert.ToBoolean(AppSettings.ReadSettingValue("Master", "AutoSyncSection-" + Convert.ToString((int)OpType), "False")))))
@@ -318,10 +318,9 @@ namespace NorteBex
                     // converted into the line's unit by dividing by Units.Multiplier.
                     if (ProcType == StockProcessType.sprProductOut)
                     {
-                        SqlCeCommand n3s4_TmpCmd = new SqlCeCommand();
-                        n3s4_TmpCmd.Connection = frmMain.DBConnection;
-                        string n3s4_TmpCmdText;
-                        object n3s4_TmpObj;
+                        SqlCeCommand command = new SqlCeCommand();
+                        command.Connection = frmMain.DBConnection;
+                        object scalarValue;
                         DataRow mDataRow;
                         double OldEntityQuantity;
                         for (int i = 0; i < MasterDS.Tables["Details"].Rows.Count; i++)
@@ -331,14 +330,13 @@ namespace NorteBex
                             // When the unit has no Units row, the division gives NULL and
                             // available stock counts as 0. Any positive quantity on a new line
                             // then fails.
-                            n3s4_TmpCmdText = "SELECT (Products.StockIn - Products.StockOut) / Units.Multiplier " + "FROM Products LEFT JOIN Units ON (Units.ProductID = Products.ID) AND (Units.UnitID = @UnitID) " + "WHERE Products.ID = @ProductID";
-                            n3s4_TmpCmd.CommandText = n3s4_TmpCmdText;
-                            n3s4_TmpCmd.Parameters.Clear();
-                            n3s4_TmpCmd.Parameters.AddWithValue("@UnitID", mDataRow["UnitID"]);
-                            n3s4_TmpCmd.Parameters.AddWithValue("@ProductID", mDataRow["ProductID"]);
+                            command.CommandText = "SELECT (Products.StockIn - Products.StockOut) / Units.Multiplier " + "FROM Products LEFT JOIN Units ON (Units.ProductID = Products.ID) AND (Units.UnitID = @UnitID) " + "WHERE Products.ID = @ProductID";
+                            command.Parameters.Clear();
+                            command.Parameters.AddWithValue("@UnitID", mDataRow["UnitID"]);
+                            command.Parameters.AddWithValue("@ProductID", mDataRow["ProductID"]);
                             OldEntityQuantity = 0;
-                            n3s4_TmpObj = n3s4_TmpCmd.ExecuteScalar();
-                            if (n3s4_TmpObj != null && n3s4_TmpObj != DBNull.Value) OldEntityQuantity = System.Convert.ToDouble(n3s4_TmpObj);
+                            scalarValue = command.ExecuteScalar();
+                            if (scalarValue != null && scalarValue != DBNull.Value) OldEntityQuantity = System.Convert.ToDouble(scalarValue);
                             // New lines need stock of at least their quantity. Edited lines first
                             // give back their original quantity. For example, 5 available, 3
                             // originally and 7 now gives 5 + 3 - 7 = 1, which is allowed.
@@ -360,8 +358,8 @@ namespace NorteBex
                                 }
                             }
                         }
-                        n3s4_TmpCmd.Dispose();
-                        n3s4_TmpCmd = null;
+                        command.Dispose();
+                        command = null;
                     }
                 }
             }
@@ -399,26 +397,25 @@ namespace NorteBex
                             catch (WebException e1)
                             {
                                 SaveIt = false;
-                                StringBuilder n3s4_TmpSB = new System.Text.StringBuilder();
-                                n3s4_TmpSB.Append(string.Format("Messsage: {0}", e1.Message));
-                                n3s4_TmpSB.Append("\n");
-                                n3s4_TmpSB.Append("Status: " + e1.Status);
-                                n3s4_TmpSB.Append("\n");
+                                StringBuilder Msg = new System.Text.StringBuilder();
+                                Msg.Append(string.Format("Messsage: {0}", e1.Message));
+                                Msg.Append("\n");
+                                Msg.Append("Status: " + e1.Status);
+                                Msg.Append("\n");
                                 if (null != e1.InnerException)
                                 {
-                                    n3s4_TmpSB.Append("InnerException: " + e1.InnerException.ToString());
-                                    n3s4_TmpSB.Append("\n");
+                                    Msg.Append("InnerException: " + e1.InnerException.ToString());
+                                    Msg.Append("\n");
                                 }
                                 HttpWebResponse resp = e1.Response as HttpWebResponse;
                                 if (null != resp)
                                 {
                                     HttpStatusCode httpCode = resp.StatusCode;
-                                    string n3s4_TmpStrCnn = ((int)httpCode) + "-" + httpCode + resp.StatusDescription;
-                                    n3s4_TmpSB.Append(n3s4_TmpStrCnn);
-                                    n3s4_TmpSB.Append("\n");
+                                    Msg.Append(((int)httpCode) + "-" + httpCode + resp.StatusDescription);
+                                    Msg.Append("\n");
                                     resp.Close();
                                 }
-                                System.Windows.Forms.MessageBox.Show(n3s4_TmpSB.ToString());
+                                System.Windows.Forms.MessageBox.Show(Msg.ToString());
                             }
                         }
                     }
@@ -434,14 +431,14 @@ namespace NorteBex
                         MasterDS.Tables["Operations"].RejectChanges();
                         if (prnOperationID > -1)
                         {
-                            int n3s4_TmpRowIndex = -1;
+                            int rowIndex = -1;
                             for (int i = 0; i < ((System.Collections.CollectionBase)MasterList.DataRows).Count; i++)
                             {
-                                if (n3s4_TmpRowIndex == -1 && Convert.ToInt32(MasterList.DataRows[i]["ID"]) == prnOperationID) n3s4_TmpRowIndex = i;
+                                if (rowIndex == -1 && Convert.ToInt32(MasterList.DataRows[i]["ID"]) == prnOperationID) rowIndex = i;
                             }
-                            if (n3s4_TmpRowIndex > -1)
+                            if (rowIndex > -1)
                             {
-                                MasterList.ActiveRowIndex = n3s4_TmpRowIndex;
+                                MasterList.ActiveRowIndex = rowIndex;
                                 MasterList_DoubleClick(null, EventArgs.Empty);
                             }
                         }
@@ -470,8 +467,8 @@ namespace NorteBex
                     {
                         // This looks up the operation at MasterList.ActiveRowIndex, so it relies
                         // on the list selection matching the document being edited.
-                        DataRow n3s4_TmpRow = MasterDS.Tables["Operations"].Rows.Find(MasterDS.Tables["Operations"].Rows[MasterList.ActiveRowIndex]["ID"]);
-                        if (n3s4_TmpRow.RowState == DataRowState.Modified) DeleteRevenue(n3s4_TmpRow);
+                        DataRow operationRow = MasterDS.Tables["Operations"].Rows.Find(MasterDS.Tables["Operations"].Rows[MasterList.ActiveRowIndex]["ID"]);
+                        if (operationRow.RowState == DataRowState.Modified) DeleteRevenue(operationRow);
                         MasterView.CurrentRow["RevenueID"] = -1;
                     }
                     else
