@@ -1653,7 +1653,7 @@ namespace NorteBex
             if ((this.dvUserLogin.SelectedItem.Name == "UserPassword") && (e.KeyCode == Keys.Enter))
             {
                 this.btnLogin.Focus();
-                this.btnLogin_Click((object)(this.btnLogin), System.EventArgs.Empty);
+                this.btnLogin_Click(this.btnLogin, System.EventArgs.Empty);
             }
         }
 

@@ -26,7 +26,7 @@ namespace NorteBex
         /// </summary>
         private void lbDetailNext_Click(object sender, EventArgs e)
         {
-            ((Control)tbProductSearchText).Focus();
+            tbProductSearchText.Focus();
             ToggleKeyboard(false, false);
             // Only these document types save straight from the detail panel. The invoice types go
             // through the summary panel first, so payment fields are filled before
@@ -172,7 +172,7 @@ namespace NorteBex
                 }
                 // Compares against the rows still shown in DetailsList. If every shown row is a
                 // deletable zero-quantity line, the document counts as empty.
-                if (!DontAskAnything && flSave && (((System.Collections.CollectionBase)DetailsList.DataRows).Count == 0 || ((System.Collections.CollectionBase)DetailsList.DataRows).Count == cnDeletedRows))
+                if (!DontAskAnything && flSave && (DetailsList.DataRows.Count == 0 || DetailsList.DataRows.Count == cnDeletedRows))
                 {
                     flSave = false;
                     System.Windows.Forms.MessageBox.Show("Boş Evrak Kayıt Edilemez!");
@@ -191,7 +191,7 @@ namespace NorteBex
                             if (CanDeleteDetail(System.Convert.ToInt32(detailRow["ID"]))) DeleteDetailListItem(System.Convert.ToInt32(detailRow["ID"]));
                         }
                     }
-                    MasterView.CurrentRow["AddressCode"] = ((ItemComboBox)(object)MasterView.Items["Address"]).Text;
+                    MasterView.CurrentRow["AddressCode"] = ((ItemComboBox)MasterView.Items["Address"]).Text;
                 }
                 if (flSave)
                 {
@@ -221,8 +221,8 @@ namespace NorteBex
                     MasterView.CurrentRow["OperationTotalReport"] = myRound((OperationTotal - OpRoundTotal) / frmMain.ReportCurrencyValue, 2);
                     if (OperationTotal - OpRoundTotal == 0 || frmMain.ReportCurrencyValue == 0) MasterView.CurrentRow["OperationTotalReport"] = 0;
                     SaveOperationAndDetails();
-                    ((Control)plDetail).Visible = false;
-                    ((Control)plMaster).Visible = true;
+                    plDetail.Visible = false;
+                    plMaster.Visible = true;
                     System.Windows.Forms.Cursor.Current = Cursors.Default;
                     // CheckRelations runs even if SaveOperationAndDetails declined to save,
                     // because that method reports nothing back.
@@ -236,8 +236,8 @@ namespace NorteBex
                 CalculateOperation();
                 SummaryView.Items["CurrentTotal"].Enabled = (Convert.ToInt32(SummaryView.Items["CurrentCurrency"].Value) != frmMain.LocalCurrencyID);
                 SummaryView.Items["CurrentCurrencyValue"].Enabled = (Convert.ToInt32(SummaryView.Items["CurrentCurrency"].Value) != frmMain.LocalCurrencyID);
-                ((Control)plDetail).Visible = false;
-                ((Control)plSummary).Visible = true;
+                plDetail.Visible = false;
+                plSummary.Visible = true;
             }
         }
 
@@ -246,11 +246,11 @@ namespace NorteBex
             if (ProductSearchResultList.ActiveRowIndex > -1)
             {
                 System.Windows.Forms.Cursor.Current = Cursors.WaitCursor;
-                ((Control)plProductSearchResult).Visible = false;
-                ((Control)lbDetailBack).Enabled = true;
-                ((Control)lbDetailNext).Enabled = true;
-                ((Control)lbPrepare).Enabled = true;
-                ((Control)lbProductFind).Text = "Ara";
+                plProductSearchResult.Visible = false;
+                lbDetailBack.Enabled = true;
+                lbDetailNext.Enabled = true;
+                lbPrepare.Enabled = true;
+                lbProductFind.Text = "Ara";
                 // With no multi-selection, only the active result is added, with quantity 1.
                 // Otherwise each row index in ProductIDList is added with its entered EQuantity,
                 // and rows at zero or below are skipped.
@@ -266,7 +266,7 @@ namespace NorteBex
                 }
                 // The search result table is removed after use so the next search can create it
                 // again under the same name.
-                if ((object)MasterDS.Tables["ProductSearchResult"] != null)
+                if (MasterDS.Tables["ProductSearchResult"] != null)
                 {
                     MasterDS.Tables["ProductSearchResult"].Rows.Clear();
                     MasterDS.Tables.Remove("ProductSearchResult");
@@ -432,7 +432,7 @@ namespace NorteBex
                         if (prnOperationID > -1)
                         {
                             int rowIndex = -1;
-                            for (int i = 0; i < ((System.Collections.CollectionBase)MasterList.DataRows).Count; i++)
+                            for (int i = 0; i < MasterList.DataRows.Count; i++)
                             {
                                 if (rowIndex == -1 && Convert.ToInt32(MasterList.DataRows[i]["ID"]) == prnOperationID) rowIndex = i;
                             }
@@ -445,8 +445,8 @@ namespace NorteBex
                         else
                         {
                             AddNewOperation();
-                            ((Control)plList).Visible = false;
-                            ((Control)plMaster).Visible = true;
+                            plList.Visible = false;
+                            plMaster.Visible = true;
                         }
                     }
                 }
@@ -544,7 +544,7 @@ namespace NorteBex
                 // the Details rows. Negative temporary IDs become real IDs on update. The old list
                 // lets OwnerDetailID values still holding old IDs be matched and rewritten.
                 TStringList mTStringList = new TStringList();
-                for (int i = 0; i < ((System.Data.InternalDataCollectionBase)MasterDS.Tables["Details"].Rows).Count; i++)
+                for (int i = 0; i < MasterDS.Tables["Details"].Rows.Count; i++)
                 {
                     if (MasterDS.Tables["Details"].Rows[i].RowState != DataRowState.Deleted) mTStringList.Append(System.Convert.ToString(MasterDS.Tables["Details"].Rows[i]["ID"]));
                 }
@@ -555,7 +555,7 @@ namespace NorteBex
                 DataRow mDataRow;
                 object TmpObject;
                 int ProductCardType;
-                for (int i = 0; i < ((System.Data.InternalDataCollectionBase)MasterDS.Tables["Details"].Rows).Count; i++)
+                for (int i = 0; i < MasterDS.Tables["Details"].Rows.Count; i++)
                 {
                     mDataRow = MasterDS.Tables["Details"].Rows[i];
                     TmpCommand.CommandText = "SELECT CardType FROM Products WHERE ID = @ProductID";
@@ -566,7 +566,7 @@ namespace NorteBex
                     else ProductCardType = -1;
                     if (ProductCardType == 6 || ProductCardType == 8)
                     {
-                        for (int j = 0; j < ((System.Data.InternalDataCollectionBase)MasterDS.Tables["Details"].Rows).Count; j++)
+                        for (int j = 0; j < MasterDS.Tables["Details"].Rows.Count; j++)
                         {
                             DataRow mDataRow2 = MasterDS.Tables["Details"].Rows[j];
                             // mTStringList[i] holds line i's ID from before the update. The index
@@ -584,10 +584,10 @@ namespace NorteBex
                 }
                 TmpCommand.Dispose();
                 TmpCommand = null;
-                if (((System.Data.InternalDataCollectionBase)MasterDS.Tables["SerialDetails"].Rows).Count > 0)
+                if (MasterDS.Tables["SerialDetails"].Rows.Count > 0)
                 {
                     mDataRow = null;
-                    for (int i = 0; i < ((System.Data.InternalDataCollectionBase)MasterDS.Tables["SerialDetails"].Rows).Count; i++)
+                    for (int i = 0; i < MasterDS.Tables["SerialDetails"].Rows.Count; i++)
                     {
                         mDataRow = MasterDS.Tables["SerialDetails"].Rows[i];
                         // IDList maps old line IDs to new ones, after DetailsDA.Update fills it.
@@ -603,7 +603,7 @@ namespace NorteBex
                     // serial IDs for the next loop.
                     IDList.Clear();
                     SerialsDA.Update(MasterDS, "Serials");
-                    for (int i = 0; i < ((System.Data.InternalDataCollectionBase)MasterDS.Tables["SerialDetails"].Rows).Count; i++)
+                    for (int i = 0; i < MasterDS.Tables["SerialDetails"].Rows.Count; i++)
                     {
                         mDataRow = MasterDS.Tables["SerialDetails"].Rows[i];
                         if (mDataRow.RowState != DataRowState.Deleted) if (myMath.IsNumber(System.Convert.ToString(mDataRow["SerialID"])))

@@ -300,7 +300,7 @@ namespace NorteBex
                             // In stock inventory, tapping Unit while IsControlled reads
                             // "Kontrolsüz" deletes the line rather than opening a unit picker.
                             if (OpType == OperationType.opStockInventory)
-                                eligible = ((Item)(ItemComboBox)MasterView.Items["IsControlled"]).Text != "Kontrolsüz";
+                                eligible = ((ItemComboBox)MasterView.Items["IsControlled"]).Text != "Kontrolsüz";
 
                             if (!eligible)
                                 DeleteDetailListItem(Convert.ToInt32(e.DataRow["ID"]));

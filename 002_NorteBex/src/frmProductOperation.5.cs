@@ -792,7 +792,7 @@ namespace NorteBex
                                 // customer.
                                 cmd.CommandText = "SELECT Name FROM Customers WHERE ID = " + Convert.ToString(cqr5.GetInt32(0));
                                 object ret = cmd.ExecuteScalar();
-                                globalCustomerNames.Add(new NameIDItem((int)cqr5.GetInt32(0), Convert.ToString(ret)));
+                                globalCustomerNames.Add(new NameIDItem(cqr5.GetInt32(0), Convert.ToString(ret)));
                             }
                         }
                     }

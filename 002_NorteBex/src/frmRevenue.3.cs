@@ -263,7 +263,7 @@ namespace NorteBex
                         // are still overwritten.
                         Refresh_Data();
                         int prnIndex = -1;
-                        for (int RowCounter = 0; RowCounter < ((CollectionBase)MasterList.DataRows).Count; RowCounter++)
+                        for (int RowCounter = 0; RowCounter < MasterList.DataRows.Count; RowCounter++)
                         {
                             // The prnIndex == -1 check keeps the first matching row if the same ID
                             // appears more than once.
@@ -333,7 +333,7 @@ namespace NorteBex
             }
             // Plain Item instances are the spacer rows added by AddDisabledItem, so they keep
             // their fixed height; all real fields get auto height and label width -1.
-            for (int RowCounter = 0; RowCounter < ((CollectionBase)MasterView.Items).Count; RowCounter++)
+            for (int RowCounter = 0; RowCounter < MasterView.Items.Count; RowCounter++)
             {
                 if (MasterView.Items[RowCounter].GetType().FullName != "Resco.Controls.DetailView.Item")
                 {
@@ -342,7 +342,7 @@ namespace NorteBex
                     MasterView.Items[RowCounter].LabelWidth = -1;
                 }
             }
-            for (int RowCounter = 0; RowCounter < ((CollectionBase)RevenueView.Items).Count; RowCounter++)
+            for (int RowCounter = 0; RowCounter < RevenueView.Items.Count; RowCounter++)
             {
                 if (RevenueView.Items[RowCounter].GetType().FullName != "Resco.Controls.DetailView.Item")
                 {
