@@ -196,11 +196,11 @@ namespace NorteBex
                 HttpWebResponse httpResponse = WebError.Response as HttpWebResponse;
 
                 if (null != httpResponse) {
-                    HttpStatusCode AlastCode = httpResponse.StatusCode;
+                    HttpStatusCode httpCode = httpResponse.StatusCode;
                     // The code and its name are joined with a dash and the description follows
                     // directly. For example, 404 gives "404-NotFound" followed by the status
                     // description.
-                    string PrStr = (int)AlastCode + "-" + AlastCode + httpResponse.StatusDescription;
+                    string PrStr = (int)httpCode + "-" + httpCode + httpResponse.StatusDescription;
                     Msg.Append(PrStr);
                     Msg.Append("\n");
                     // Closing the response releases the underlying connection. On the Compact
@@ -547,8 +547,8 @@ namespace NorteBex
                     HttpWebResponse httpResponse = WebError.Response as HttpWebResponse;
 
                     if (null != httpResponse) {
-                        HttpStatusCode AlastCode = httpResponse.StatusCode;
-                        string PrStr = (int)AlastCode + "-" + AlastCode + httpResponse.StatusDescription;
+                        HttpStatusCode httpCode = httpResponse.StatusCode;
+                        string PrStr = (int)httpCode + "-" + httpCode + httpResponse.StatusDescription;
                         Msg.Append(PrStr);
                         Msg.Append("\n");
                         httpResponse.Close();
@@ -794,8 +794,8 @@ namespace NorteBex
                         HttpWebResponse httpResponse = WebError.Response as HttpWebResponse;
 
                         if (null != httpResponse) {
-                            HttpStatusCode AlastCode = httpResponse.StatusCode;
-                            string PrStr = (int)AlastCode + "-" + AlastCode + httpResponse.StatusDescription;
+                            HttpStatusCode httpCode = httpResponse.StatusCode;
+                            string PrStr = (int)httpCode + "-" + httpCode + httpResponse.StatusDescription;
                             Msg.Append(PrStr);
                             Msg.Append("\n");
                             httpResponse.Close();

@@ -1664,7 +1664,7 @@ namespace NorteBex
             Cursor.Current = Cursors.WaitCursor;
             System.AppDomain TempDomain;
             Assembly TempAssembly;
-            System.Type Sentience;
+            System.Type TempType;
             Object TempObj;
             MethodInfo mi;
             string tmpDocNo = "";
@@ -1676,10 +1676,10 @@ namespace NorteBex
                     TempDomain = System.AppDomain.CreateDomain("TempDomain");
                     TempAssembly = Assembly.LoadFrom("Customers.dll");
 
-                    Sentience = TempAssembly.GetType("Customers.CustomersForm");
+                    TempType = TempAssembly.GetType("Customers.CustomersForm");
 
-                    TempObj = Activator.CreateInstance(Sentience);
-                    mi = Sentience.GetMethod("DoAction");
+                    TempObj = Activator.CreateInstance(TempType);
+                    mi = TempType.GetMethod("DoAction");
                     mi.Invoke(TempObj, new object[] { ApplicationPath, ActiveUserAccess, RulesList.Text, ActiveUserID, ActiveSellerID, LocalCurrencyID, WinCE, WinMobile, isPreviewMode, TestMode, DBConnection, CFGConnection });
                     System.AppDomain.Unload(TempDomain);
                     break;
@@ -1824,9 +1824,9 @@ namespace NorteBex
 
                     TempDomain = System.AppDomain.CreateDomain("TempDomain");
                     TempAssembly = Assembly.LoadFrom("Sync.dll");
-                    Sentience = TempAssembly.GetType("Sync.SyncForm");
-                    TempObj = Activator.CreateInstance(Sentience);
-                    mi = Sentience.GetMethod("DoAction");
+                    TempType = TempAssembly.GetType("Sync.SyncForm");
+                    TempObj = Activator.CreateInstance(TempType);
+                    mi = TempType.GetMethod("DoAction");
                     tmpDocNo = (string)mi.Invoke(TempObj, new object[] { 0, ApplicationPath, ActiveUserAccess, ActiveSellerName, WSVersion, ActiveUserID, ActiveSellerID, LocalCurrencyID, WinCE, WinMobile, isPreviewMode, TestMode, BatteryProtectionEnabled, ModuleInfo, DBConnection, CFGConnection });
                     System.AppDomain.Unload(TempDomain);
 
@@ -1846,9 +1846,9 @@ namespace NorteBex
                 case "scSynchronizeServer":
                     TempDomain = System.AppDomain.CreateDomain("TempDomain");
                     TempAssembly = Assembly.LoadFrom("Sync.dll");
-                    Sentience = TempAssembly.GetType("Sync.SyncForm");
-                    TempObj = Activator.CreateInstance(Sentience);
-                    mi = Sentience.GetMethod("DoAction");
+                    TempType = TempAssembly.GetType("Sync.SyncForm");
+                    TempObj = Activator.CreateInstance(TempType);
+                    mi = TempType.GetMethod("DoAction");
                     mi.Invoke(TempObj, new object[] { 1, ApplicationPath, ActiveUserAccess, ActiveSellerName, WSVersion, ActiveUserID, ActiveSellerID, LocalCurrencyID, WinCE, WinMobile, isPreviewMode, TestMode, BatteryProtectionEnabled, ModuleInfo, DBConnection, CFGConnection });
                     System.AppDomain.Unload(TempDomain);
                     TempDomain = null;
@@ -1856,9 +1856,9 @@ namespace NorteBex
                 case "scClearData":
                     TempDomain = System.AppDomain.CreateDomain("TempDomain");
                     TempAssembly = Assembly.LoadFrom("Sync.dll");
-                    Sentience = TempAssembly.GetType("Sync.SyncForm");
-                    TempObj = Activator.CreateInstance(Sentience);
-                    mi = Sentience.GetMethod("DoAction");
+                    TempType = TempAssembly.GetType("Sync.SyncForm");
+                    TempObj = Activator.CreateInstance(TempType);
+                    mi = TempType.GetMethod("DoAction");
                     mi.Invoke(TempObj, new object[] { 2, ApplicationPath, ActiveUserAccess, ActiveSellerName, WSVersion, ActiveUserID, ActiveSellerID, LocalCurrencyID, WinCE, WinMobile, isPreviewMode, TestMode, BatteryProtectionEnabled, ModuleInfo, DBConnection, CFGConnection });
                     System.AppDomain.Unload(TempDomain);
                     break;
@@ -1866,9 +1866,9 @@ namespace NorteBex
                 case "scLoadOrderBuy":
                     TempDomain = System.AppDomain.CreateDomain("TempDomain");
                     TempAssembly = Assembly.LoadFrom("Sync.dll");
-                    Sentience = TempAssembly.GetType("Sync.SyncForm");
-                    TempObj = Activator.CreateInstance(Sentience);
-                    mi = Sentience.GetMethod("DoAction");
+                    TempType = TempAssembly.GetType("Sync.SyncForm");
+                    TempObj = Activator.CreateInstance(TempType);
+                    mi = TempType.GetMethod("DoAction");
                     if (ItemName == "scLoadOrderSell")
                         mi.Invoke(TempObj, new object[] { (int)SynchronizationType.stLoadOrderSell, ApplicationPath, ActiveUserAccess, ActiveSellerName, WSVersion, ActiveUserID, ActiveSellerID, LocalCurrencyID, WinCE, WinMobile, isPreviewMode, TestMode, BatteryProtectionEnabled, ModuleInfo, DBConnection, CFGConnection });
                     else
@@ -1881,9 +1881,9 @@ namespace NorteBex
 
                     TempDomain = System.AppDomain.CreateDomain("TempDomain");
                     TempAssembly = Assembly.LoadFrom("Sync.dll");
-                    Sentience = TempAssembly.GetType("Sync.SyncForm");
-                    TempObj = Activator.CreateInstance(Sentience);
-                    mi = Sentience.GetMethod("DoAction");
+                    TempType = TempAssembly.GetType("Sync.SyncForm");
+                    TempObj = Activator.CreateInstance(TempType);
+                    mi = TempType.GetMethod("DoAction");
                     tmpDocNo = (string)mi.Invoke(TempObj, new object[] { 5, ApplicationPath, ActiveUserAccess, ActiveSellerName, WSVersion, ActiveUserID, ActiveSellerID, LocalCurrencyID, WinCE, WinMobile, isPreviewMode, TestMode, BatteryProtectionEnabled, ModuleInfo, DBConnection, CFGConnection });
                     System.AppDomain.Unload(TempDomain);
 
@@ -1936,9 +1936,9 @@ namespace NorteBex
                 case "scCommunicationSetup":
                     TempDomain = System.AppDomain.CreateDomain("TempDomain");
                     TempAssembly = Assembly.LoadFrom("Setup.dll");
-                    Sentience = TempAssembly.GetType("Setup.SetupForm");
-                    TempObj = Activator.CreateInstance(Sentience);
-                    mi = Sentience.GetMethod("DoAction");
+                    TempType = TempAssembly.GetType("Setup.SetupForm");
+                    TempObj = Activator.CreateInstance(TempType);
+                    mi = TempType.GetMethod("DoAction");
                     string tempMsg = (string)mi.Invoke(TempObj, new object[] { 0, ApplicationPath, ActiveUserAccess, DNCode, WSVersion, DBVersion, WinCE, WinMobile, TestMode, WebServiceEnabled, BatteryProtectionEnabled, LocalCurrencyID, LocalCurrencySymbol, ActiveUserID, DBConnection,CFGConnection });
                     System.AppDomain.Unload(TempDomain);
                     ConnectionTestOK = (tempMsg == "ConnectionOK");
@@ -1946,9 +1946,9 @@ namespace NorteBex
                 case "scProgramSetup":
                     TempDomain = System.AppDomain.CreateDomain("TempDomain");
                     TempAssembly = Assembly.LoadFrom("Setup.dll");
-                    Sentience = TempAssembly.GetType("Setup.SetupForm");
-                    TempObj = Activator.CreateInstance(Sentience);
-                    mi = Sentience.GetMethod("DoAction");
+                    TempType = TempAssembly.GetType("Setup.SetupForm");
+                    TempObj = Activator.CreateInstance(TempType);
+                    mi = TempType.GetMethod("DoAction");
                     mi.Invoke(TempObj, new object[] { 1, ApplicationPath, ActiveUserAccess, DNCode, WSVersion, DBVersion, WinCE, WinMobile, TestMode, WebServiceEnabled, BatteryProtectionEnabled, LocalCurrencyID, LocalCurrencySymbol, ActiveUserID,DBConnection,CFGConnection });
                     System.AppDomain.Unload(TempDomain);
                     Load_Configuration();
@@ -1956,9 +1956,9 @@ namespace NorteBex
                 case "scModuleSetup":
                     TempDomain = System.AppDomain.CreateDomain("TempDomain");
                     TempAssembly = Assembly.LoadFrom("Setup.dll");
-                    Sentience = TempAssembly.GetType("Setup.SetupForm");
-                    TempObj = Activator.CreateInstance(Sentience);
-                    mi = Sentience.GetMethod("DoAction");
+                    TempType = TempAssembly.GetType("Setup.SetupForm");
+                    TempObj = Activator.CreateInstance(TempType);
+                    mi = TempType.GetMethod("DoAction");
                     mi.Invoke(TempObj, new object[] { 2, ApplicationPath, ActiveUserAccess, DNCode, WSVersion, DBVersion, WinCE, WinMobile, TestMode, WebServiceEnabled, BatteryProtectionEnabled, LocalCurrencyID, LocalCurrencySymbol, ActiveUserID,DBConnection,CFGConnection });
                     System.AppDomain.Unload(TempDomain);
                     Load_Configuration();
@@ -1967,9 +1967,9 @@ namespace NorteBex
                     this.TopMost = false;
                     TempDomain = System.AppDomain.CreateDomain("TempDomain");
                     TempAssembly = Assembly.LoadFrom("Setup.dll");
-                    Sentience = TempAssembly.GetType("Setup.SetupForm");
-                    TempObj = Activator.CreateInstance(Sentience);
-                    mi = Sentience.GetMethod("DoAction");
+                    TempType = TempAssembly.GetType("Setup.SetupForm");
+                    TempObj = Activator.CreateInstance(TempType);
+                    mi = TempType.GetMethod("DoAction");
                     mi.Invoke(TempObj, new object[] { 3, ApplicationPath, ActiveUserAccess, DNCode, WSVersion, DBVersion, WinCE, WinMobile, TestMode, WebServiceEnabled, BatteryProtectionEnabled, LocalCurrencyID, LocalCurrencySymbol, ActiveUserID,DBConnection,CFGConnection });
                     System.AppDomain.Unload(TempDomain);
                     this.TopMost = true;
@@ -1986,10 +1986,10 @@ namespace NorteBex
                 case "scReports":
                     TempDomain = System.AppDomain.CreateDomain("TempDomain");
                     TempAssembly = Assembly.LoadFrom("Reports.dll");
-                    Sentience = TempAssembly.GetType("Reports.ReportsForm");
+                    TempType = TempAssembly.GetType("Reports.ReportsForm");
 
-                    TempObj = Activator.CreateInstance(Sentience);
-                    mi = Sentience.GetMethod("DoAction");
+                    TempObj = Activator.CreateInstance(TempType);
+                    mi = TempType.GetMethod("DoAction");
 
                     mi.Invoke(TempObj, new object[] { ApplicationPath, ActiveUserAccess, ActiveUserID, ActiveSellerID, WinCE, WinMobile, isPreviewMode, DBConnection, CFGConnection });
                     System.AppDomain.Unload(TempDomain);

@@ -380,27 +380,27 @@ namespace NorteBex
 
 				#endregion
 
-				SmartDevicePrintEngine f2000SmartDevVar = new SmartDevicePrintEngine();
+				SmartDevicePrintEngine PE = new SmartDevicePrintEngine();
 
-				f2000SmartDevVar.mainForm = (frmMain)Owner;
+				PE.mainForm = (frmMain)Owner;
 
 				// Index 0 takes the port and threshold from the printer picked on screen. Indexes
 				// 1 and up build the port from stored settings. For example, prefix "COM" with
 				// port setting 1 gives "COM2:".
 				if (ActivePrinterIndex > 0)
 				{
-					f2000SmartDevVar.Port = AppSettings.ReadSettingValue("Master", "cbPortPrefix" + Convert.ToString(ActivePrinterIndex), "COM") + Convert.ToString(Convert.ToInt32(AppSettings.ReadSettingValue("Master", "cbPrinterPort" + Convert.ToString(ActivePrinterIndex), "1")) + 1) + ":";
-					f2000SmartDevVar.sendTreshold = Convert.ToInt32(AppSettings.ReadSettingValue("Master", "ntTreshold" + Convert.ToString(ActivePrinterIndex), "10"));
+					PE.Port = AppSettings.ReadSettingValue("Master", "cbPortPrefix" + Convert.ToString(ActivePrinterIndex), "COM") + Convert.ToString(Convert.ToInt32(AppSettings.ReadSettingValue("Master", "cbPrinterPort" + Convert.ToString(ActivePrinterIndex), "1")) + 1) + ":";
+					PE.sendTreshold = Convert.ToInt32(AppSettings.ReadSettingValue("Master", "ntTreshold" + Convert.ToString(ActivePrinterIndex), "10"));
 				}
 				else
 				{
 					ArrayList DV = (ArrayList)(((ItemComboBox)(dvPrint.Items["cbPrinterSelection"])).DataSource);
 					SerialPrinter PM = (SerialPrinter)(DV[((ItemComboBox)(dvPrint.Items["cbPrinterSelection"])).SelectedIndex]);
-					f2000SmartDevVar.Port = PM.SelectedPort;
-					f2000SmartDevVar.sendTreshold = PM.Treshold;
+					PE.Port = PM.SelectedPort;
+					PE.sendTreshold = PM.Treshold;
 				}
 
-				f2000SmartDevVar.CreatePage(ColumnCount, RowCount);
+				PE.CreatePage(ColumnCount, RowCount);
 				try
 				{
 					int printedOnPage = 0;
@@ -607,7 +607,7 @@ namespace NorteBex
 							if (DetailField.RowIndex >= (1) && DetailField.RowIndex <= HeaderRowCount)
 							{
 								if (DetailField.FT == FieldType.ftStatic)
-									PrintToEngine(f2000SmartDevVar, DetailField.ColumnIndex, DetailField.RowIndex, DetailField.StaticText, DetailField.Length, DetailField.AL);
+									PrintToEngine(PE, DetailField.ColumnIndex, DetailField.RowIndex, DetailField.StaticText, DetailField.Length, DetailField.AL);
 								if (DetailField.FT == FieldType.ftDynamic)
 								{
 									anyString = "";
@@ -639,7 +639,7 @@ namespace NorteBex
 									if (DetailField.DynamicText == "FİŞ_ÇIKIŞ_DEPO_KODU") anyString = Convert.ToString(drOperation["StoreOutName"]);
 									if (DetailField.DynamicText == "FİŞ_ÇIKIŞ_DEPO_ADI") anyString = Convert.ToString(drOperation["StoreOutFullName"]);
 
-									PrintToEngine(f2000SmartDevVar, DetailField.ColumnIndex, DetailField.RowIndex, anyString, DetailField.Length, DetailField.AL);
+									PrintToEngine(PE, DetailField.ColumnIndex, DetailField.RowIndex, anyString, DetailField.Length, DetailField.AL);
 								}
 							}
 						}
@@ -674,8 +674,8 @@ namespace NorteBex
 										// The label goes just left of the total column, so the
 										// SHM_TUTAR field needs at least Nakleden.Length (or
 										// Devreden.Length) free columns to its left.
-										PrintToEngine(f2000SmartDevVar, TotalField.ColumnIndex - Nakleden.Length, HeaderRowCount + printedOnPage, Nakleden, Nakleden.Length, AlignmentType.atLeft);
-										PrintToEngine(f2000SmartDevVar, TotalField.ColumnIndex, HeaderRowCount + printedOnPage, Convert.ToString(TotalHeaderProcessed), TotalField.Length, TotalField.AL);
+										PrintToEngine(PE, TotalField.ColumnIndex - Nakleden.Length, HeaderRowCount + printedOnPage, Nakleden, Nakleden.Length, AlignmentType.atLeft);
+										PrintToEngine(PE, TotalField.ColumnIndex, HeaderRowCount + printedOnPage, Convert.ToString(TotalHeaderProcessed), TotalField.Length, TotalField.AL);
 									}
 								}
 								if (cantFitNextPage)
@@ -684,8 +684,8 @@ namespace NorteBex
 
 									if (TotalField != null)
 									{
-										PrintToEngine(f2000SmartDevVar, TotalField.ColumnIndex - Devreden.Length, HeaderRowCount + printedOnPage, Devreden, Devreden.Length, AlignmentType.atLeft);
-										PrintToEngine(f2000SmartDevVar, TotalField.ColumnIndex, HeaderRowCount + printedOnPage, Convert.ToString(TotalHeaderProcessed), TotalField.Length, TotalField.AL);
+										PrintToEngine(PE, TotalField.ColumnIndex - Devreden.Length, HeaderRowCount + printedOnPage, Devreden, Devreden.Length, AlignmentType.atLeft);
+										PrintToEngine(PE, TotalField.ColumnIndex, HeaderRowCount + printedOnPage, Convert.ToString(TotalHeaderProcessed), TotalField.Length, TotalField.AL);
 									}
 								}
 							}
@@ -748,7 +748,7 @@ namespace NorteBex
 										if (DetailField.DynamicText == "SHM_NET_BIRIM_FIYAT") anyString = String.Format("{0:n}", ((Convert.ToDouble(drDetailTemp["TotalBeforeVAT"]) / Convert.ToDouble(drDetailTemp["LocalCurrencyValue"])) / Convert.ToDouble(drDetailTemp["Quantity"])));
 										if (DetailField.DynamicText == "SHM_NET_BIRIM_FIYAT_YEREL") anyString = String.Format("{0:n}", ((Convert.ToDouble(drDetailTemp["TotalBeforeVAT"])) / Convert.ToDouble(drDetailTemp["Quantity"])));
 
-										PrintToEngine(f2000SmartDevVar, DetailField.ColumnIndex, HeaderRowCount + printedOnPage, anyString, DetailField.Length, DetailField.AL);
+										PrintToEngine(PE, DetailField.ColumnIndex, HeaderRowCount + printedOnPage, anyString, DetailField.Length, DetailField.AL);
 									}
 								}
 
@@ -781,7 +781,7 @@ namespace NorteBex
 								if (DetailField.RowIndex >= summaryIndexFrom && DetailField.RowIndex <= summaryIndexTo)
 								{
 									if (DetailField.FT == FieldType.ftStatic)
-										PrintToEngine(f2000SmartDevVar, DetailField.ColumnIndex, DetailField.RowIndex - Paddings, DetailField.StaticText, DetailField.Length, DetailField.AL);
+										PrintToEngine(PE, DetailField.ColumnIndex, DetailField.RowIndex - Paddings, DetailField.StaticText, DetailField.Length, DetailField.AL);
 
 									if (DetailField.FT == FieldType.ftDynamic)
 									{
@@ -835,15 +835,15 @@ namespace NorteBex
 											// and a rule line, then one line per VAT rate starting
 											// two rows below the field.
 											int TempRowIndex = DetailField.RowIndex - Paddings;
-											PrintToEngine(f2000SmartDevVar, DetailField.ColumnIndex, TempRowIndex, " KDV    Matrah     Tutar  ", 26, AlignmentType.atLeft);
-											PrintToEngine(f2000SmartDevVar, DetailField.ColumnIndex, TempRowIndex + 1, "--------------------------", 26, AlignmentType.atLeft);
+											PrintToEngine(PE, DetailField.ColumnIndex, TempRowIndex, " KDV    Matrah     Tutar  ", 26, AlignmentType.atLeft);
+											PrintToEngine(PE, DetailField.ColumnIndex, TempRowIndex + 1, "--------------------------", 26, AlignmentType.atLeft);
 
 											foreach (DataRow dr in MasterDS.Tables["VATTotal"].Rows)
 											{
 												TempRowIndex++;
-												PrintToEngine(f2000SmartDevVar, DetailField.ColumnIndex + 2, TempRowIndex + 1, Convert.ToString(dr["VATRate"]), 5, AlignmentType.atLeft);
-												PrintToEngine(f2000SmartDevVar, DetailField.ColumnIndex + 5, TempRowIndex + 1, String.Format("{0:n}", Convert.ToDouble(dr["TotalBeforeVAT"])), 9, AlignmentType.atRigt);
-												PrintToEngine(f2000SmartDevVar, DetailField.ColumnIndex + 15, TempRowIndex + 1, String.Format("{0:n}", Convert.ToDouble(dr["VATTotal"])), 9, AlignmentType.atRigt);
+												PrintToEngine(PE, DetailField.ColumnIndex + 2, TempRowIndex + 1, Convert.ToString(dr["VATRate"]), 5, AlignmentType.atLeft);
+												PrintToEngine(PE, DetailField.ColumnIndex + 5, TempRowIndex + 1, String.Format("{0:n}", Convert.ToDouble(dr["TotalBeforeVAT"])), 9, AlignmentType.atRigt);
+												PrintToEngine(PE, DetailField.ColumnIndex + 15, TempRowIndex + 1, String.Format("{0:n}", Convert.ToDouble(dr["VATTotal"])), 9, AlignmentType.atRigt);
 											}
 										}
 
@@ -858,7 +858,7 @@ namespace NorteBex
 										// includes GENEL_KDV_TABLOSU, which has already drawn
 										// itself.
 										if (anyString != "")
-											PrintToEngine(f2000SmartDevVar, DetailField.ColumnIndex, DetailField.RowIndex - Paddings, anyString, DetailField.Length, DetailField.AL);
+											PrintToEngine(PE, DetailField.ColumnIndex, DetailField.RowIndex - Paddings, anyString, DetailField.Length, DetailField.AL);
 									}
 								}
 							}
@@ -876,7 +876,7 @@ namespace NorteBex
 								if (DetailField.RowIndex >= footerIndexFrom && DetailField.RowIndex <= footerIndexTo)
 								{
 									if (DetailField.FT == FieldType.ftStatic)
-										PrintToEngine(f2000SmartDevVar, DetailField.ColumnIndex, DetailField.RowIndex, DetailField.StaticText, DetailField.Length, DetailField.AL);
+										PrintToEngine(PE, DetailField.ColumnIndex, DetailField.RowIndex, DetailField.StaticText, DetailField.Length, DetailField.AL);
 
 									if (DetailField.FT == FieldType.ftDynamic)
 									{
@@ -933,15 +933,15 @@ namespace NorteBex
 											// Footer rows stay at their layout positions, so the
 											// VAT table here is not moved up by Paddings.
 											int TempRowIndex = DetailField.RowIndex;
-											PrintToEngine(f2000SmartDevVar, DetailField.ColumnIndex, TempRowIndex, " KDV    Matrah     Tutar  ", 26, AlignmentType.atLeft);
-											PrintToEngine(f2000SmartDevVar, DetailField.ColumnIndex, TempRowIndex + 1, "--------------------------", 26, AlignmentType.atLeft);
+											PrintToEngine(PE, DetailField.ColumnIndex, TempRowIndex, " KDV    Matrah     Tutar  ", 26, AlignmentType.atLeft);
+											PrintToEngine(PE, DetailField.ColumnIndex, TempRowIndex + 1, "--------------------------", 26, AlignmentType.atLeft);
 
 											foreach (DataRow dr in MasterDS.Tables["VATTotal"].Rows)
 											{
 												TempRowIndex++;
-												PrintToEngine(f2000SmartDevVar, DetailField.ColumnIndex + 2, TempRowIndex + 1, Convert.ToString(dr["VATRate"]), 5, AlignmentType.atLeft);
-												PrintToEngine(f2000SmartDevVar, DetailField.ColumnIndex + 5, TempRowIndex + 1, String.Format("{0:n}", Convert.ToDouble(dr["TotalBeforeVAT"])), 9, AlignmentType.atRigt);
-												PrintToEngine(f2000SmartDevVar, DetailField.ColumnIndex + 15, TempRowIndex + 1, String.Format("{0:n}", Convert.ToDouble(dr["VATTotal"])), 9, AlignmentType.atRigt);
+												PrintToEngine(PE, DetailField.ColumnIndex + 2, TempRowIndex + 1, Convert.ToString(dr["VATRate"]), 5, AlignmentType.atLeft);
+												PrintToEngine(PE, DetailField.ColumnIndex + 5, TempRowIndex + 1, String.Format("{0:n}", Convert.ToDouble(dr["TotalBeforeVAT"])), 9, AlignmentType.atRigt);
+												PrintToEngine(PE, DetailField.ColumnIndex + 15, TempRowIndex + 1, String.Format("{0:n}", Convert.ToDouble(dr["VATTotal"])), 9, AlignmentType.atRigt);
 											}
 										}
 
@@ -953,7 +953,7 @@ namespace NorteBex
 										if (DetailField.DynamicText == "TEVKİFAT_TEVKİF_EDİLEN") anyString = String.Format("{0:n}", ArrestedVATAmount);
 
 										if (anyString != "")
-											PrintToEngine(f2000SmartDevVar, DetailField.ColumnIndex, DetailField.RowIndex, anyString, DetailField.Length, DetailField.AL);
+											PrintToEngine(PE, DetailField.ColumnIndex, DetailField.RowIndex, anyString, DetailField.Length, DetailField.AL);
 									}
 								}
 							}
@@ -961,19 +961,19 @@ namespace NorteBex
 						#endregion
 
 						if (frmMain.isPreviewMode) 
-							f2000SmartDevVar.AddToPreview();
+							PE.AddToPreview();
 						else
 						{
 							try
 							{
-								f2000SmartDevVar.Print();
+								PE.Print();
 							}
 							catch (Exception)
 							{
 								MessageBox.Show("Yazdırma İşlemi Başarısız!");
 							}
 						}
-						f2000SmartDevVar.NewPage();
+						PE.NewPage();
 
 						// If sayfabekle.txt sits next to the executable, the number in it is used
 						// as a pause in milliseconds between pages. A file that cannot be read or
@@ -998,14 +998,14 @@ namespace NorteBex
 
 					Cursor.Current = Cursors.Default;
 					if (frmMain.isPreviewMode)
-						f2000SmartDevVar.Preview();
+						PE.Preview();
 					MessageBox.Show("Yazdırma İşlemi Tamamlandı!");
 					#endregion
 				} finally {
 					// In preview mode the engine is not disposed, because Preview was called on it
 					// above.
 					if(!frmMain.isPreviewMode)
-						f2000SmartDevVar.Dispose();
+						PE.Dispose();
 					Cursor.Current = Cursors.Default;
 					plPrint.Visible = false;
 					lbSelectOperation.Enabled = true;

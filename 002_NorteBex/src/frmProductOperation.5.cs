@@ -752,7 +752,7 @@ namespace NorteBex
                     {
                         if (!cqr5.IsDBNull(0))
                         {
-                            bool isAllDone = false;
+                            bool hasOpenLine = false;
                             SqlCeCommand   cmdB    = new SqlCeCommand();
                             cmdB.Connection = frmMain.DBConnection;
                             // The lines query filters only by customer, not by TIP; the type
@@ -767,18 +767,18 @@ namespace NorteBex
                                 if (!qr.IsDBNull(2)) kalanmiktar = qr.GetDouble(2);
                                 if (kalanmiktar > 0)
                                 {
-                                    object deneme = null;
+                                    object enteredSum = null;
                                     SqlCeCommand cmdDetSum = new SqlCeCommand();
                                     cmdDetSum.Connection = frmMain.DBConnection;
                                     cmdDetSum.CommandText = "SELECT SUM(QUANTITY) FROM DETAILS D WHERE (D.OrderID = " + Convert.ToString(qr.GetInt32(0)) + ") AND (D.OrderDetailID = " + Convert.ToString(qr.GetInt32(1)) + ")"; 
-                                    deneme = cmdDetSum.ExecuteScalar();
-                                    double ekiyor = 0;
+                                    enteredSum = cmdDetSum.ExecuteScalar();
+                                    double enteredQuantity = 0;
                                     // SUM returns DBNull when nothing is entered yet; that counts
                                     // as 0 entered.
-                                    if (deneme != null) if (deneme != DBNull.Value) ekiyor = Convert.ToDouble(deneme);
+                                    if (enteredSum != null) if (enteredSum != DBNull.Value) enteredQuantity = Convert.ToDouble(enteredSum);
                                     // Example: remaining 10, entered 4 gives 10 > 4, so the
                                     // customer is listed; entered 10 gives no.
-                                    if (kalanmiktar > ekiyor) isAllDone = true;
+                                    if (kalanmiktar > enteredQuantity) hasOpenLine = true;
                                     cmdDetSum.Dispose();
                                 }
 
@@ -786,7 +786,7 @@ namespace NorteBex
                             qr.Close();
                             qr.Dispose();
                             cmdB.Dispose();
-                            if (isAllDone)
+                            if (hasOpenLine)
                             {
                                 // The customer name is fetched with a separate query per listed
                                 // customer.
