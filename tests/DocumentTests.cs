@@ -554,7 +554,7 @@ namespace Tests
         #endregion
 
         /// <summary>
-        /// Job 1: a sales invoice from the menu. New number; the customer through the customer
+        /// A sales invoice from the menu. New number; the customer through the customer
         /// search; lines by a scanned barcode, a weighing barcode, "n*" before a code, and a name
         /// search; quantity, unit, price, discount and VAT changed in the grid; the summary's totals
         /// with a document discount and rounding; "Sakla" writes the document, its lines, the stock
@@ -687,7 +687,7 @@ namespace Tests
         }
 
         /// <summary>
-        /// Job 1, the other invoice types: purchase, both returns and retail, each saved from its
+        /// The other invoice types: purchase, both returns and retail, each saved from its
         /// shortcut; incoming ones add to the stock and the customer's credit, outgoing ones take
         /// from the stock and add to the customer's debt.
         /// </summary>
@@ -741,7 +741,7 @@ namespace Tests
         }
 
         /// <summary>
-        /// Job 1, the withholding (arrested) invoice: a sales invoice over the limit of parameter
+        /// The withholding (arrested) invoice: a sales invoice over the limit of parameter
         /// 12700 is offered as a withholding invoice; the nested window takes the customer and the
         /// lines and saves an arrested sales invoice, the first one stays unsaved.
         /// </summary>
@@ -784,7 +784,7 @@ namespace Tests
         }
 
         /// <summary>
-        /// Job 1, the checks before saving: a zero total is refused when parameter 016 says so, and
+        /// The checks before saving: a zero total is refused when parameter 016 says so, and
         /// an empty document is refused.
         /// </summary>
         [Fact]
@@ -812,7 +812,7 @@ namespace Tests
         }
 
         /// <summary>
-        /// Job 2: a sales order and a sales waybill, the invoice's flow without payment. The order
+        /// A sales order and a sales waybill, the invoice's flow without payment. The order
         /// moves neither stock nor balance; the waybill takes the stock out; the customer's risk
         /// limit (C002: 10000, ask) stops a waybill over it when the user says No.
         /// </summary>
@@ -878,7 +878,7 @@ namespace Tests
         }
 
         /// <summary>
-        /// Job 3: the stock documents, each saved from its line screen ("Sakla"): stock in, stock
+        /// The stock documents, each saved from its line screen ("Sakla"): stock in, stock
         /// out, a store transfer with its stores typed by code, the vehicle accept that takes the
         /// vehicle store's balances from the server ("Al") and the vehicle return that prepares the
         /// lines from what the vehicle holds ("Hazırla").
@@ -966,7 +966,7 @@ namespace Tests
         }
 
         /// <summary>
-        /// Job 6: the document list. A saved invoice is opened from "Seçim", changed and saved
+        /// The document list. A saved invoice is opened from "Seçim", changed and saved
         /// again (stock and balance follow the change), then deleted (both given back); a document
         /// sent to the server cannot be changed; a user without the delete right of section 70
         /// cannot delete.
@@ -1034,7 +1034,7 @@ namespace Tests
         }
 
         /// <summary>
-        /// Job 8: printing a saved invoice through the design fatura.xml named by the setting
+        /// Printing a saved invoice through the design fatura.xml named by the setting
         /// PrintDesignFN-70. "Yazdır" is enabled only when the licence file bm.dat exists; no
         /// licence is made, so the test calls the button's handler behind that gate: the printer
         /// panel, "Yazdır", the question, and the page goes to the printer on COM2: (the stand-in's
@@ -1106,7 +1106,7 @@ namespace Tests
         }
 
         /// <summary>
-        /// Job 9: the price monitor ("Fiyat Gör"). A scanned barcode shows the product's name, its
+        /// The price monitor ("Fiyat Gör"). A scanned barcode shows the product's name, its
         /// default sales and purchase prices of that unit, its VAT and its balance (here from the
         /// server's vehicle store, cbUseWSForBalance); an unknown barcode says so.
         /// </summary>
@@ -1137,7 +1137,7 @@ namespace Tests
         }
 
         /// <summary>
-        /// Job 4: stock counts. A controlled count takes known products through the search; an
+        /// Stock counts. A controlled count takes known products through the search; an
         /// uncontrolled count takes whatever is scanned as it is (the barcode kept on the line,
         /// repeats added up) with "Ekle" instead of the search, and a tap on a line's unit cell
         /// deletes it. Neither moves the stock.
@@ -1188,7 +1188,7 @@ namespace Tests
         }
 
         /// <summary>
-        /// Job 5: shipping from the loaded orders. By route the open orders of the route's
+        /// Shipping from the loaded orders. By route the open orders of the route's
         /// customers come as lines (such a shipment is printed, not saved); by customer the
         /// scanned quantities fill the order lines and "Sakla" saves them as the chosen document
         /// type, taking the stock out; goods receipt does the same from the purchase orders.
@@ -1262,7 +1262,7 @@ namespace Tests
         }
 
         /// <summary>
-        /// Job 7: serial numbers. On a stock-in line of the serial product ST005 a tap on the
+        /// Serial numbers. On a stock-in line of the serial product ST005 a tap on the
         /// quantity opens the serial panel: serials are generated from a first one (A98, ...,
         /// counting on), one is typed and added, the warranty start and months go with them, and
         /// "Tamam" makes their count the line's quantity; saved, they are in stock. A sales invoice
@@ -1337,7 +1337,7 @@ namespace Tests
         }
 
         /// <summary>
-        /// Job 10, the server on the line screen: the stock of the line's product in every store
+        /// The server on the line screen: the stock of the line's product in every store
         /// ("Mik" header, ExecuteDS on STK_AYLIK), its price list ("Fiyat" header; a double tap
         /// takes a price), a line by tracking number (FindTrackingNumber), and a sales invoice of
         /// the server taken in by its number (a tap on "Fatura No", GetInvoice).
@@ -1395,7 +1395,7 @@ namespace Tests
         }
 
         /// <summary>
-        /// Job 10, saving with the server: with auto-send on for sales invoices and the stock check
+        /// Saving with the server: with auto-send on for sales invoices and the stock check
         /// (the handheld's, then the server's), a line within the handheld's stock but over the
         /// vehicle store's balance on the server is refused by the server; within it the invoice is
         /// saved, sent (OnlineSync) and marked sent.
@@ -1445,7 +1445,7 @@ namespace Tests
         }
 
         /// <summary>
-        /// Job 1, cash payment: with the collections module (a licensed module, switched on for
+        /// Cash payment: with the collections module (a licensed module, switched on for
         /// the test as the licence would: the payment types other than "Açık" are offered only
         /// then) a cash sales invoice takes its collection while it is saved (the collection
         /// window owned by the invoice, "Sakla"), and with "go to collection after saving" the
@@ -1570,7 +1570,7 @@ namespace Tests
         }
 
         /// <summary>
-        /// Job 1, the customer search's fields and criteria: by a part of the name, and by route
+        /// The customer search's fields and criteria: by a part of the name, and by route
         /// day (the seller's routes loaded with the terminal update).
         /// </summary>
         [Fact]

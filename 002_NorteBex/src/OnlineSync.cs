@@ -23,7 +23,6 @@ namespace NorteBex
             bool SendError = false;
 
             // Şartlanmış nesnelerin hazırlanması
-            // Section 3
 
             int OperationSynCount = 0;
             DataSet Serv = new DataSet();
@@ -241,7 +240,6 @@ namespace NorteBex
             bool OperationSended = false;
 
             // Şartlanmış nesnelerin hazırlanması
-            // Section 3
             int IWOSynCount = 0;
             int StoreOutID = -1;
             int ReturnStoreID = -1;
@@ -646,7 +644,6 @@ namespace NorteBex
         {
             bool Result = false;
 
-            // Section 3);
             int IWOSynCount = 0;
             DataSet Serv = new DataSet();
             SqlCeDataAdapter CMTAdapter = new SqlCeDataAdapter();

@@ -216,8 +216,8 @@ namespace NorteBex
                     MasterView.CurrentRow["ReportCurrency"] = frmMain.ReportCurrencyValue;
                     MasterView.CurrentRow["CurrentOperationTotal"] = CurrentOperationTotal;
                     // Report-currency total, rounded to 2 decimals. For example, 1000 / 25 =
-                    // 40.00. A zero rate would divide by zero, and line 167 overrides that case
-                    // with 0.
+                    // 40.00. A zero rate would divide by zero, and the next line overrides that
+                    // case with 0.
                     MasterView.CurrentRow["OperationTotalReport"] = myRound((OperationTotal - OpRoundTotal) / frmMain.ReportCurrencyValue, 2);
                     if (OperationTotal - OpRoundTotal == 0 || frmMain.ReportCurrencyValue == 0) MasterView.CurrentRow["OperationTotalReport"] = 0;
                     SaveOperationAndDetails();

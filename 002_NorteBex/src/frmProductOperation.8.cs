@@ -549,7 +549,7 @@ namespace NorteBex
                         }
                         if (WarnOnDuplicateProductQty && RowUpdated)
                         {
-                            // CodQtyList holds keys of the form "productID-unitID-quantity", which
+                            // CodeQtyList holds keys of the form "productID-unitID-quantity", which
                             // is how a repeat scan of the same amount is noticed.
                             if (CodeQtyList.IndexOf(Convert.ToString(myDataTable0.Rows[0]["ID"]) + "-" + Convert.ToString(myDataTable0.Rows[0]["UnitID"]) + "-" + Convert.ToString(Quantity)) > -1)
                             {
