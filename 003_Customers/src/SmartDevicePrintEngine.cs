@@ -348,17 +348,17 @@ namespace Customers
 
         public void PrintToPIDION()
         {
-            Printer pirintPIDION = new Printer();
-            pirintPIDION.Open(0);
-            pirintPIDION.SetLineSpacing(5);
-            pirintPIDION.SetDensity(0);
-            pirintPIDION.RegisterFontType(0);
+            Printer pidionPrinter = new Printer();
+            pidionPrinter.Open(0);
+            pidionPrinter.SetLineSpacing(5);
+            pidionPrinter.SetDensity(0);
+            pidionPrinter.RegisterFontType(0);
             
             int i = 0;
             PreviewBuffer = new StringBuilder();
             for (i = 0; i < (iBottomLine + 1); i++)
             {
-                pirintPIDION.PrintText(PrnTools.DosTurkishToEnglish(ReadLogicalPageByRow(i)) + "\n", 0);
+                pidionPrinter.PrintText(PrnTools.DosTurkishToEnglish(ReadLogicalPageByRow(i)) + "\n", 0);
                 Row = "";
             }
 
@@ -366,11 +366,11 @@ namespace Customers
             {
                 for (int j = 0; j < (iPageHeight - iBottomLine); j++)
                 {
-                    pirintPIDION.PrintText("\r\n", 0);
+                    pidionPrinter.PrintText("\r\n", 0);
                 }
             }
-            pirintPIDION.WaitUntilPrintEnd();
-            pirintPIDION.Close();
+            pidionPrinter.WaitUntilPrintEnd();
+            pidionPrinter.Close();
 
         }
 
@@ -397,7 +397,7 @@ namespace Customers
                 {
                     if ((posStatus_Printer & 1) == 1)
                     {
-                        retVal = -1;
+                        retVal = PRT_ERROR;
                     }
                     return retVal;
                 }
@@ -410,13 +410,13 @@ namespace Customers
             m3Printer = new M3PosPrinterNet();
             MsgWin = new MsgWindow(mainForm);
             string sPrinterName = "COM7:";
-            uint uBoundRate = 115200;
+            uint uBaudRate = 115200;
             IntPtr hWnd = mainForm.Handle;
             IntPtr hMsgWnd = MsgWin.Hwnd;
    
             // A failed Init only shows a message; the status check and the printing below still
             // run.
-            if (!m3Printer.Init(hMsgWnd, sPrinterName, uBoundRate))
+            if (!m3Printer.Init(hMsgWnd, sPrinterName, uBaudRate))
             {   
                 MessageBox.Show("Yazıcı açılamadı.");
             }

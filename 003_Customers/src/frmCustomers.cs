@@ -790,7 +790,7 @@ namespace Customers
             this.btnContinueSummary.TabIndex = 1;
             this.btnContinueSummary.Text = "Devam";
             this.btnContinueSummary.Visible = false;
-            this.btnContinueSummary.Click += new System.EventHandler(this.btnContinueLicense_Click);
+            this.btnContinueSummary.Click += new System.EventHandler(this.btnContinueSummary_Click);
             // 
             // btnCancelSummary
             // 
@@ -800,7 +800,7 @@ namespace Customers
             this.btnCancelSummary.TabIndex = 0;
             this.btnCancelSummary.Text = "Vazgeç";
             this.btnCancelSummary.Visible = false;
-            this.btnCancelSummary.Click += new System.EventHandler(this.btnCancelLicenseCode_Click);
+            this.btnCancelSummary.Click += new System.EventHandler(this.btnCancelSummary_Click);
             // 
             // plMaster
             // 
@@ -1610,11 +1610,11 @@ namespace Customers
                 adapter.SelectCommand.Connection = frmMain.DBConnection;
                 adapter.SelectCommand.CommandText = "Select * From CurrentDetails Where CustomerID = " + Convert.ToString(MasterView.CurrentRow["ID"]);
                 
-                System.Data.DataSet MasterDS = new System.Data.DataSet();
-                adapter.Fill(MasterDS, "Report");
+                System.Data.DataSet reportDS = new System.Data.DataSet();
+                adapter.Fill(reportDS, "Report");
                 
                 ReportList.DataSource = null;
-                ReportList.DataSource = MasterDS.Tables["Report"];
+                ReportList.DataSource = reportDS.Tables["Report"];
 
                 lbDetails.Enabled = true;
                 lbSelectOperation.Enabled = true;
@@ -1635,7 +1635,7 @@ namespace Customers
             plMaster.Visible = true;
         }
 
-        private void btnContinueLicense_Click(object sender, EventArgs e)
+        private void btnContinueSummary_Click(object sender, EventArgs e)
         {
             Cursor.Current = Cursors.WaitCursor;
             System.Data.DataSet ds;
@@ -1708,7 +1708,7 @@ namespace Customers
             Cursor.Current = Cursors.Default;
         }
 
-        private void btnCancelLicenseCode_Click(object sender, EventArgs e)
+        private void btnCancelSummary_Click(object sender, EventArgs e)
         {
             lbDetails.Enabled = true;
             lbSelectOperation.Enabled = true;
@@ -1975,18 +1975,18 @@ namespace Customers
                 {
                     string DBName = "";
                     DBName = AppSettings.ReadSettingValue("Configuration", "DBName", "ORNEK");
-                    DataSet MasterDS0 = frmMain.ByteWS.ExecuteDS(frmMain.WebServicePass, DBName, "Check", "SELECT * FROM CARI_HAREKET WHERE ID = " + Convert.ToString(DetailID));
-                    if (Convert.ToInt32(MasterDS0.Tables["Check"].Rows[0]["OWN_BOLUMID"]) == 12700)
+                    DataSet checkDS = frmMain.ByteWS.ExecuteDS(frmMain.WebServicePass, DBName, "Check", "SELECT * FROM CARI_HAREKET WHERE ID = " + Convert.ToString(DetailID));
+                    if (Convert.ToInt32(checkDS.Tables["Check"].Rows[0]["OWN_BOLUMID"]) == 12700)
                     {
-                        string sqlCommandS = "SELECT STOK.ADI Name, STK_FIS_HAR.MIKTAR Quantity, GRUP.IZAH Unit, STK_FIS_HAR.FIYAT Price, DOVIZ.SEMBOL Currency FROM STK_FIS_HAR LEFT JOIN STOK ON (STK_FIS_HAR.KARTID = STOK.ID) LEFT JOIN GRUP ON (STK_FIS_HAR.BIRIMID = GRUP.ID) LEFT JOIN DOVIZ ON (STK_FIS_HAR.DOVIZID = DOVIZ.ID) WHERE STK_FIS_HAR.FATFISID = " + Convert.ToString(MasterDS0.Tables["Check"].Rows[0]["OWNERID"]);
-                        DataSet MasterDS = frmMain.ByteWS.ExecuteDS(frmMain.WebServicePass, DBName, "Details", sqlCommandS);
-                        Resco.Controls.AdvancedList.Mapping mapping = new Resco.Controls.AdvancedList.Mapping(MasterDS.Tables["Details"].Columns[0].ColumnName,
-                            MasterDS.Tables["Details"].Columns[1].ColumnName, MasterDS.Tables["Details"].Columns[2].ColumnName, MasterDS.Tables["Details"].Columns[3].ColumnName,
-                            MasterDS.Tables["Details"].Columns[4].ColumnName);
+                        string sqlCommandS = "SELECT STOK.ADI Name, STK_FIS_HAR.MIKTAR Quantity, GRUP.IZAH Unit, STK_FIS_HAR.FIYAT Price, DOVIZ.SEMBOL Currency FROM STK_FIS_HAR LEFT JOIN STOK ON (STK_FIS_HAR.KARTID = STOK.ID) LEFT JOIN GRUP ON (STK_FIS_HAR.BIRIMID = GRUP.ID) LEFT JOIN DOVIZ ON (STK_FIS_HAR.DOVIZID = DOVIZ.ID) WHERE STK_FIS_HAR.FATFISID = " + Convert.ToString(checkDS.Tables["Check"].Rows[0]["OWNERID"]);
+                        DataSet detailsDS = frmMain.ByteWS.ExecuteDS(frmMain.WebServicePass, DBName, "Details", sqlCommandS);
+                        Resco.Controls.AdvancedList.Mapping mapping = new Resco.Controls.AdvancedList.Mapping(detailsDS.Tables["Details"].Columns[0].ColumnName,
+                            detailsDS.Tables["Details"].Columns[1].ColumnName, detailsDS.Tables["Details"].Columns[2].ColumnName, detailsDS.Tables["Details"].Columns[3].ColumnName,
+                            detailsDS.Tables["Details"].Columns[4].ColumnName);
 
                         ReportList.BeginInit();
                         LastAddedRowCount = 0;
-                        foreach (DataRow MyRow in MasterDS.Tables["Details"].Rows)
+                        foreach (DataRow MyRow in detailsDS.Tables["Details"].Rows)
                         {                            
                             Resco.Controls.AdvancedList.Row row1 = new Resco.Controls.AdvancedList.Row(3, 3, mapping);
                             for (int i1 = 0; i1 < MyRow.ItemArray.Length; i1++)
