@@ -1457,7 +1457,7 @@ namespace Customers
             prnCardID = -1;
             DataRow MasterDR = MasterDS.Tables["Customers"].NewRow();
             MasterDR["RecordState"] = RecordState.rsInsert;
-            MasterDR["Code"] = DocumentNumbering.GetLatesDocumentNumber(180);
+            MasterDR["Code"] = DocumentNumbering.GetLatesDocumentNumber((int)OperationType.opCustomers);
             MasterDR["Name"] = "";
             MasterDR["SpecialArea1"] = "";
             MasterDR["TaxOffice"] = "";
@@ -1509,7 +1509,7 @@ namespace Customers
             bool recordChanges = true;
             if (MasterView.CurrentRow.RowState == DataRowState.Modified)
             {
-                if (!frmMain.CheckSection((int)OpType, 4))
+                if (!frmMain.CheckSection((int)OpType, (int)RuleTypes.rtEdit))
                 {
                     recordChanges = false;
                     MessageBox.Show("Değiştirme Yetkiniz Yok!");
@@ -1517,7 +1517,7 @@ namespace Customers
             }
             else
             {
-                if (!frmMain.CheckSection((int)OpType, 2))
+                if (!frmMain.CheckSection((int)OpType, (int)RuleTypes.rtNew))
                 {
                     recordChanges = false;
                     MessageBox.Show("Yeni Evrak Kayıt Yetkiniz Yok!");
@@ -1548,11 +1548,11 @@ namespace Customers
                             prnCardID = Convert.ToInt32(MasterView.CurrentRow["ID"]);
                             if (isNewCard)
                             {
-                                if (!DocumentNumbering.DocumentNumberChanged(180, MasterView.Items["Code"].Text))
-                                    DocumentNumbering.SetDocumentNumberSeed(180, 1);
+                                if (!DocumentNumbering.DocumentNumberChanged((int)OperationType.opCustomers, MasterView.Items["Code"].Text))
+                                    DocumentNumbering.SetDocumentNumberSeed((int)OperationType.opCustomers, 1);
                             }
 
-                            if ((Convert.ToBoolean(AppSettings.ReadSettingValue("Master", "cbAutoSync", "False"))) && (Convert.ToBoolean(AppSettings.ReadSettingValue("Master", "AutoSyncSection-" + Convert.ToString(180), "False"))))
+                            if ((Convert.ToBoolean(AppSettings.ReadSettingValue("Master", "cbAutoSync", "False"))) && (Convert.ToBoolean(AppSettings.ReadSettingValue("Master", "AutoSyncSection-" + Convert.ToString((int)OperationType.opCustomers), "False"))))
                             {
                                 Cursor.Current = Cursors.WaitCursor;
 

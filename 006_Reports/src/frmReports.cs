@@ -481,7 +481,7 @@ namespace Reports
 
             cbPrinterActive1 = Convert.ToBoolean(AppSettings.ReadSettingValue("Master", "cbPrinterActive1", "False"));
             cbPrinterActive2 = Convert.ToBoolean(AppSettings.ReadSettingValue("Master", "cbPrinterActive2", "False"));
-            prnDontAskAgain = Convert.ToBoolean(AppSettings.ReadSettingValue("Print", "DontAskAgain-" + Convert.ToString(200), "False"));
+            prnDontAskAgain = Convert.ToBoolean(AppSettings.ReadSettingValue("Print", "DontAskAgain-" + Convert.ToString((int)OperationType.opReports), "False"));
             
             ActivePrinterIndex = -1;
             
@@ -800,20 +800,20 @@ namespace Reports
                     {
                         case 1:
                         {
-                            // The fixed type codes 50, 120 and 70 select the operations for the
+                            // The sales order, waybill and invoice types select the operations for the
                             // order, waybill and invoice reports, matching combo positions 1, 2
                             // and 3.
-                            selectCommand.Parameters["@OpType"].Value = 50;
+                            selectCommand.Parameters["@OpType"].Value = (int)OperationType.opSalesOrder;
                             break;
                         }
                         case 2:
                         {
-                            selectCommand.Parameters["@OpType"].Value = 120;
+                            selectCommand.Parameters["@OpType"].Value = (int)OperationType.opSalesWayBill;
                             break;
                         }
                         case 3:
                         {
-                            selectCommand.Parameters["@OpType"].Value = 70;
+                            selectCommand.Parameters["@OpType"].Value = (int)OperationType.opSalesInvoice;
                             break;
                         }
                         default:
@@ -952,7 +952,7 @@ namespace Reports
                     if (reselect == DialogResult.Yes)
                     {
                         prnDontAskAgain = true;
-                        AppSettings.WriteSettingValue("Print", "DontAskAgain-" + Convert.ToString(200), "True");
+                        AppSettings.WriteSettingValue("Print", "DontAskAgain-" + Convert.ToString((int)OperationType.opReports), "True");
                     }
                 }
             }
@@ -987,8 +987,7 @@ namespace Reports
                     if (cbReportType.SelectedIndex == 0)
                     {
                         PE.CreatePage(60, 45);
-                        ArrayList prnList = new ArrayList();
-                        prnList = (ArrayList)ReportList.DataSource;
+                        ArrayList prnList = (ArrayList)ReportList.DataSource;
                         string ayrac = "-";
                         // Builds a separator line 45 characters long.
                         ayrac = ayrac.PadLeft(45, '-');
@@ -1003,7 +1002,7 @@ namespace Reports
                         {
                             PrintToEngine(PE, 1, i, "Alışlar", 45, AlignmentType.atLeft);
                             i++;
-                            PrintToEngine(PE, 1, i, (string)ayrac, 45, AlignmentType.atLeft);
+                            PrintToEngine(PE, 1, i, ayrac, 45, AlignmentType.atLeft);
                             i++;
                             if ((nonZeroDocuments && (Convert.ToDouble(((SalesReportItem)prnList[0]).Total) > 0)) || !nonZeroDocuments)
                             {
@@ -1029,7 +1028,7 @@ namespace Reports
                         {
                             PrintToEngine(PE, 1, i, "Satışlar", 45, AlignmentType.atLeft);
                             i++;
-                            PrintToEngine(PE, 1, i, (string)ayrac, 45, AlignmentType.atLeft);
+                            PrintToEngine(PE, 1, i, ayrac, 45, AlignmentType.atLeft);
                             i++;
                             if ((nonZeroDocuments && (Convert.ToDouble(((SalesReportItem)prnList[3]).Total) > 0)) || !nonZeroDocuments)
                             {
@@ -1055,7 +1054,7 @@ namespace Reports
                         {
                             PrintToEngine(PE, 1, i, "Siparişler", 45, AlignmentType.atLeft);
                             i++;
-                            PrintToEngine(PE, 1, i, (string)ayrac, 45, AlignmentType.atLeft);
+                            PrintToEngine(PE, 1, i, ayrac, 45, AlignmentType.atLeft);
                             i++;
                             SalesReportItem prnItem = (SalesReportItem)prnList[6];
                             PrintItem(PE, i, prnItem);
@@ -1066,7 +1065,7 @@ namespace Reports
                         {
                             PrintToEngine(PE, 1, i, "Tahsilatlar", 45, AlignmentType.atLeft);
                             i++;
-                            PrintToEngine(PE, 1, i, (string)ayrac, 45, AlignmentType.atLeft);
+                            PrintToEngine(PE, 1, i, ayrac, 45, AlignmentType.atLeft);
                             i++;
                             if ((nonZeroDocuments && (Convert.ToDouble(((SalesReportItem)prnList[7]).Total) > 0)) || !nonZeroDocuments)
                             {
@@ -1098,7 +1097,7 @@ namespace Reports
                         {
                             PrintToEngine(PE, 1, i, "Araç Kabul/İade", 45, AlignmentType.atLeft);
                             i++;
-                            PrintToEngine(PE, 1, i, (string)ayrac, 45, AlignmentType.atLeft);
+                            PrintToEngine(PE, 1, i, ayrac, 45, AlignmentType.atLeft);
                             i++;
                             if ((nonZeroDocuments && (Convert.ToDouble(((SalesReportItem)prnList[11]).Total) > 0)) || !nonZeroDocuments)
                             {
