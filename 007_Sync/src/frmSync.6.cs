@@ -126,15 +126,15 @@ namespace Sync
                 }
             }
             
-            string cusstomeffilter = "";
-            if (cbCSSG1.Visible && ConvertToInt(Convert.ToString(cbCSSG1.SelectedValue)) > 0) cusstomeffilter += "AND(CARI.OZELGRUP1 = " + Convert.ToString(cbCSSG1.SelectedValue) + ")";
-            if (cbCSSG2.Visible && ConvertToInt(Convert.ToString(cbCSSG2.SelectedValue)) > 0) cusstomeffilter += "AND(CARI.OZELGRUP2 = " + Convert.ToString(cbCSSG2.SelectedValue) + ") ";
-            if (cbCSSG3.Visible && ConvertToInt(Convert.ToString(cbCSSG3.SelectedValue)) > 0) cusstomeffilter += "AND(CARI.OZELGRUP3 = " + Convert.ToString(cbCSSG3.SelectedValue) + ") ";
-            if (cbCSSG4.Visible && ConvertToInt(Convert.ToString(cbCSSG4.SelectedValue)) > 0) cusstomeffilter += "AND(CARI.OZELGRUP4 = " + Convert.ToString(cbCSSG4.SelectedValue) + ") ";
-            if (cbCSSG5.Visible && ConvertToInt(Convert.ToString(cbCSSG5.SelectedValue)) > 0) cusstomeffilter += "AND(CARI.OZELGRUP5 = " + Convert.ToString(cbCSSG5.SelectedValue) + ")";
-            if (cbCSSG6.Visible && ConvertToInt(Convert.ToString(cbCSSG6.SelectedValue)) > 0) cusstomeffilter += "AND(CARI.OZELGRUP6 = " + Convert.ToString(cbCSSG6.SelectedValue) + ") ";
-            if (cbCSSG7.Visible && ConvertToInt(Convert.ToString(cbCSSG7.SelectedValue)) > 0) cusstomeffilter += "AND(CARI.OZELGRUP7 = " + Convert.ToString(cbCSSG7.SelectedValue) + ") ";
-            if (cbCSSG8.Visible && ConvertToInt(Convert.ToString(cbCSSG8.SelectedValue)) > 0) cusstomeffilter += "AND(CARI.OZELGRUP8 = " + Convert.ToString(cbCSSG8.SelectedValue) + ") ";
+            string customerFilter = "";
+            if (cbCSSG1.Visible && ConvertToInt(Convert.ToString(cbCSSG1.SelectedValue)) > 0) customerFilter += "AND(CARI.OZELGRUP1 = " + Convert.ToString(cbCSSG1.SelectedValue) + ")";
+            if (cbCSSG2.Visible && ConvertToInt(Convert.ToString(cbCSSG2.SelectedValue)) > 0) customerFilter += "AND(CARI.OZELGRUP2 = " + Convert.ToString(cbCSSG2.SelectedValue) + ") ";
+            if (cbCSSG3.Visible && ConvertToInt(Convert.ToString(cbCSSG3.SelectedValue)) > 0) customerFilter += "AND(CARI.OZELGRUP3 = " + Convert.ToString(cbCSSG3.SelectedValue) + ") ";
+            if (cbCSSG4.Visible && ConvertToInt(Convert.ToString(cbCSSG4.SelectedValue)) > 0) customerFilter += "AND(CARI.OZELGRUP4 = " + Convert.ToString(cbCSSG4.SelectedValue) + ") ";
+            if (cbCSSG5.Visible && ConvertToInt(Convert.ToString(cbCSSG5.SelectedValue)) > 0) customerFilter += "AND(CARI.OZELGRUP5 = " + Convert.ToString(cbCSSG5.SelectedValue) + ")";
+            if (cbCSSG6.Visible && ConvertToInt(Convert.ToString(cbCSSG6.SelectedValue)) > 0) customerFilter += "AND(CARI.OZELGRUP6 = " + Convert.ToString(cbCSSG6.SelectedValue) + ") ";
+            if (cbCSSG7.Visible && ConvertToInt(Convert.ToString(cbCSSG7.SelectedValue)) > 0) customerFilter += "AND(CARI.OZELGRUP7 = " + Convert.ToString(cbCSSG7.SelectedValue) + ") ";
+            if (cbCSSG8.Visible && ConvertToInt(Convert.ToString(cbCSSG8.SelectedValue)) > 0) customerFilter += "AND(CARI.OZELGRUP8 = " + Convert.ToString(cbCSSG8.SelectedValue) + ") ";
 
             // Each checked route adds a leading "OR(...)". The first OR is stripped further down.
             string rotafilter = "";
@@ -147,7 +147,7 @@ namespace Sync
             // customers, balances or addresses are fetched.
             if (rotafilter == "")
             {
-                if (cbCustomerType.SelectedIndex == 4 && cusstomeffilter == "")
+                if (cbCustomerType.SelectedIndex == 4 && customerFilter == "")
                     CustomerWhereText += "WHERE (1=2) ";
                 else
                 {
@@ -163,8 +163,8 @@ namespace Sync
                             CustomerWhereText += " AND (CARI.TIP = " + System.Convert.ToString(cbCustomerType.SelectedIndex) + ") ";
                     }
 
-                    if (cusstomeffilter != "")
-                        CustomerWhereText += cusstomeffilter;
+                    if (customerFilter != "")
+                        CustomerWhereText += customerFilter;
                 }
             }
             else
@@ -178,18 +178,18 @@ namespace Sync
                 if (cbCustomerType.SelectedIndex < 4)
                 {
                     if (cbCustomerType.SelectedIndex == 3)
-                        CustomerWhereText = "((CARI.TIP = CARI.TIP) " + cusstomeffilter + ") AND ";
+                        CustomerWhereText = "((CARI.TIP = CARI.TIP) " + customerFilter + ") AND ";
                     else
-                        CustomerWhereText = " ((CARI.TIP = " + Convert.ToString(cbCustomerType.SelectedIndex) + ") " + cusstomeffilter + ") AND ";
+                        CustomerWhereText = " ((CARI.TIP = " + Convert.ToString(cbCustomerType.SelectedIndex) + ") " + customerFilter + ") AND ";
                 }
                 else
                 {
-                    if (cusstomeffilter != "") 
+                    if (customerFilter != "") 
                     {
                         // For index 4 the group filter stands alone, so its leading "AND" (3
                         // characters) is removed before it is wrapped in parentheses.
-                        cusstomeffilter = cusstomeffilter.Remove(0, 3);
-                        CustomerWhereText = "(" + cusstomeffilter + ") AND ";
+                        customerFilter = customerFilter.Remove(0, 3);
+                        CustomerWhereText = "(" + customerFilter + ") AND ";
                     }
                 }
                 // Example with type 1, group filter G and routes 5 and 7: WHERE (CARI.DURUM = 1)
@@ -533,21 +533,21 @@ namespace Sync
 
                             if (returnValue != null)
                             {
-                                foreach (System.Data.DataRow POSZReport in returnValue.Tables["Report"].Rows)
+                                foreach (System.Data.DataRow reportRow in returnValue.Tables["Report"].Rows)
                                 {
                                     // Spaces are trimmed before nulls. For example, "abc \0"
                                     // becomes "abc " after both steps, because the space sits in
                                     // front of the null.
-                                    POSZReport["EX_ISLEM_ACIKLAMASI"] = Convert.ToString(POSZReport["EX_ISLEM_ACIKLAMASI"]).TrimEnd(' ');
+                                    reportRow["EX_ISLEM_ACIKLAMASI"] = Convert.ToString(reportRow["EX_ISLEM_ACIKLAMASI"]).TrimEnd(' ');
 
-                                    POSZReport["EX_ISLEM_ACIKLAMASI"] = Convert.ToString(POSZReport["EX_ISLEM_ACIKLAMASI"]).TrimEnd('\0');
+                                    reportRow["EX_ISLEM_ACIKLAMASI"] = Convert.ToString(reportRow["EX_ISLEM_ACIKLAMASI"]).TrimEnd('\0');
 
                                     ((System.Data.SqlServerCe.SqlCeParameter)cmd2.Parameters["@CustomerID"]).Value = dr.GetInt32(0);
-                                    ((System.Data.SqlServerCe.SqlCeParameter)cmd2.Parameters["@EX_HAREKET_ID"]).Value = POSZReport["EX_HAREKET_ID"];
-                                    ((System.Data.SqlServerCe.SqlCeParameter)cmd2.Parameters["@EX_ISLEM_TARIHI"]).Value = POSZReport["EX_ISLEM_TARIHI"];
-                                    ((System.Data.SqlServerCe.SqlCeParameter)cmd2.Parameters["@EX_ISLEM_ACIKLAMASI"]).Value = POSZReport["EX_ISLEM_ACIKLAMASI"];
-                                    ((System.Data.SqlServerCe.SqlCeParameter)cmd2.Parameters["@EX_ISLEM_TIPI"]).Value = POSZReport["EX_ISLEM_TIPI"];
-                                    ((System.Data.SqlServerCe.SqlCeParameter)cmd2.Parameters["@EX_ISLEM_TUTAR_YEREL"]).Value = POSZReport["EX_ISLEM_TUTAR_YEREL"];
+                                    ((System.Data.SqlServerCe.SqlCeParameter)cmd2.Parameters["@EX_HAREKET_ID"]).Value = reportRow["EX_HAREKET_ID"];
+                                    ((System.Data.SqlServerCe.SqlCeParameter)cmd2.Parameters["@EX_ISLEM_TARIHI"]).Value = reportRow["EX_ISLEM_TARIHI"];
+                                    ((System.Data.SqlServerCe.SqlCeParameter)cmd2.Parameters["@EX_ISLEM_ACIKLAMASI"]).Value = reportRow["EX_ISLEM_ACIKLAMASI"];
+                                    ((System.Data.SqlServerCe.SqlCeParameter)cmd2.Parameters["@EX_ISLEM_TIPI"]).Value = reportRow["EX_ISLEM_TIPI"];
+                                    ((System.Data.SqlServerCe.SqlCeParameter)cmd2.Parameters["@EX_ISLEM_TUTAR_YEREL"]).Value = reportRow["EX_ISLEM_TUTAR_YEREL"];
 
                                     cmd2.ExecuteNonQuery();
                                 }

@@ -110,17 +110,17 @@ namespace Sync
             SqlCeCommand_Serials.Parameters.Add("DetailID", SqlDbType.Int, 4);
 
             SqlCeDataAdapter_Serials.SelectCommand = SqlCeCommand_Serials;
-            SqlCeCommand SqlCeCommand_Casheses = new SqlCeCommand();
-            SqlCeCommand_Casheses.Connection = frmMain.DBConnection;
+            SqlCeCommand SqlCeCommand_Cashes = new SqlCeCommand();
+            SqlCeCommand_Cashes.Connection = frmMain.DBConnection;
             string strCashCode = "";
             string strCashName = "";
             int intCashID = -1;
-            SqlCeCommand_Casheses.CommandText = "SELECT CASHES.CODE, CASHES.NAME FROM CASHES WHERE (ID = ?)";
-            SqlCeCommand_Casheses.Parameters.Add("@ID", SqlDbType.Int, 4);
+            SqlCeCommand_Cashes.CommandText = "SELECT CASHES.CODE, CASHES.NAME FROM CASHES WHERE (ID = ?)";
+            SqlCeCommand_Cashes.Parameters.Add("@ID", SqlDbType.Int, 4);
             // The same DefaultCashID setting is read again at line 113. intCashID stays -1 when no
             // cash row matches, and strCashName then stays empty.
-            SqlCeCommand_Casheses.Parameters["@ID"].Value = Convert.ToInt32(AppSettings.ReadSettingValue("Configuration", "DefaultCashID", "1"));
-            SqlCeDataReader reader3 = SqlCeCommand_Casheses.ExecuteReader();
+            SqlCeCommand_Cashes.Parameters["@ID"].Value = Convert.ToInt32(AppSettings.ReadSettingValue("Configuration", "DefaultCashID", "1"));
+            SqlCeDataReader reader3 = SqlCeCommand_Cashes.ExecuteReader();
             if (reader3.Read())
             {
                 strCashCode = reader3.GetString(0);
@@ -128,9 +128,9 @@ namespace Sync
                 intCashID = Convert.ToInt32(AppSettings.ReadSettingValue("Configuration", "DefaultCashID", "1"));
             }
             reader3.Dispose();
-            SqlCeCommand_Casheses.Dispose();
+            SqlCeCommand_Cashes.Dispose();
             reader3 = null;
-            SqlCeCommand_Casheses = null;
+            SqlCeCommand_Cashes = null;
 
             // CurrentMT SelectCommand
             SqlCeCommand SqlCeCommand_CurrentMT = new SqlCeCommand();
@@ -428,9 +428,9 @@ namespace Sync
                             wrtOp.WriteStartElement("Fis");
                             DateTime dtFicheDateTime = Convert.ToDateTime(dr["CreationDate"]);
                             double dblOADate = myGetOADate(dtFicheDateTime);
-                            NumberFormatInfo oldCIintl = null;
-                            CultureInfo ousCulture = CultureInfo.CurrentUICulture;
-                            oldCIintl = (NumberFormatInfo)ousCulture.NumberFormat.Clone();
+                            NumberFormatInfo numberFormat = null;
+                            CultureInfo uiCulture = CultureInfo.CurrentUICulture;
+                            numberFormat = (NumberFormatInfo)uiCulture.NumberFormat.Clone();
                             string strDateInt = "";
                             string strTimeInt = "";
                             // The OLE Automation date is split at its decimal separator into a
@@ -444,8 +444,8 @@ namespace Sync
                             // part come out as "0.0" instead of failing in Substring.
                             if (strSep == "")
                             {
-                                strSep = oldCIintl.NumberDecimalSeparator;
-                                strDate = strDate + oldCIintl.NumberDecimalSeparator + "0";
+                                strSep = numberFormat.NumberDecimalSeparator;
+                                strDate = strDate + numberFormat.NumberDecimalSeparator + "0";
                             }
                             strDateInt = strDate.Substring(0, strDate.IndexOf(strSep));
                             strTimeInt = "0" + strDate.Remove(0, strDate.IndexOf(strSep));
@@ -893,19 +893,19 @@ namespace Sync
             SqlCeDataAdapter SqlCeDataAdapter_CurrentDT = new SqlCeDataAdapter();
 
             // The default cash goes with every line, as in Synchronize_Operation.
-            SqlCeCommand SqlCeCommand_Casheses = new SqlCeCommand();
-            SqlCeCommand_Casheses.Connection = frmMain.DBConnection;
-            SqlCeCommand_Casheses.CommandText = "SELECT CASHES.CODE, CASHES.NAME FROM CASHES WHERE (ID = ?)";
-            SqlCeCommand_Casheses.Parameters.Add("@ID", SqlDbType.Int, 4);
-            SqlCeCommand_Casheses.Parameters["@ID"].Value = Convert.ToInt32(AppSettings.ReadSettingValue("Configuration", "DefaultCashID", "1"));
-            SqlCeDataReader reader3 = SqlCeCommand_Casheses.ExecuteReader();
+            SqlCeCommand SqlCeCommand_Cashes = new SqlCeCommand();
+            SqlCeCommand_Cashes.Connection = frmMain.DBConnection;
+            SqlCeCommand_Cashes.CommandText = "SELECT CASHES.CODE, CASHES.NAME FROM CASHES WHERE (ID = ?)";
+            SqlCeCommand_Cashes.Parameters.Add("@ID", SqlDbType.Int, 4);
+            SqlCeCommand_Cashes.Parameters["@ID"].Value = Convert.ToInt32(AppSettings.ReadSettingValue("Configuration", "DefaultCashID", "1"));
+            SqlCeDataReader reader3 = SqlCeCommand_Cashes.ExecuteReader();
             if (reader3.Read())
             {
                 strCashName = reader3.GetString(1);
                 intCashID = Convert.ToInt32(AppSettings.ReadSettingValue("Configuration", "DefaultCashID", "1"));
             }
             reader3.Dispose();
-            SqlCeCommand_Casheses.Dispose();
+            SqlCeCommand_Cashes.Dispose();
 
             // The store code sent with the collections is the default store's.
             SqlCeCommand cmd2 = new SqlCeCommand();

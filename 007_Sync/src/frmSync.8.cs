@@ -255,12 +255,12 @@ namespace Sync
                     {
                         if (intranetResult != null)
                         {
-                            string pricemessage = Convert.ToString(intranetResult.Tables["Message"].Rows[0]["Information"]);
+                            string serverMessage = Convert.ToString(intranetResult.Tables["Message"].Rows[0]["Information"]);
                             // A duplicate key error from the server is replaced with a friendlier
                             // message telling the user the document number already exists.
-                            if (pricemessage.ToLower().IndexOf("duplicate key") > -1)
-                                pricemessage = "Tahsilata bağlı fiş numarası mevcut!";
-                            MessageBox.Show("EXP 1 : " + pricemessage);
+                            if (serverMessage.ToLower().IndexOf("duplicate key") > -1)
+                                serverMessage = "Tahsilata bağlı fiş numarası mevcut!";
+                            MessageBox.Show("EXP 1 : " + serverMessage);
                         }
                     }
                     else
@@ -451,10 +451,10 @@ namespace Sync
                     // to get the length of target file
                     byte[] lengthBytes = new byte[4];
                     inFileInfo.Read(lengthBytes, 0, 4);
-                    uint CompressedLength = BitConverter.ToUInt32(lengthBytes, 0);
+                    uint uncompressedLength = BitConverter.ToUInt32(lengthBytes, 0);
                     // Convert.ToInt32 throws OverflowException if the stored length exceeds
                     // int.MaxValue; AllDone catches that and reports a decompression error.
-                    inPB.Maximum = Convert.ToInt32(CompressedLength);
+                    inPB.Maximum = Convert.ToInt32(uncompressedLength);
                     inPB.Minimum = 0;
                     inPB.Value = 0;
                 }

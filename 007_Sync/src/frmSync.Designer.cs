@@ -316,15 +316,15 @@ namespace Sync {
             CustomersSELECTCMD.Connection = frmMain.DBConnection;
             CustomersSELECTCMD.CommandText = "SELECT Customers.*, Users.UserName UsrName FROM Customers LEFT JOIN Users ON Customers.LogUserID = Users.ID WHERE (Customers.RecordState <> 0)";
 
-            System.Data.SqlServerCe.SqlCeCommand CustomersUPDATCMD = new System.Data.SqlServerCe.SqlCeCommand();
-            CustomersUPDATCMD.Connection = frmMain.DBConnection;
-            CustomersUPDATCMD.CommandText = "UPDATE Customers SET ID = ?, RecordState = ? WHERE Code = ?";
-            CustomersUPDATCMD.Parameters.Add("@ID", System.Data.SqlDbType.Int, 4, "ID");
-            CustomersUPDATCMD.Parameters.Add("@RecordState", System.Data.SqlDbType.Bit, 1, "RecordState");
-            CustomersUPDATCMD.Parameters.Add("@Code", System.Data.SqlDbType.NVarChar, 20, "Code");
+            System.Data.SqlServerCe.SqlCeCommand CustomersUPDATECMD = new System.Data.SqlServerCe.SqlCeCommand();
+            CustomersUPDATECMD.Connection = frmMain.DBConnection;
+            CustomersUPDATECMD.CommandText = "UPDATE Customers SET ID = ?, RecordState = ? WHERE Code = ?";
+            CustomersUPDATECMD.Parameters.Add("@ID", System.Data.SqlDbType.Int, 4, "ID");
+            CustomersUPDATECMD.Parameters.Add("@RecordState", System.Data.SqlDbType.Bit, 1, "RecordState");
+            CustomersUPDATECMD.Parameters.Add("@Code", System.Data.SqlDbType.NVarChar, 20, "Code");
 
             CustomersDA.SelectCommand = CustomersSELECTCMD;
-            CustomersDA.UpdateCommand = CustomersUPDATCMD;
+            CustomersDA.UpdateCommand = CustomersUPDATECMD;
 
             System.Data.SqlServerCe.SqlCeCommand AddressesSELECTCMD = new System.Data.SqlServerCe.SqlCeCommand();
             AddressesSELECTCMD.Connection = frmMain.DBConnection;
