@@ -273,8 +273,8 @@ namespace Setup
             this.tbWebServicePass.PasswordChar = '*';
             this.tbWebServicePass.Size = new System.Drawing.Size(128, 23);
             this.tbWebServicePass.TabIndex = 40;
-            this.tbWebServicePass.GotFocus += new System.EventHandler(this.tbDBAddr_GotFocus);
-            this.tbWebServicePass.LostFocus += new System.EventHandler(this.tbDBAddr_LostFocus);
+            this.tbWebServicePass.GotFocus += new System.EventHandler(this.tbInput_GotFocus);
+            this.tbWebServicePass.LostFocus += new System.EventHandler(this.tbInput_LostFocus);
             // 
             // cbVerifyCurrent
             // 
@@ -428,8 +428,8 @@ namespace Setup
             this.tbWebServiceAddr.Name = "tbWebServiceAddr";
             this.tbWebServiceAddr.Size = new System.Drawing.Size(128, 23);
             this.tbWebServiceAddr.TabIndex = 14;
-            this.tbWebServiceAddr.GotFocus += new System.EventHandler(this.tbDBAddr_GotFocus);
-            this.tbWebServiceAddr.LostFocus += new System.EventHandler(this.tbDBAddr_LostFocus);
+            this.tbWebServiceAddr.GotFocus += new System.EventHandler(this.tbInput_GotFocus);
+            this.tbWebServiceAddr.LostFocus += new System.EventHandler(this.tbInput_LostFocus);
             // 
             // lbWebServiceHeader
             // 
@@ -515,10 +515,10 @@ namespace Setup
             this.ntbCounter.Size = new System.Drawing.Size(68, 23);
             this.ntbCounter.TabIndex = 35;
             this.ntbCounter.Text = "0";
-            this.ntbCounter.TextChanged += new System.EventHandler(this.tbGridInput_TextChanged);
-            this.ntbCounter.GotFocus += new System.EventHandler(this.tbDBAddr_GotFocus);
-            this.ntbCounter.LostFocus += new System.EventHandler(this.tbDBAddr_LostFocus);
-            this.ntbCounter.Validating += new System.ComponentModel.CancelEventHandler(this.tbGridInput_Validating);
+            this.ntbCounter.TextChanged += new System.EventHandler(this.ntbCounter_TextChanged);
+            this.ntbCounter.GotFocus += new System.EventHandler(this.tbInput_GotFocus);
+            this.ntbCounter.LostFocus += new System.EventHandler(this.tbInput_LostFocus);
+            this.ntbCounter.Validating += new System.ComponentModel.CancelEventHandler(this.ntbCounter_Validating);
             // 
             // label16
             // 
@@ -631,9 +631,9 @@ namespace Setup
             this.ntbTotalLength.Name = "ntbTotalLength";
             this.ntbTotalLength.Size = new System.Drawing.Size(68, 24);
             this.ntbTotalLength.TabIndex = 12;
-            this.ntbTotalLength.GotFocus += new System.EventHandler(this.tbDBAddr_GotFocus);
+            this.ntbTotalLength.GotFocus += new System.EventHandler(this.tbInput_GotFocus);
             this.ntbTotalLength.Validating += new System.ComponentModel.CancelEventHandler(this.ntbTotalLength_Validating);
-            this.ntbTotalLength.LostFocus += new System.EventHandler(this.tbDBAddr_LostFocus);
+            this.ntbTotalLength.LostFocus += new System.EventHandler(this.tbInput_LostFocus);
             // 
             // label6
             // 
@@ -648,8 +648,8 @@ namespace Setup
             this.tbFirstCode.Name = "tbFirstCode";
             this.tbFirstCode.Size = new System.Drawing.Size(68, 23);
             this.tbFirstCode.TabIndex = 14;
-            this.tbFirstCode.GotFocus += new System.EventHandler(this.tbDBAddr_GotFocus);
-            this.tbFirstCode.LostFocus += new System.EventHandler(this.tbDBAddr_LostFocus);
+            this.tbFirstCode.GotFocus += new System.EventHandler(this.tbInput_GotFocus);
+            this.tbFirstCode.LostFocus += new System.EventHandler(this.tbInput_LostFocus);
             this.tbFirstCode.Validating += new System.ComponentModel.CancelEventHandler(this.tbFirstCode_Validating);
             // 
             // label5
@@ -864,8 +864,8 @@ namespace Setup
             this.tbPrinterName2.Name = "tbPrinterName2";
             this.tbPrinterName2.Size = new System.Drawing.Size(212, 23);
             this.tbPrinterName2.TabIndex = 43;
-            this.tbPrinterName2.GotFocus += new System.EventHandler(this.tbDBAddr_GotFocus);
-            this.tbPrinterName2.LostFocus += new System.EventHandler(this.tbDBAddr_LostFocus);
+            this.tbPrinterName2.GotFocus += new System.EventHandler(this.tbInput_GotFocus);
+            this.tbPrinterName2.LostFocus += new System.EventHandler(this.tbInput_LostFocus);
             // 
             // cbPrinterPort2
             // 
@@ -895,8 +895,8 @@ namespace Setup
             this.tbPrinterName1.Name = "tbPrinterName1";
             this.tbPrinterName1.Size = new System.Drawing.Size(212, 23);
             this.tbPrinterName1.TabIndex = 47;
-            this.tbPrinterName1.GotFocus += new System.EventHandler(this.tbDBAddr_GotFocus);
-            this.tbPrinterName1.LostFocus += new System.EventHandler(this.tbDBAddr_LostFocus);
+            this.tbPrinterName1.GotFocus += new System.EventHandler(this.tbInput_GotFocus);
+            this.tbPrinterName1.LostFocus += new System.EventHandler(this.tbInput_LostFocus);
             // 
             // cbPrinterPort1
             // 
@@ -948,8 +948,8 @@ namespace Setup
             this.tbPrinterFN.Size = new System.Drawing.Size(167, 23);
             this.tbPrinterFN.TabIndex = 52;
             this.tbPrinterFN.TextChanged += new System.EventHandler(this.tbPrinterFN_TextChanged);
-            this.tbPrinterFN.GotFocus += new System.EventHandler(this.tbDBAddr_GotFocus);
-            this.tbPrinterFN.LostFocus += new System.EventHandler(this.tbDBAddr_LostFocus);
+            this.tbPrinterFN.GotFocus += new System.EventHandler(this.tbInput_GotFocus);
+            this.tbPrinterFN.LostFocus += new System.EventHandler(this.tbInput_LostFocus);
             // 
             // cbPrinterParts
             // 
@@ -1037,8 +1037,8 @@ namespace Setup
             this.tbPrinterInitString.Name = "tbPrinterInitString";
             this.tbPrinterInitString.Size = new System.Drawing.Size(202, 23);
             this.tbPrinterInitString.TabIndex = 54;
-            this.tbPrinterInitString.GotFocus += new System.EventHandler(this.tbDBAddr_GotFocus);
-            this.tbPrinterInitString.LostFocus += new System.EventHandler(this.tbDBAddr_LostFocus);
+            this.tbPrinterInitString.GotFocus += new System.EventHandler(this.tbInput_GotFocus);
+            this.tbPrinterInitString.LostFocus += new System.EventHandler(this.tbInput_LostFocus);
             // 
             // label26
             // 
@@ -1168,8 +1168,8 @@ namespace Setup
             this.tbUseDetailSA.Name = "tbUseDetailSA";
             this.tbUseDetailSA.Size = new System.Drawing.Size(194, 23);
             this.tbUseDetailSA.TabIndex = 78;
-            this.tbUseDetailSA.GotFocus += new System.EventHandler(this.tbDBAddr_GotFocus);
-            this.tbUseDetailSA.LostFocus += new System.EventHandler(this.tbDBAddr_LostFocus);
+            this.tbUseDetailSA.GotFocus += new System.EventHandler(this.tbInput_GotFocus);
+            this.tbUseDetailSA.LostFocus += new System.EventHandler(this.tbInput_LostFocus);
             // 
             // cbUseDetailSA
             // 

@@ -61,16 +61,16 @@ namespace Setup
 
             TStringList PCListLocalCurrency = new TStringList();
             // Check for a default currency parameter
-            object objInsertedID = null;
+            object currencyParameter = null;
             SqlCeCommand SCGetID = new SqlCeCommand();
             SCGetID.Connection = frmMain.DBConnection;
             SCGetID.CommandText = "SELECT ParameterText FROM Parameters WHERE SectionID = 10000";
-            objInsertedID = SCGetID.ExecuteScalar();
+            currencyParameter = SCGetID.ExecuteScalar();
             // There are two ways to get nothing here. No parameter row gives null, and an empty
             // ParameterText gives DBNull. In both cases the currency stays user-selectable.
-            if (!((objInsertedID == null) || (objInsertedID == System.DBNull.Value)))
+            if (!((currencyParameter == null) || (currencyParameter == System.DBNull.Value)))
             {
-                PCListLocalCurrency.Text = Convert.ToString(objInsertedID);
+                PCListLocalCurrency.Text = Convert.ToString(currencyParameter);
                 try
                 {
                     // The combo is disabled before the lookup. If a stored parameter exists, the

@@ -30,10 +30,10 @@ namespace Setup
 		              break;
 		            }
 
-               EndpointAddress ephAdrress = new EndpointAddress(@"http://" + tbWebServiceAddr.Text + "/BMService");
+               EndpointAddress address = new EndpointAddress(@"http://" + tbWebServiceAddr.Text + "/BMService");
                BasicHttpBinding ws = new BasicHttpBinding();
                ws.MaxReceivedMessageSize = Int32.MaxValue;
-               frmMain.ByteWS = new BMServiceClient(ws, ephAdrress);
+               frmMain.ByteWS = new BMServiceClient(ws, address);
 
               AppSettings.WriteSettingValue("Configuration", "ImportFolder", tbImportFolder.Text);
               AppSettings.WriteSettingValue("Configuration", "ExportFolder", tbExportFolder.Text);

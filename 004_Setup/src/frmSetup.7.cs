@@ -31,9 +31,9 @@ namespace Setup
                 return;
             }
             EndpointAddress address = new EndpointAddress("http://" + tbWebServiceAddr.Text + "/BMService");
-            BasicHttpBinding netTcpBinding = new BasicHttpBinding();
-            netTcpBinding.MaxReceivedMessageSize = 0x7fffffff;
-            frmMain.ByteWS = new GalneNiaService.BMServiceClient(netTcpBinding, address);
+            BasicHttpBinding httpBinding = new BasicHttpBinding();
+            httpBinding.MaxReceivedMessageSize = 0x7fffffff;
+            frmMain.ByteWS = new GalneNiaService.BMServiceClient(httpBinding, address);
             try
             {
                 Cursor.Current = Cursors.WaitCursor;
@@ -145,7 +145,7 @@ namespace Setup
             }
         }
 
-        private void tbDBAddr_GotFocus(object sender, System.EventArgs e)
+        private void tbInput_GotFocus(object sender, System.EventArgs e)
         {
             try
             {
@@ -154,7 +154,7 @@ namespace Setup
             catch (Exception) { ; }
         }
 
-        private void tbDBAddr_LostFocus(object sender, System.EventArgs e)
+        private void tbInput_LostFocus(object sender, System.EventArgs e)
         {
             try
             {
@@ -511,7 +511,7 @@ namespace Setup
             cbPrinterPort2.SelectedIndex = tmpIDX;
         }
 
-        private void tbGridInput_TextChanged(object sender, EventArgs e)
+        private void ntbCounter_TextChanged(object sender, EventArgs e)
         {
             if (!ComboChanged)
             {
@@ -528,7 +528,7 @@ namespace Setup
             }
         }
 
-        private void tbGridInput_Validating(object sender, CancelEventArgs e)
+        private void ntbCounter_Validating(object sender, CancelEventArgs e)
         {
             if (!ComboChanged)
             {
