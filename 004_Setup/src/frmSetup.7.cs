@@ -295,11 +295,11 @@ namespace Setup
         private void cbCanChangeDR1_GotFocus(object sender, EventArgs e)
         {
 
-            if ((CheckBox)sender == cbCanChangeDR1) tbDiscountRate.Text = Convert.ToString(DR1);
-            if ((CheckBox)sender == cbCanChangeDR2) tbDiscountRate.Text = Convert.ToString(DR2);
-            if ((CheckBox)sender == cbCanChangeDR3) tbDiscountRate.Text = Convert.ToString(DR3);
-            if ((CheckBox)sender == cbCanChangeDR4) tbDiscountRate.Text = Convert.ToString(DR4);
-            if ((CheckBox)sender == cbCanChangeDR5) tbDiscountRate.Text = Convert.ToString(DR5);
+            if ((CheckBox)sender == cbCanChangeDR1) tbDiscountRate.Text = DR1;
+            if ((CheckBox)sender == cbCanChangeDR2) tbDiscountRate.Text = DR2;
+            if ((CheckBox)sender == cbCanChangeDR3) tbDiscountRate.Text = DR3;
+            if ((CheckBox)sender == cbCanChangeDR4) tbDiscountRate.Text = DR4;
+            if ((CheckBox)sender == cbCanChangeDR5) tbDiscountRate.Text = DR5;
 
             tbDiscountRate.Top = ((Control)sender).Top - 1;
             tbDiscountRate.Left = ((Control)sender).Left + ((Control)sender).Width - 4;

@@ -122,7 +122,7 @@ namespace Sync
                     ProductWhereText += "AND(STK_AYLIK.MEVCUT > 0) ";
                     // DefaultStoreID falls back to "-1" when unset, which matches no store, so
                     // then every product fails the stock test.
-                    StockInnerSelectText += "AND((SELECT MEVCUT FROM STK_AYLIK      WHERE        (STK_AYLIK.KARTID = STOK.ID) AND        (STK_AYLIK.YIL = 0) AND (STK_AYLIK.AY = 0) AND        (STK_AYLIK.DEPOID = " + Convert.ToString(AppSettings.ReadSettingValue("Configuration", "DefaultStoreID", "-1")) + ")    ) > 0) ";
+                    StockInnerSelectText += "AND((SELECT MEVCUT FROM STK_AYLIK      WHERE        (STK_AYLIK.KARTID = STOK.ID) AND        (STK_AYLIK.YIL = 0) AND (STK_AYLIK.AY = 0) AND        (STK_AYLIK.DEPOID = " + AppSettings.ReadSettingValue("Configuration", "DefaultStoreID", "-1") + ")    ) > 0) ";
                 }
             }
             
@@ -267,7 +267,7 @@ namespace Sync
                 LocalFromText += "STOK";
                 // The left join to STK_AYLIK keeps products that have no balance row, and MEVCUT
                 // is reported as 0 for them.
-                FromRecordCommandText += "STOK.ID, STOK.KARTTIPI, STOK.TIP, STOK.OWNER_STOK_ID,STOK.KOD, STOK.ADI, KDVN.ORAN KDVNORMAL, KDVP.ORAN KDVPERAKENDE, CASE WHEN STOK.SERINOUSETIP = 2 THEN 1 ELSE 0 END AS SERINOUSAGE, USEGRUPFIYAT, STOK.GRN_BASTIP, STOK.GRN_AY, STOK.SERINOBAS, STOK.YETKIKODID, STOK.OZELGRUP1, STOK.OZELGRUP2, STOK.OZELGRUP3, STOK.OZELGRUP4, STOK.OZELGRUP5, STOK.OZELGRUP6, STOK.OZELGRUP7, STOK.OZELGRUP8, STOK.OZELGRUP9, STOK.OZELGRUP10, CASE WHEN STK_AYLIK.MEVCUT IS NULL THEN 0 ELSE STK_AYLIK.MEVCUT END AS MEVCUT FROM STOK LEFT JOIN KDV KDVN ON STOK.KDVID = KDVN.ID LEFT JOIN KDV KDVP ON STOK.KDVIDPERAKENDE = KDVP.ID LEFT JOIN STK_AYLIK ON (STK_AYLIK.KARTID = STOK.ID) AND (STK_AYLIK.YIL = 0) AND (STK_AYLIK.AY = 0) AND (STK_AYLIK.DEPOID = " + Convert.ToString(AppSettings.ReadSettingValue("Configuration", "DefaultStoreID", "-1")) + ") " + ProductWhereText;
+                FromRecordCommandText += "STOK.ID, STOK.KARTTIPI, STOK.TIP, STOK.OWNER_STOK_ID,STOK.KOD, STOK.ADI, KDVN.ORAN KDVNORMAL, KDVP.ORAN KDVPERAKENDE, CASE WHEN STOK.SERINOUSETIP = 2 THEN 1 ELSE 0 END AS SERINOUSAGE, USEGRUPFIYAT, STOK.GRN_BASTIP, STOK.GRN_AY, STOK.SERINOBAS, STOK.YETKIKODID, STOK.OZELGRUP1, STOK.OZELGRUP2, STOK.OZELGRUP3, STOK.OZELGRUP4, STOK.OZELGRUP5, STOK.OZELGRUP6, STOK.OZELGRUP7, STOK.OZELGRUP8, STOK.OZELGRUP9, STOK.OZELGRUP10, CASE WHEN STK_AYLIK.MEVCUT IS NULL THEN 0 ELSE STK_AYLIK.MEVCUT END AS MEVCUT FROM STOK LEFT JOIN KDV KDVN ON STOK.KDVID = KDVN.ID LEFT JOIN KDV KDVP ON STOK.KDVIDPERAKENDE = KDVP.ID LEFT JOIN STK_AYLIK ON (STK_AYLIK.KARTID = STOK.ID) AND (STK_AYLIK.YIL = 0) AND (STK_AYLIK.AY = 0) AND (STK_AYLIK.DEPOID = " + AppSettings.ReadSettingValue("Configuration", "DefaultStoreID", "-1") + ") " + ProductWhereText;
 
                 LocalRecordCountText += INC + "GroupedProducts";
                 RecordCountCommandText += INC + "STK_GRUPLUMAL.ID";
@@ -322,7 +322,7 @@ namespace Sync
                     LocalRecordCountText += INC + "Balances";
                     RecordCountCommandText += INC + "CARI_AYLIK.KARTID, CARI_AYLIK.DOVIZID, CARI_AYLIK.SUBEID";
                     LocalFromText += INC + "CARI_AYLIK";
-                    FromRecordCommandText += INC + "CARI_AYLIK.KARTID, CARI_AYLIK.DOVIZID, CARI_AYLIK.BORC_TUTAR, CARI_AYLIK.ALACAK_TUTAR FROM CARI_AYLIK WHERE (CARI_AYLIK.KARTID > 0) AND (CARI_AYLIK.AY = 0) AND (CARI_AYLIK.YIL = 0) AND (CARI_AYLIK.SUBEID IN (SELECT DISTINCT SDK.SUBEID FROM SUBE_DEPO_KULLANICI SDK WHERE SDK.DEPOID=" + Convert.ToString(AppSettings.ReadSettingValue("Configuration", "DefaultStoreID", "-1")) + ")) " + ProductCustomerGroupText;
+                    FromRecordCommandText += INC + "CARI_AYLIK.KARTID, CARI_AYLIK.DOVIZID, CARI_AYLIK.BORC_TUTAR, CARI_AYLIK.ALACAK_TUTAR FROM CARI_AYLIK WHERE (CARI_AYLIK.KARTID > 0) AND (CARI_AYLIK.AY = 0) AND (CARI_AYLIK.YIL = 0) AND (CARI_AYLIK.SUBEID IN (SELECT DISTINCT SDK.SUBEID FROM SUBE_DEPO_KULLANICI SDK WHERE SDK.DEPOID=" + AppSettings.ReadSettingValue("Configuration", "DefaultStoreID", "-1") + ")) " + ProductCustomerGroupText;
                 }
 
                 if (cbSynchorizeAddresses.Checked)
@@ -542,12 +542,12 @@ namespace Sync
 
                                     reportRow["EX_ISLEM_ACIKLAMASI"] = Convert.ToString(reportRow["EX_ISLEM_ACIKLAMASI"]).TrimEnd('\0');
 
-                                    ((System.Data.SqlServerCe.SqlCeParameter)cmd2.Parameters["@CustomerID"]).Value = dr.GetInt32(0);
-                                    ((System.Data.SqlServerCe.SqlCeParameter)cmd2.Parameters["@EX_HAREKET_ID"]).Value = reportRow["EX_HAREKET_ID"];
-                                    ((System.Data.SqlServerCe.SqlCeParameter)cmd2.Parameters["@EX_ISLEM_TARIHI"]).Value = reportRow["EX_ISLEM_TARIHI"];
-                                    ((System.Data.SqlServerCe.SqlCeParameter)cmd2.Parameters["@EX_ISLEM_ACIKLAMASI"]).Value = reportRow["EX_ISLEM_ACIKLAMASI"];
-                                    ((System.Data.SqlServerCe.SqlCeParameter)cmd2.Parameters["@EX_ISLEM_TIPI"]).Value = reportRow["EX_ISLEM_TIPI"];
-                                    ((System.Data.SqlServerCe.SqlCeParameter)cmd2.Parameters["@EX_ISLEM_TUTAR_YEREL"]).Value = reportRow["EX_ISLEM_TUTAR_YEREL"];
+                                    cmd2.Parameters["@CustomerID"].Value = dr.GetInt32(0);
+                                    cmd2.Parameters["@EX_HAREKET_ID"].Value = reportRow["EX_HAREKET_ID"];
+                                    cmd2.Parameters["@EX_ISLEM_TARIHI"].Value = reportRow["EX_ISLEM_TARIHI"];
+                                    cmd2.Parameters["@EX_ISLEM_ACIKLAMASI"].Value = reportRow["EX_ISLEM_ACIKLAMASI"];
+                                    cmd2.Parameters["@EX_ISLEM_TIPI"].Value = reportRow["EX_ISLEM_TIPI"];
+                                    cmd2.Parameters["@EX_ISLEM_TUTAR_YEREL"].Value = reportRow["EX_ISLEM_TUTAR_YEREL"];
 
                                     cmd2.ExecuteNonQuery();
                                 }

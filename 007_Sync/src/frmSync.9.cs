@@ -260,14 +260,14 @@ namespace Sync
 								Comm.CommandText = "UPDATE Operations SET Synchronized = 0 " + whereClause;
 								// ExecuteNonQuery returns the number of rows affected, and that
 								// number is reported as the count of documents made resendable.
-								operationCount = Convert.ToInt32(Comm.ExecuteNonQuery());
+								operationCount = Comm.ExecuteNonQuery();
 								AddToStatus(System.DateTime.Now.ToLongTimeString() + " - " + Convert.ToString(operationCount) + " Adet Fiş Düzenlendi!");
 							}
 							if (cbUpdateCurrentDocuments.Checked)
 							{
 								AddToStatus(System.DateTime.Now.ToLongTimeString() + " - Cari Fişler Düzenleniyor!");
 								Comm.CommandText = "UPDATE CurrentMT SET Synchronized = 0 " + whereClause;
-								currentCount = Convert.ToInt32(Comm.ExecuteNonQuery());
+								currentCount = Comm.ExecuteNonQuery();
 								AddToStatus(System.DateTime.Now.ToLongTimeString() + " - " + Convert.ToString(currentCount) + " Adet Fiş Düzenlendi!");
 							}
 						}
@@ -388,7 +388,7 @@ namespace Sync
 							// The stock filter uses the default store from the settings. -1 is
 							// used when none is set, and then no store row matches and no lines
 							// are loaded.
-							string storeId = Convert.ToString(AppSettings.ReadSettingValue("Configuration", "DefaultStoreID", "-1"));
+							string storeId = AppSettings.ReadSettingValue("Configuration", "DefaultStoreID", "-1");
 							// Only lines with stock on hand in that store are kept. YIL = 0 and AY
 							// = 0 select a single summary row per card. A line that is the parent
 							// of a product tree is kept only when the number of its components
