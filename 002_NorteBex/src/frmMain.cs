@@ -940,7 +940,7 @@ namespace NorteBex
                 SectionID = 520;
             if (ActiveUserID == 1)
             {
-                if (RuleID == 6)
+                if (RuleID == (int)RuleTypes.rtAskPassword)
                     return false;
                 else
                     return true;
@@ -960,7 +960,7 @@ namespace NorteBex
             }
             else
             {
-                return RulesList.Values(Convert.ToString(ActiveUserID) + "-" + Convert.ToString(SectionID) + "-" + Convert.ToString(7));
+                return RulesList.Values(Convert.ToString(ActiveUserID) + "-" + Convert.ToString(SectionID) + "-" + Convert.ToString((int)RuleTypes.rtPassword));
             }
 
         }
@@ -1051,97 +1051,97 @@ namespace NorteBex
                         WebServiceEnabled = BitHelper.BitIsSet(ModuleData, 1);
 
                         this.MainBar.Groups["sgOperations"].Shortcuts.Clear();
-                        if (CheckSection(180, 1))
+                        if (CheckSection(180, (int)RuleTypes.rtSee))
                             AddShortCut("scCustomers", "Cari Kartlar", 0);
 
-                        if (CheckSection(10, 1))
+                        if (CheckSection(10, (int)RuleTypes.rtSee))
                             if (BitHelper.BitIsSet(ModuleData, 2))
                                 AddShortCut("scStockInventory", "Stok Sayım", 1);
 
-                        if (CheckSection(170, 1))
+                        if (CheckSection(170, (int)RuleTypes.rtSee))
                             if (BitHelper.BitIsSet(ModuleData, 16))
                                 AddShortCut("scStoreTransfer", "Depo Nakil", 2);
 
-                        if (CheckSection(20, 1))
+                        if (CheckSection(20, (int)RuleTypes.rtSee))
                             if (BitHelper.BitIsSet(ModuleData, 3))
                                 AddShortCut("scStockIncoming", "Araç Kabul", 2);
 
-                        if (CheckSection(30, 1))
+                        if (CheckSection(30, (int)RuleTypes.rtSee))
                             if (BitHelper.BitIsSet(ModuleData, 4))
                                 AddShortCut("scStockOutgoing", "Araç İade", 3);
                         
-                        if (CheckSection(60, 1))
+                        if (CheckSection(60, (int)RuleTypes.rtSee))
                             if (BitHelper.BitIsSet(ModuleData, 5))
                                 AddShortCut("scPurchaseInvoice", "Alış Faturası", 4);
 
-                        if (CheckSection(80, 1))
+                        if (CheckSection(80, (int)RuleTypes.rtSee))
                             if (BitHelper.BitIsSet(ModuleData, 12))
                                 AddShortCut("scPurchaseInvoiceReturn", "A. İade Faturası", 4);
 
-                        if (CheckSection(70, 1))
+                        if (CheckSection(70, (int)RuleTypes.rtSee))
                             if (BitHelper.BitIsSet(ModuleData, 6))
                                 AddShortCut("scSalesInvoice", "Satış Faturası", 4);
 
-                        if (CheckSection(90, 1))
+                        if (CheckSection(90, (int)RuleTypes.rtSee))
                             if (BitHelper.BitIsSet(ModuleData, 13))
                                 AddShortCut("scSalesInvoiceReturn", "S. İade Faturası", 4);
 
-                        if (CheckSection(100, 1))
+                        if (CheckSection(100, (int)RuleTypes.rtSee))
                             if (BitHelper.BitIsSet(ModuleData, 17))
                                 AddShortCut("scRetailInvoice", "Perakende Fatura", 4);
 
-                        if (CheckSection(520, 1))
+                        if (CheckSection(520, (int)RuleTypes.rtSee))
                             if (BitHelper.BitIsSet(ModuleData, 18))
                                 AddShortCut("scArrestedPurchaseInvoice", "Tevkifatlı Alış", 4);
 
-                        if (CheckSection(510, 1))
+                        if (CheckSection(510, (int)RuleTypes.rtSee))
                             if (BitHelper.BitIsSet(ModuleData, 19))
                                 AddShortCut("scArrestedSalesInvoice", "Tevkifatlı Satış", 4);
 
-                        if (CheckSection(110, 1))
+                        if (CheckSection(110, (int)RuleTypes.rtSee))
                             if (BitHelper.BitIsSet(ModuleData, 7))
                                 AddShortCut("scPurchaseWayBill", "Alış İrsaliyesi", 5);
 
-                        if (CheckSection(130, 1))
+                        if (CheckSection(130, (int)RuleTypes.rtSee))
                             if (BitHelper.BitIsSet(ModuleData, 14))
                                 AddShortCut("scPurchaseWayBillReturn", "Alış İade İrsaliyesi", 5);
 
-                        if (CheckSection(120, 1))
+                        if (CheckSection(120, (int)RuleTypes.rtSee))
                             if (BitHelper.BitIsSet(ModuleData, 8))
                                 AddShortCut("scSalesWayBill", "Satış İrsaliyesi", 5);
 
-                        if (CheckSection(140, 1))
+                        if (CheckSection(140, (int)RuleTypes.rtSee))
                             if (BitHelper.BitIsSet(ModuleData, 15))
                                 AddShortCut("scSalesWayBillReturn", "S. İade İrsaliyesi", 5);
                         
-                        if (CheckSection(40, 1))
+                        if (CheckSection(40, (int)RuleTypes.rtSee))
                             if (BitHelper.BitIsSet(ModuleData, 9))
                                 AddShortCut("scPurchaseOrder", "Alış Siparişi", 6);
 
-                        if (CheckSection(50, 1))
+                        if (CheckSection(50, (int)RuleTypes.rtSee))
                             if (BitHelper.BitIsSet(ModuleData, 10))
                                 AddShortCut("scSalesOrder", "Satış Siparişi", 6);
 
-                        if (CheckSection(160, 1))
+                        if (CheckSection(160, (int)RuleTypes.rtSee))
                             if (BitHelper.BitIsSet(ModuleData, 11))
                                 AddShortCut("scRevenue", "Tahsilat", 7);
 
-                        if (CheckSection(550, 1))
+                        if (CheckSection(550, (int)RuleTypes.rtSee))
                             if (BitHelper.BitIsSet(ModuleData, 21))
                                 AddShortCut("scGPS", "GPS", 19);
 
-                        if (CheckSection(200, 1))
+                        if (CheckSection(200, (int)RuleTypes.rtSee))
                             AddShortCut("scReports", "Raporlar", 15);
 
                         //STOK GİRİS - CIKIS ----
-                        if (CheckSection(560, 1))
+                        if (CheckSection(560, (int)RuleTypes.rtSee))
                             if (BitHelper.BitIsSet(ModuleData, 16))
                                 AddShortCut("scStockIn", "Stok Giriş", 1);
-                        if (CheckSection(570, 1))
+                        if (CheckSection(570, (int)RuleTypes.rtSee))
                             if (BitHelper.BitIsSet(ModuleData, 16))
                                 AddShortCut("scStockOut", "Stok Çıkış", 1);
 
-                        if (CheckSection(530, 1))
+                        if (CheckSection(530, (int)RuleTypes.rtSee))
                         {
                             if (BitHelper.BitIsSet(ModuleData, 20))
                             {
@@ -1151,7 +1151,7 @@ namespace NorteBex
 
                         }
 
-                        if (CheckSection(540, 1))
+                        if (CheckSection(540, (int)RuleTypes.rtSee))
                         {
                             if (BitHelper.BitIsSet(ModuleData, 20))
                             {
@@ -1214,19 +1214,19 @@ namespace NorteBex
                 ii--;
                 sc = this.MainBar.Groups[1].Shortcuts[ii];
                 if (sc.Name == "scSynchronizePDA")
-                    sc.Enabled = CheckSection(300, 1) || ActiveUserID == -1;
+                    sc.Enabled = CheckSection(300, (int)RuleTypes.rtSee) || ActiveUserID == -1;
                 if (sc.Name == "scSynchronizeServer")
-                    sc.Enabled = CheckSection(310, 1);
+                    sc.Enabled = CheckSection(310, (int)RuleTypes.rtSee);
                 if (sc.Name == "scCurrencyInput")
-                    sc.Enabled = CheckSection(320, 1);
+                    sc.Enabled = CheckSection(320, (int)RuleTypes.rtSee);
                 if (sc.Name == "scClearData")
-                    sc.Enabled = CheckSection(330, 1);
+                    sc.Enabled = CheckSection(330, (int)RuleTypes.rtSee);
                 if (sc.Name == "scLoadOrderSell")
-                    sc.Enabled = CheckSection(540, 1);
+                    sc.Enabled = CheckSection(540, (int)RuleTypes.rtSee);
                 if (sc.Name == "scLoadOrderBuy") 
-                    sc.Enabled = CheckSection(530, 1);
+                    sc.Enabled = CheckSection(530, (int)RuleTypes.rtSee);
                 if (sc.Name == "scDownloadDB")
-                    sc.Enabled = CheckSection(300, 1) || ActiveUserID == -1;
+                    sc.Enabled = CheckSection(300, (int)RuleTypes.rtSee) || ActiveUserID == -1;
             } while (ii > 0);
 
             ii = this.MainBar.Groups[2].Shortcuts.Count;
@@ -1235,13 +1235,13 @@ namespace NorteBex
                 ii--;
                 sc = this.MainBar.Groups[2].Shortcuts[ii];
                 if (sc.Name == "scCommunicationSetup")
-                    sc.Enabled = CheckSection(400, 1) || ActiveUserID == -1;
+                    sc.Enabled = CheckSection(400, (int)RuleTypes.rtSee) || ActiveUserID == -1;
                 if (sc.Name == "scProgramSetup")
-                    sc.Enabled = CheckSection(410, 1) || ActiveUserID == 1;
+                    sc.Enabled = CheckSection(410, (int)RuleTypes.rtSee) || ActiveUserID == 1;
                 if (sc.Name == "scPrintSetup")
-                    sc.Enabled = CheckSection(430, 1) || ActiveUserID == 1;
+                    sc.Enabled = CheckSection(430, (int)RuleTypes.rtSee) || ActiveUserID == 1;
                 if (sc.Name == "scModuleSetup")
-                    sc.Enabled = CheckSection(420, 1) || ActiveUserID == 1;
+                    sc.Enabled = CheckSection(420, (int)RuleTypes.rtSee) || ActiveUserID == 1;
             } while (ii > 0);
         }
 
@@ -2068,42 +2068,42 @@ namespace NorteBex
             if (statComp)
             {
                 bool mDisp = false;
-                if (scName == "scCustomers") mDisp = CheckSection(180, 6);
-                if (scName == "scStockInventory") mDisp = CheckSection(10, 6);
-                if (scName == "scStoreTransfer") mDisp = CheckSection(170, 6);
-                if (scName == "scStockIncoming") mDisp = CheckSection(20, 6);
-                if (scName == "scStockOutgoing") mDisp = CheckSection(30, 6);
-                if (scName == "scPurchaseInvoice") mDisp = CheckSection(60, 6);
-                if (scName == "scPurchaseInvoiceReturn") mDisp = CheckSection(80, 6);
-                if (scName == "scSalesInvoice") mDisp = CheckSection(70, 6);
-                if (scName == "scSalesInvoiceReturn") mDisp = CheckSection(90, 6);
-                if (scName == "scRetailInvoice") mDisp = CheckSection(100, 6);
-                if (scName == "scArrestedPurchaseInvoice") mDisp = CheckSection(520, 6);
-                if (scName == "scArrestedSalesInvoice") mDisp = CheckSection(510, 6);
-                if (scName == "scPurchaseWayBill") mDisp = CheckSection(110, 6);
-                if (scName == "scPurchaseWayBillReturn") mDisp = CheckSection(130, 6);
-                if (scName == "scSalesWayBill") mDisp = CheckSection(120, 6);
-                if (scName == "scSalesWayBillReturn") mDisp = CheckSection(140, 6);
-                if (scName == "scPurchaseOrder") mDisp = CheckSection(40, 6);
-                if (scName == "scSalesOrder") mDisp = CheckSection(50, 6);
-                if (scName == "scRevenue") mDisp = CheckSection(160, 6);
-                if (scName == "scReports") mDisp = CheckSection(200, 6);
-                if (scName == "scSynchronizePDA") mDisp = CheckSection(300, 6);
-                if (scName == "scSynchronizeServer") mDisp = CheckSection(310, 6);
-                if (scName == "scCurrencyInput") mDisp = CheckSection(320, 6);
-                if (scName == "scClearData") mDisp = CheckSection(330, 6);
-                if (scName == "scCommunicationSetup") mDisp = CheckSection(400, 6);
-                if (scName == "scProgramSetup") mDisp = CheckSection(410, 6);
-                if (scName == "scModuleSetup") mDisp = CheckSection(420, 6);
-                if (scName == "scPrintSetup") mDisp = CheckSection(430, 6);
-                if (scName == "scShippingSell") mDisp = CheckSection(540, 6);
-                if (scName == "scShippingBuy") mDisp = CheckSection(530, 6);
-                if (scName == "scGPS") mDisp = CheckSection(550, 6);
-                if (scName == "scLoadOrderSell") mDisp = CheckSection(540, 6);
-                if (scName == "scLoadOrderBuy") mDisp = CheckSection(530, 6);
+                if (scName == "scCustomers") mDisp = CheckSection(180, (int)RuleTypes.rtAskPassword);
+                if (scName == "scStockInventory") mDisp = CheckSection(10, (int)RuleTypes.rtAskPassword);
+                if (scName == "scStoreTransfer") mDisp = CheckSection(170, (int)RuleTypes.rtAskPassword);
+                if (scName == "scStockIncoming") mDisp = CheckSection(20, (int)RuleTypes.rtAskPassword);
+                if (scName == "scStockOutgoing") mDisp = CheckSection(30, (int)RuleTypes.rtAskPassword);
+                if (scName == "scPurchaseInvoice") mDisp = CheckSection(60, (int)RuleTypes.rtAskPassword);
+                if (scName == "scPurchaseInvoiceReturn") mDisp = CheckSection(80, (int)RuleTypes.rtAskPassword);
+                if (scName == "scSalesInvoice") mDisp = CheckSection(70, (int)RuleTypes.rtAskPassword);
+                if (scName == "scSalesInvoiceReturn") mDisp = CheckSection(90, (int)RuleTypes.rtAskPassword);
+                if (scName == "scRetailInvoice") mDisp = CheckSection(100, (int)RuleTypes.rtAskPassword);
+                if (scName == "scArrestedPurchaseInvoice") mDisp = CheckSection(520, (int)RuleTypes.rtAskPassword);
+                if (scName == "scArrestedSalesInvoice") mDisp = CheckSection(510, (int)RuleTypes.rtAskPassword);
+                if (scName == "scPurchaseWayBill") mDisp = CheckSection(110, (int)RuleTypes.rtAskPassword);
+                if (scName == "scPurchaseWayBillReturn") mDisp = CheckSection(130, (int)RuleTypes.rtAskPassword);
+                if (scName == "scSalesWayBill") mDisp = CheckSection(120, (int)RuleTypes.rtAskPassword);
+                if (scName == "scSalesWayBillReturn") mDisp = CheckSection(140, (int)RuleTypes.rtAskPassword);
+                if (scName == "scPurchaseOrder") mDisp = CheckSection(40, (int)RuleTypes.rtAskPassword);
+                if (scName == "scSalesOrder") mDisp = CheckSection(50, (int)RuleTypes.rtAskPassword);
+                if (scName == "scRevenue") mDisp = CheckSection(160, (int)RuleTypes.rtAskPassword);
+                if (scName == "scReports") mDisp = CheckSection(200, (int)RuleTypes.rtAskPassword);
+                if (scName == "scSynchronizePDA") mDisp = CheckSection(300, (int)RuleTypes.rtAskPassword);
+                if (scName == "scSynchronizeServer") mDisp = CheckSection(310, (int)RuleTypes.rtAskPassword);
+                if (scName == "scCurrencyInput") mDisp = CheckSection(320, (int)RuleTypes.rtAskPassword);
+                if (scName == "scClearData") mDisp = CheckSection(330, (int)RuleTypes.rtAskPassword);
+                if (scName == "scCommunicationSetup") mDisp = CheckSection(400, (int)RuleTypes.rtAskPassword);
+                if (scName == "scProgramSetup") mDisp = CheckSection(410, (int)RuleTypes.rtAskPassword);
+                if (scName == "scModuleSetup") mDisp = CheckSection(420, (int)RuleTypes.rtAskPassword);
+                if (scName == "scPrintSetup") mDisp = CheckSection(430, (int)RuleTypes.rtAskPassword);
+                if (scName == "scShippingSell") mDisp = CheckSection(540, (int)RuleTypes.rtAskPassword);
+                if (scName == "scShippingBuy") mDisp = CheckSection(530, (int)RuleTypes.rtAskPassword);
+                if (scName == "scGPS") mDisp = CheckSection(550, (int)RuleTypes.rtAskPassword);
+                if (scName == "scLoadOrderSell") mDisp = CheckSection(540, (int)RuleTypes.rtAskPassword);
+                if (scName == "scLoadOrderBuy") mDisp = CheckSection(530, (int)RuleTypes.rtAskPassword);
 
-                if (scName == "scStockIn") mDisp = CheckSection(560, 6);
-                if (scName == "scStockOut") mDisp = CheckSection(570, 6);
+                if (scName == "scStockIn") mDisp = CheckSection(560, (int)RuleTypes.rtAskPassword);
+                if (scName == "scStockOut") mDisp = CheckSection(570, (int)RuleTypes.rtAskPassword);
 
                 if (mDisp)
                 {
@@ -2513,7 +2513,7 @@ namespace NorteBex
                 if (BatteryProtectionEnabled)
                     NetworkAdapter.WifiOn();
 
-                if (CheckSection(500, 6))
+                if (CheckSection(500, (int)RuleTypes.rtAskPassword))
                 {
                     e.Cancel = true;
                     this.MainBar.Enabled = false;

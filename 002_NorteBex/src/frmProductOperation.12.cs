@@ -38,7 +38,7 @@ namespace NorteBex
                 // one needs right 2.
                 if (prnOperationID > -1)
                 {
-                    if (!frmMain.CheckSection(Convert.ToInt32(OpType), 4))
+                    if (!frmMain.CheckSection(Convert.ToInt32(OpType), (int)Section.EditOperation))
                     {
                         flSave = false;
                         System.Windows.Forms.MessageBox.Show("Değiştirme Yetkiniz Yok!");
@@ -46,7 +46,7 @@ namespace NorteBex
                 }
                 else
                 {
-                    if (!frmMain.CheckSection(Convert.ToInt32(OpType), 2))
+                    if (!frmMain.CheckSection(Convert.ToInt32(OpType), (int)Section.AddOperation))
                     {
                         flSave = false;
                         System.Windows.Forms.MessageBox.Show("Yeni Evrak Kayıt Yetkiniz Yok!");

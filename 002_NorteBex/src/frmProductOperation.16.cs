@@ -127,7 +127,7 @@ namespace NorteBex
             else
             {
                 // The second argument 3 is the permission checked for this operation type.
-                if (frmMain.CheckSection((int)OpType, 3))
+                if (frmMain.CheckSection((int)OpType, (int)RuleTypes.rtDelete))
                 {
                     DialogResult dr = MessageBox.Show("Kayıt Silinecektir! Onaylıyormusunuz?",
                                     "Onay", MessageBoxButtons.YesNo, MessageBoxIcon.None,

@@ -35,7 +35,7 @@ namespace NorteBex
 				MessageBox.Show("Tanımlanmış Yazıcı Yok!");
 			}
 
-			if (!frmMain.CheckSection((int)(OpType), 5))
+			if (!frmMain.CheckSection((int)(OpType), (int)RuleTypes.rtPrint))
 			{
 				okForPrinting = false;
 				MessageBox.Show("Yazdırma Yetkiniz Yok!");

@@ -23,7 +23,7 @@ namespace NorteBex
             {
                 // Existing documents need change rights, and new ones need new-document rights, as
                 // the messages state.
-                if (!frmMain.CheckSection(Convert.ToInt32(OpType), 4))
+                if (!frmMain.CheckSection(Convert.ToInt32(OpType), (int)Section.EditOperation))
                 {
                     AllowSaveData = false;
                     MessageBox.Show("Değiştirme Yetkiniz Yok!");
@@ -31,7 +31,7 @@ namespace NorteBex
             }
             else
             {
-                if (!frmMain.CheckSection(Convert.ToInt32(OpType), 2))
+                if (!frmMain.CheckSection(Convert.ToInt32(OpType), (int)Section.AddOperation))
                 {
                     AllowSaveData = false;
                     MessageBox.Show("Yeni Evrak Kayıt Yetkiniz Yok!");
@@ -299,7 +299,7 @@ namespace NorteBex
             }
             else
             {
-                if (frmMain.CheckSection(Convert.ToInt32(OpType), 3))
+                if (frmMain.CheckSection(Convert.ToInt32(OpType), (int)RuleTypes.rtDelete))
                 {
                     DialogResult Response = MessageBox.Show("Tahsilat Fişi Silinecektir! Onaylıyormusunuz?", "Onay", MessageBoxButtons.YesNo, MessageBoxIcon.None, MessageBoxDefaultButton.Button2);
                     if (Response == DialogResult.Yes)

@@ -26,7 +26,7 @@ namespace NorteBex
 			// These checks run one after another, so more than one warning can appear. The later
 			// ones run only while printing is still allowed.
 			if (ActivePrinterIndex == -1) { can_print = false; MessageBox.Show("Tanımlanmış Yazıcı Yok!"); }
-			if (!frmMain.CheckSection((int)OpType, 5)) { can_print = false; MessageBox.Show("Yazdırma Yetkiniz Yok!"); }
+			if (!frmMain.CheckSection((int)OpType, (int)RuleTypes.rtPrint)) { can_print = false; MessageBox.Show("Yazdırma Yetkiniz Yok!"); }
 			if (can_print) { if (prnRevenueID==-1) { can_print = false; MessageBox.Show("Kaydedilmemiş Bir Tahsilat Fişini Yazdıramazsınız!"); } }
 			if (can_print) { if (!System.IO.File.Exists(PrintDesignFN)) { MessageBox.Show("Dizayn Dosyası Bulunamadı!"); can_print = false; } }
 
