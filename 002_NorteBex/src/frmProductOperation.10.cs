@@ -216,7 +216,7 @@ namespace NorteBex
                                     if (drOwner != null)
                                         drOwner["Quantity"] = myItemCount;
                                 }
-                                if (OpType != OperationType.opStockInventory && System.Convert.ToInt32(drNewRow["CardType"]) == 8)//Set ise
+                                if (OpType != OperationType.opStockInventory && System.Convert.ToInt32(drNewRow["CardType"]) == (int)StockCardTypeConstants.scPackage)//Set ise
                                 {
                                     int myItemCount = 0;
                                     double mySetTotal = 0;
@@ -261,7 +261,7 @@ namespace NorteBex
                                 {
                                         //Eğer Eş Dağılım Yaptım, Eşdağılım Set Olarak Ayrılırsa Bu Algoritma Çalışır.
                                         DataRow drOwner = MasterDS.Tables["Details"].Rows.Find(System.Convert.ToInt32(drNewRow["OwnerDetailID"]));
-                                        if (drOwner != null && System.Convert.ToInt32(drOwner["CardType"]) == 8)
+                                        if (drOwner != null && System.Convert.ToInt32(drOwner["CardType"]) == (int)StockCardTypeConstants.scPackage)
                                         {
                                             double mySetTotal = 0;
                                             foreach (DataRow dtRow in MasterDS.Tables["Details"].Rows)
@@ -333,7 +333,7 @@ namespace NorteBex
                                         drOwner["CurrencyTotal"] = myRound(System.Convert.ToDouble(drOwner["Quantity"]) * System.Convert.ToDouble(drOwner["PriceCurrency"]), 2);
                                     }
                                 }
-                                if (OpType != OperationType.opStockInventory && System.Convert.ToInt32(drNewRow["CardType"]) == 8)//Set ise
+                                if (OpType != OperationType.opStockInventory && System.Convert.ToInt32(drNewRow["CardType"]) == (int)StockCardTypeConstants.scPackage)//Set ise
                                 {
                                     int myItemCount = 0;
                                     double mySetTotalQuantity = 0;
@@ -402,7 +402,7 @@ namespace NorteBex
                                 {
                                     //Eğer Eş Dağılım Yaptım, Eşdağılım Set Olarak Ayrılırsa Bu Algoritma Çalışır.
                                     DataRow drOwner = MasterDS.Tables["Details"].Rows.Find(System.Convert.ToInt32(drNewRow["OwnerDetailID"]));
-                                    if (drOwner != null && System.Convert.ToInt32(drOwner["CardType"]) == 8)
+                                    if (drOwner != null && System.Convert.ToInt32(drOwner["CardType"]) == (int)StockCardTypeConstants.scPackage)
                                     {
                                         double mySetTotalValue = 0;
                                         foreach (DataRow dtRow in MasterDS.Tables["Details"].Rows)

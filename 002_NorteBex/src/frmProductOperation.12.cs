@@ -102,7 +102,7 @@ namespace NorteBex
                         command.CommandText = "SELECT CardType FROM Products WHERE ID = @ProductID";
                         command.Parameters.Clear();
                         command.Parameters.AddWithValue("@ProductID", detailRow["ProductID"]);
-                        if (Convert.ToInt32(command.ExecuteScalar()) == 8)
+                        if (Convert.ToInt32(command.ExecuteScalar()) == (int)StockCardTypeConstants.scPackage)
                         {
                             HasChild = false;
                             // A set line is only recalculated when at least one component has a
@@ -305,7 +305,7 @@ namespace NorteBex
             MasterView.CurrentRow["TermDate"] = Convert.ToDateTime(MasterView.CurrentRow["CreationDate"]).AddDays(termDays);
             // A document already sent to head office is locked, unless auto-send is on for this
             // document type. In that case it is resent after saving instead.
-            if (Convert.ToInt32(MasterView.CurrentRow["Synchronized"]) == 1 && (!(Convert.ToBoolean(AppSettings.ReadSettingValue("Master", "cbAutoSync", "False")) && Convert.ToBoolean(AppSettings.ReadSettingValue("Master", "AutoSyncSection-" + Convert.ToString((int)OpType), "False")))))
+            if (Convert.ToInt32(MasterView.CurrentRow["Synchronized"]) == (int)OperationSynchronizationType.ostSynchronized && (!(Convert.ToBoolean(AppSettings.ReadSettingValue("Master", "cbAutoSync", "False")) && Convert.ToBoolean(AppSettings.ReadSettingValue("Master", "AutoSyncSection-" + Convert.ToString((int)OpType), "False")))))
             {
                 SaveIt = false;
                 System.Windows.Forms.MessageBox.Show("Merkeze Gönderilmiş Evrak Değiştirilemez!");
@@ -463,7 +463,7 @@ namespace NorteBex
                 // -1.
                 if (OpType == OperationType.opPurchaseInvoice || OpType == OperationType.opSalesInvoice || OpType == OperationType.opRetailInvoice || OpType == OperationType.opPurchaseInvoiceReturn || OpType == OperationType.opSalesInvoiceReturn || OpType == OperationType.opArrestedPurchaseInvoice || OpType == OperationType.opArrestedSalesInvoice)
                 {
-                    if (Convert.ToInt32(MasterView.Items["PaymentType"].Value) == 0)
+                    if (Convert.ToInt32(MasterView.Items["PaymentType"].Value) == (int)PaymentType.ptOpen)
                     {
                         // This looks up the operation at MasterList.ActiveRowIndex, so it relies
                         // on the list selection matching the document being edited.
@@ -564,7 +564,7 @@ namespace NorteBex
                     TmpObject = TmpCommand.ExecuteScalar();
                     if (TmpObject != null && TmpObject != DBNull.Value) ProductCardType = System.Convert.ToInt32(TmpObject);
                     else ProductCardType = -1;
-                    if (ProductCardType == 6 || ProductCardType == 8)
+                    if (ProductCardType == 6 || ProductCardType == (int)StockCardTypeConstants.scPackage)
                     {
                         for (int j = 0; j < MasterDS.Tables["Details"].Rows.Count; j++)
                         {

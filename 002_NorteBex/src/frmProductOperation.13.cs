@@ -533,7 +533,7 @@ namespace NorteBex
 
                     // For a line with CardType 8, every line whose OwnerDetailID points to it
                     // takes the same currency and rate.
-                    if (Convert.ToInt32(DetailsRow["CardType"]) == 8)
+                    if (Convert.ToInt32(DetailsRow["CardType"]) == (int)StockCardTypeConstants.scPackage)
                     {
                         foreach (DataRow Row in MasterDS.Tables["Details"].Rows)
                         {

@@ -17,7 +17,7 @@ namespace NorteBex
             {
                 // Rows of CardType 6 and 8 take no part in totals, discounts or VAT. Deleted rows
                 // are skipped because their fields can no longer be read.
-                if (dr.RowState != DataRowState.Deleted && Convert.ToInt32(dr["CardType"]) != 6 && Convert.ToInt32(dr["CardType"]) != 8)
+                if (dr.RowState != DataRowState.Deleted && Convert.ToInt32(dr["CardType"]) != 6 && Convert.ToInt32(dr["CardType"]) != (int)StockCardTypeConstants.scPackage)
                 {
                     myVatGroup = GetVatGroup(Convert.ToDouble(dr["VATRate"]));
                     dr["Total"] = myRound(Convert.ToDouble(dr["Quantity"]) * Convert.ToDouble(dr["Price"]), 2);
@@ -129,9 +129,9 @@ namespace NorteBex
 				
                     if (dr["ProductType"] != DBNull.Value)
                     {
-                        if ((byte)dr["ProductType"] == 0)
+                        if ((byte)dr["ProductType"] == (byte)ProductType.ptStock)
                             myVatGroup.StockTotal += Convert.ToDouble(dr["Total"]);
-                        if ((byte)dr["ProductType"] == 1)
+                        if ((byte)dr["ProductType"] == (byte)ProductType.ptService)
                             myVatGroup.ServiceTotal += Convert.ToDouble(dr["Total"]);
                     }
 				

@@ -350,7 +350,7 @@ namespace NorteBex
                         // is non-zero. The scalar is cast to byte, so the column must come back as
                         // a tinyint value.
                         int td = (byte)DB.ExecuteScalar("Select Synchronized From Operations Where ID = " + Convert.ToString(prnOperationID));
-                        if (td == 0)
+                        if (td == (int)OperationSynchronizationType.ostNotSynchronized)
                             MessageBox.Show("Merkeze Gönderilmemiş Evrak Ağdan Yazdırılamaz!");
                         else
                         {

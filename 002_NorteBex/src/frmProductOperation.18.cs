@@ -279,7 +279,7 @@ namespace NorteBex
                                 {
                                     DataRow tempDetail = MasterDS.Tables["Details"].Rows.Find(Convert.ToInt32(e.DataRow["OwnerDetailID"]));
                                     if (tempDetail != null)
-                                        isCritical = Convert.ToInt32(tempDetail["CardType"]) == 8;
+                                        isCritical = Convert.ToInt32(tempDetail["CardType"]) == (int)StockCardTypeConstants.scPackage;
                                 }
 
                             if (!isCritical)
@@ -468,7 +468,7 @@ namespace NorteBex
                                             {
                                                 DataRow tempDetail = MasterDS.Tables["Details"].Rows.Find(Convert.ToInt32(e.DataRow["OwnerDetailID"]));
                                                 if (tempDetail != null)
-                                                    IsGood = Convert.ToInt32(tempDetail["CardType"]) != 8;
+                                                    IsGood = Convert.ToInt32(tempDetail["CardType"]) != (int)StockCardTypeConstants.scPackage;
                                             }
 
                                         if (IsGood)

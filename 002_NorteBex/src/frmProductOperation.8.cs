@@ -214,7 +214,7 @@ namespace NorteBex
                             // one through UpdateDetailRow, which appears to need myEditRowIndex,
                             // myEditRowID and myEditColumn set first, and the method returns at
                             // once without re-expanding the components.
-                            if (RowUpdated && Convert.ToInt32(myDestRow["CardType"]) == 8)
+                            if (RowUpdated && Convert.ToInt32(myDestRow["CardType"]) == (int)StockCardTypeConstants.scPackage)
                             {
                                 myEditRowIndex = 0;
                                 // There is no break, so the last list row with a matching ID wins.
@@ -831,7 +831,7 @@ namespace NorteBex
                     if (MasterRowsExists)
                     {
                         #region Seti Aktar
-                        if (Convert.ToInt32(myDataTable0.Rows[0]["CardType"]) == 6 || Convert.ToInt32(myDataTable0.Rows[0]["CardType"]) == 8)
+                        if (Convert.ToInt32(myDataTable0.Rows[0]["CardType"]) == 6 || Convert.ToInt32(myDataTable0.Rows[0]["CardType"]) == (int)StockCardTypeConstants.scPackage)
                         {
                             SqlCeCommand myCommand = new SqlCeCommand();
                             myCommand.Connection = frmMain.DBConnection;
@@ -869,7 +869,7 @@ namespace NorteBex
                                     }
                                 }
                             }
-                            if (Convert.ToInt32(myDataTable0.Rows[0]["CardType"]) == 8)
+                            if (Convert.ToInt32(myDataTable0.Rows[0]["CardType"]) == (int)StockCardTypeConstants.scPackage)
                             {
                                 double DetailTotal = 0;
                                 double DetailCurrencyTotal = 0;

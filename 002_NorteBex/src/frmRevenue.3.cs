@@ -282,11 +282,11 @@ namespace NorteBex
                                 // line (DetailType 1 or 2) gets the new total. Several lines, or
                                 // another line type, are left unchanged.
                                 if (MasterDS.Tables["CurrentDT"].Rows.Count == 1 &&
-                                    (Convert.ToInt32(MasterDS.Tables["CurrentDT"].Rows[0]["DetailType"]) == 1 ||
-                                    Convert.ToInt32(MasterDS.Tables["CurrentDT"].Rows[0]["DetailType"]) == 2))
+                                    (Convert.ToInt32(MasterDS.Tables["CurrentDT"].Rows[0]["DetailType"]) == (int)RevenueDetailType.rdtCash ||
+                                    Convert.ToInt32(MasterDS.Tables["CurrentDT"].Rows[0]["DetailType"]) == (int)RevenueDetailType.rdtSalePayment))
                                 {
                                     MasterDS.Tables["CurrentDT"].Rows[0]["Total"] = oboTotal;
-                                    if (Convert.ToInt32(MasterDS.Tables["CurrentDT"].Rows[0]["DetailType"]) == 1 &&
+                                    if (Convert.ToInt32(MasterDS.Tables["CurrentDT"].Rows[0]["DetailType"]) == (int)RevenueDetailType.rdtCash &&
                                         frmMain.LocalCurrencyID != Convert.ToInt32(MasterDS.Tables["CurrentDT"].Rows[0]["CurrencyID"]))
                                         MasterDS.Tables["CurrentDT"].Rows[0]["Total"] = oboTotal / Convert.ToDouble(MasterDS.Tables["CurrentDT"].Rows[0]["LocalCurrencyValue"]);
                                 }
@@ -414,7 +414,7 @@ namespace NorteBex
                     bool isTransactionAcceptable = true;
                     // DetailType 2 lines must carry a bank. A null or unconvertible BankID is
                     // treated as -1 and blocks the save.
-                    if (Convert.ToInt32(RevenueList.DataRows[RevenueList.ActiveRowIndex]["DetailType"]) == 2)
+                    if (Convert.ToInt32(RevenueList.DataRows[RevenueList.ActiveRowIndex]["DetailType"]) == (int)RevenueDetailType.rdtSalePayment)
                     {
                         int BankID = 0;
                         try

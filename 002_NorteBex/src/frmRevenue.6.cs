@@ -94,7 +94,7 @@ namespace NorteBex
             // A document already sent to the head office can be saved only when OwnedByOperation
             // is set, or when both auto-sync settings are on. This check runs even after an
             // earlier check has failed, so a second message can appear.
-            if ((Convert.ToInt32(MasterView.CurrentRow["Synchronized"]) == 1) && !OwnedByOperation
+            if ((Convert.ToInt32(MasterView.CurrentRow["Synchronized"]) == (int)OperationSynchronizationType.ostSynchronized) && !OwnedByOperation
                 && (!Convert.ToBoolean(AppSettings.ReadSettingValue("Master", "cbAutoSync", "False")) || !Convert.ToBoolean(AppSettings.ReadSettingValue("Master", "AutoSyncSection-" + Convert.ToString(160), "False"))))
             {
                 AllowSaveData = false;
@@ -112,7 +112,7 @@ namespace NorteBex
                         // are skipped because their current values can't be read in the Deleted
                         // state.
                         localTotal += Convert.ToDouble(detailRow["Total"]) * Convert.ToDouble(detailRow["LocalCurrencyValue"]);
-                        if (Convert.ToInt32(detailRow["DetailType"]) == 1 || Convert.ToInt32(detailRow["DetailType"]) == 2) localSubTotal += Convert.ToDouble(detailRow["Total"]) * Convert.ToDouble(detailRow["LocalCurrencyValue"]);
+                        if (Convert.ToInt32(detailRow["DetailType"]) == (int)RevenueDetailType.rdtCash || Convert.ToInt32(detailRow["DetailType"]) == (int)RevenueDetailType.rdtSalePayment) localSubTotal += Convert.ToDouble(detailRow["Total"]) * Convert.ToDouble(detailRow["LocalCurrencyValue"]);
                     }
                 }
 
