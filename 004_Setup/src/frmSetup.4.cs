@@ -83,7 +83,7 @@ namespace Setup
                     // "PadToRight-180", and is then turned back into an integer to be the item's
                     // ID. Section codes must stay unique, because the combo box uses ItemID as its
                     // value and the keys would collide otherwise.
-                    aSection = Convert.ToString(180);
+                    aSection = Convert.ToString((int)OperationType.opCustomers);
                     // The default prefix joins a fixed type code, frmMain.DNCode and a trailing
                     // dash, so codes from different devices differ by their DNCode part.
                     // TotalLength defaults to 14 and Counter to 0; a stored value that is not a
@@ -98,7 +98,7 @@ namespace Setup
                         );
                     comboBoxItems.Add(anItem);
 
-                    aSection = Convert.ToString(10);
+                    aSection = Convert.ToString((int)OperationType.opStockInventory);
                     anItem = new gnComboItem("Sayım Fişi",
                         Convert.ToInt32(aSection),
                         AppSettings.ReadSettingValue("Configuration", "FirstCode-" + aSection, "SYMF" + frmMain.DNCode + "-"),
@@ -109,7 +109,7 @@ namespace Setup
                         );
                     comboBoxItems.Add(anItem);
 
-                    aSection = Convert.ToString(260);
+                    aSection = Convert.ToString((int)OperationType.opStockIn);
                     anItem = new gnComboItem("Stok Giriş",
                         Convert.ToInt32(aSection),
                         AppSettings.ReadSettingValue("Configuration", "FirstCode-" + aSection, "SG" + frmMain.DNCode + "-"),
@@ -120,7 +120,7 @@ namespace Setup
                         );
                     comboBoxItems.Add(anItem);
 
-                    aSection = Convert.ToString(270);
+                    aSection = Convert.ToString((int)OperationType.opStockOut);
                     anItem = new gnComboItem("Stok Çıkış",
                         Convert.ToInt32(aSection),
                         AppSettings.ReadSettingValue("Configuration", "FirstCode-" + aSection, "SÇ" + frmMain.DNCode + "-"),
@@ -131,7 +131,7 @@ namespace Setup
                         );
                     comboBoxItems.Add(anItem);
 
-                    aSection = Convert.ToString(20);
+                    aSection = Convert.ToString((int)OperationType.opStockAccept);
                     anItem = new gnComboItem("Araç Kabul",
                         Convert.ToInt32(aSection),
                         AppSettings.ReadSettingValue("Configuration", "FirstCode-" + aSection, "MKAB" + frmMain.DNCode + "-"),
@@ -142,7 +142,7 @@ namespace Setup
                         );
                     comboBoxItems.Add(anItem);
 
-                    aSection = Convert.ToString(30);
+                    aSection = Convert.ToString((int)OperationType.opStockReturn);
                     anItem = new gnComboItem("Araç İade",
                         Convert.ToInt32(aSection),
                         AppSettings.ReadSettingValue("Configuration", "FirstCode-" + aSection, "MİAD" + frmMain.DNCode + "-"),
@@ -153,7 +153,7 @@ namespace Setup
                         );
                     comboBoxItems.Add(anItem);
 
-                    aSection = Convert.ToString(40);
+                    aSection = Convert.ToString((int)OperationType.opPurchaseOrder);
                     anItem = new gnComboItem("Alış Siparişi",
                         Convert.ToInt32(aSection),
                         AppSettings.ReadSettingValue("Configuration", "FirstCode-" + aSection, "ALŞS" + frmMain.DNCode + "-"),
@@ -164,7 +164,7 @@ namespace Setup
                         );
                     comboBoxItems.Add(anItem);
 
-                    aSection = Convert.ToString(50);
+                    aSection = Convert.ToString((int)OperationType.opSalesOrder);
                     anItem = new gnComboItem("Satış Siparişi",
                         Convert.ToInt32(aSection),
                         AppSettings.ReadSettingValue("Configuration", "FirstCode-" + aSection, "STŞS" + frmMain.DNCode + "-"),
@@ -175,7 +175,7 @@ namespace Setup
                         );
                     comboBoxItems.Add(anItem);
 
-                    aSection = Convert.ToString(60);
+                    aSection = Convert.ToString((int)OperationType.opPurchaseInvoice);
                     anItem = new gnComboItem("Alış Faturası",
                         Convert.ToInt32(aSection),
                         AppSettings.ReadSettingValue("Configuration", "FirstCode-" + aSection, "ALŞF" + frmMain.DNCode + "-"),
@@ -186,7 +186,7 @@ namespace Setup
                         );
                     comboBoxItems.Add(anItem);
 
-                    aSection = Convert.ToString(70);
+                    aSection = Convert.ToString((int)OperationType.opSalesInvoice);
                     anItem = new gnComboItem("Satış Faturası",
                         Convert.ToInt32(aSection),
                         AppSettings.ReadSettingValue("Configuration", "FirstCode-" + aSection, "STŞF" + frmMain.DNCode + "-"),
@@ -197,7 +197,7 @@ namespace Setup
                         );
                     comboBoxItems.Add(anItem);
 
-                    aSection = Convert.ToString(90);
+                    aSection = Convert.ToString((int)OperationType.opSalesInvoiceReturn);
                     anItem = new gnComboItem("Satış İade Faturası",
                         Convert.ToInt32(aSection),
                         AppSettings.ReadSettingValue("Configuration", "FirstCode-" + aSection, "STİF" + frmMain.DNCode + "-"),
@@ -208,7 +208,7 @@ namespace Setup
                         );
                     comboBoxItems.Add(anItem);
 
-                    aSection = Convert.ToString(100);
+                    aSection = Convert.ToString((int)OperationType.opRetailInvoice);
                     anItem = new gnComboItem("Perakende Fatura",
                         Convert.ToInt32(aSection),
                         AppSettings.ReadSettingValue("Configuration", "FirstCode-" + aSection, "PERF" + frmMain.DNCode + "-"),
@@ -219,7 +219,7 @@ namespace Setup
                         );
                     comboBoxItems.Add(anItem);
 
-                    aSection = Convert.ToString(220);
+                    aSection = Convert.ToString((int)OperationType.opArrestedPurchaseInvoice);
                     anItem = new gnComboItem("Tevkifatlı Alış Faturası",
                         Convert.ToInt32(aSection),
                         AppSettings.ReadSettingValue("Configuration", "FirstCode-" + aSection, "TVAF" + frmMain.DNCode + "-"),
@@ -230,7 +230,7 @@ namespace Setup
                         );
                     comboBoxItems.Add(anItem);
 
-                    aSection = Convert.ToString(210);
+                    aSection = Convert.ToString((int)OperationType.opArrestedSalesInvoice);
                     anItem = new gnComboItem("Tevkifatlı Satış Faturası",
                         Convert.ToInt32(aSection),
                         AppSettings.ReadSettingValue("Configuration", "FirstCode-" + aSection, "TVSF" + frmMain.DNCode + "-"),
@@ -241,7 +241,7 @@ namespace Setup
                         );
                     comboBoxItems.Add(anItem);
 
-                    aSection = Convert.ToString(110);
+                    aSection = Convert.ToString((int)OperationType.opPurchaseWayBill);
                     anItem = new gnComboItem("Alış İrsaliyesi",
                         Convert.ToInt32(aSection),
                         AppSettings.ReadSettingValue("Configuration", "FirstCode-" + aSection, "ALŞİ" + frmMain.DNCode + "-"),
@@ -252,7 +252,7 @@ namespace Setup
                         );
                     comboBoxItems.Add(anItem);
 
-                    aSection = Convert.ToString(120);
+                    aSection = Convert.ToString((int)OperationType.opSalesWayBill);
                     anItem = new gnComboItem("Satış İrsaliyesi",
                         Convert.ToInt32(aSection),
                         AppSettings.ReadSettingValue("Configuration", "FirstCode-" + aSection, "STŞİ" + frmMain.DNCode + "-"),
@@ -263,7 +263,7 @@ namespace Setup
                         );
                     comboBoxItems.Add(anItem);
 
-                    aSection = Convert.ToString(160);
+                    aSection = Convert.ToString((int)OperationType.opRevenue);
                     anItem = new gnComboItem("Çoklu Tahsilat",
                         Convert.ToInt32(aSection),
                         AppSettings.ReadSettingValue("Configuration", "FirstCode-" + aSection, "ÇTHS" + frmMain.DNCode + "-"),
@@ -274,7 +274,7 @@ namespace Setup
                         );
                     comboBoxItems.Add(anItem);
 
-                    aSection = Convert.ToString(170);
+                    aSection = Convert.ToString((int)OperationType.opStoreTransfer);
                     anItem = new gnComboItem("Depo Nakil",
                         Convert.ToInt32(aSection),
                         AppSettings.ReadSettingValue("Configuration", "FirstCode-" + aSection, "DPNK" + frmMain.DNCode + "-"),
@@ -285,7 +285,7 @@ namespace Setup
                         );
                     comboBoxItems.Add(anItem);
 
-                    aSection = Convert.ToString(230);
+                    aSection = Convert.ToString((int)OperationType.opPurchase);
                     anItem = new gnComboItem("Mal Kabul",
                         Convert.ToInt32(aSection),
                         AppSettings.ReadSettingValue("Configuration", "FirstCode-" + aSection, "MKBL" + frmMain.DNCode + "-"),
@@ -296,7 +296,7 @@ namespace Setup
                         );
                     comboBoxItems.Add(anItem);
 
-                    aSection = Convert.ToString(240);
+                    aSection = Convert.ToString((int)OperationType.opShippingSell);
                     anItem = new gnComboItem("Sevkiyat",
                         Convert.ToInt32(aSection),
                         AppSettings.ReadSettingValue("Configuration", "FirstCode-" + aSection, "SVKT" + frmMain.DNCode + "-"),
@@ -455,7 +455,7 @@ namespace Setup
                     // as empty or zero placeholders. The keys take the form "PrintDesignFN-" plus
                     // the section code, and they are read from the "Configuration" section, not
                     // "Master".
-                    aSection = Convert.ToString(10);
+                    aSection = Convert.ToString((int)OperationType.opStockInventory);
                     // The first five types, from Sayım Fişi through Araç İade, default to an empty
                     // design file name. The remaining types fall back to fatura.xml in the
                     // application folder, except Çoklu Tahsilat, which falls back to tahsilat.xml.
@@ -466,7 +466,7 @@ namespace Setup
                         );
                     comboBoxItems.Add(anItem);
 
-                    aSection = Convert.ToString(260);
+                    aSection = Convert.ToString((int)OperationType.opStockIn);
                     anItem = new gnComboItem("Stok Giriş",
                         Convert.ToInt32(aSection),
                         "", 0, 0, false,
@@ -474,7 +474,7 @@ namespace Setup
                         );
                     comboBoxItems.Add(anItem);
 
-                    aSection = Convert.ToString(270);
+                    aSection = Convert.ToString((int)OperationType.opStockOut);
                     anItem = new gnComboItem("Stok Çıkış",
                         Convert.ToInt32(aSection),
                         "", 0, 0, false,
@@ -482,7 +482,7 @@ namespace Setup
                         );
                     comboBoxItems.Add(anItem);
 
-                    aSection = Convert.ToString(20);
+                    aSection = Convert.ToString((int)OperationType.opStockAccept);
                     anItem = new gnComboItem("Araç Kabul",
                         Convert.ToInt32(aSection),
                         "", 0, 0, false,
@@ -490,7 +490,7 @@ namespace Setup
                         );
                     comboBoxItems.Add(anItem);
 
-                    aSection = Convert.ToString(30);
+                    aSection = Convert.ToString((int)OperationType.opStockReturn);
                     anItem = new gnComboItem("Araç İade",
                         Convert.ToInt32(aSection),
                         "", 0, 0, false,
@@ -498,7 +498,7 @@ namespace Setup
                         );
                     comboBoxItems.Add(anItem);
 
-                    aSection = Convert.ToString(40);
+                    aSection = Convert.ToString((int)OperationType.opPurchaseOrder);
                     anItem = new gnComboItem("Alış Siparişi",
                         Convert.ToInt32(aSection),
                         "", 0, 0, false,
@@ -506,7 +506,7 @@ namespace Setup
                         );
                     comboBoxItems.Add(anItem);
 
-                    aSection = Convert.ToString(50);
+                    aSection = Convert.ToString((int)OperationType.opSalesOrder);
                     anItem = new gnComboItem("Satış Siparişi",
                         Convert.ToInt32(aSection),
                         "", 0, 0, false,
@@ -514,7 +514,7 @@ namespace Setup
                         );
                     comboBoxItems.Add(anItem);
 
-                    aSection = Convert.ToString(60);
+                    aSection = Convert.ToString((int)OperationType.opPurchaseInvoice);
                     anItem = new gnComboItem("Alış Faturası",
                         Convert.ToInt32(aSection),
                         "", 0, 0, false,
@@ -522,7 +522,7 @@ namespace Setup
                         );
                     comboBoxItems.Add(anItem);
 
-                    aSection = Convert.ToString(70);
+                    aSection = Convert.ToString((int)OperationType.opSalesInvoice);
                     anItem = new gnComboItem("Satış Faturası",
                         Convert.ToInt32(aSection),
                         "", 0, 0, false,
@@ -530,7 +530,7 @@ namespace Setup
                         );
                     comboBoxItems.Add(anItem);
 
-                    aSection = Convert.ToString(100);
+                    aSection = Convert.ToString((int)OperationType.opRetailInvoice);
                     anItem = new gnComboItem("Perakende Fatura",
                         Convert.ToInt32(aSection),
                         "", 0, 0, false,
@@ -538,7 +538,7 @@ namespace Setup
                         );
                     comboBoxItems.Add(anItem);
 
-                    aSection = Convert.ToString(220);
+                    aSection = Convert.ToString((int)OperationType.opArrestedPurchaseInvoice);
                     anItem = new gnComboItem("Tevkifatlı Alış Fatura",
                         Convert.ToInt32(aSection),
                         "", 0, 0, false,
@@ -546,7 +546,7 @@ namespace Setup
                         );
                     comboBoxItems.Add(anItem);
 
-                    aSection = Convert.ToString(210);
+                    aSection = Convert.ToString((int)OperationType.opArrestedSalesInvoice);
                     anItem = new gnComboItem("Tevkifatlı Satış Fatura",
                         Convert.ToInt32(aSection),
                         "", 0, 0, false,
@@ -554,7 +554,7 @@ namespace Setup
                         );
                     comboBoxItems.Add(anItem);
 
-                    aSection = Convert.ToString(110);
+                    aSection = Convert.ToString((int)OperationType.opPurchaseWayBill);
                     anItem = new gnComboItem("Alış İrsaliyesi",
                         Convert.ToInt32(aSection),
                         "", 0, 0, false,
@@ -562,7 +562,7 @@ namespace Setup
                         );
                     comboBoxItems.Add(anItem);
 
-                    aSection = Convert.ToString(120);
+                    aSection = Convert.ToString((int)OperationType.opSalesWayBill);
                     anItem = new gnComboItem("Satış İrsaliyesi",
                         Convert.ToInt32(aSection),
                         "", 0, 0, false,
@@ -570,7 +570,7 @@ namespace Setup
                         );
                     comboBoxItems.Add(anItem);
 
-                    aSection = Convert.ToString(160);
+                    aSection = Convert.ToString((int)OperationType.opRevenue);
                     anItem = new gnComboItem("Çoklu Tahsilat",
                         Convert.ToInt32(aSection),
                         "", 0, 0, false,
@@ -578,7 +578,7 @@ namespace Setup
                         );
                     comboBoxItems.Add(anItem);
 
-                    aSection = Convert.ToString(170);
+                    aSection = Convert.ToString((int)OperationType.opStoreTransfer);
                     anItem = new gnComboItem("Depo Nakil",
                         Convert.ToInt32(aSection),
                         "", 0, 0, false,
@@ -589,7 +589,7 @@ namespace Setup
                     // This list contains types that the numbering page does not have, namely 80,
                     // 130 and 140, and it leaves out 180, so the two pages do not cover the same
                     // set of document types.
-                    aSection = Convert.ToString(80);
+                    aSection = Convert.ToString((int)OperationType.opPurchaseInvoiceReturn);
                     anItem = new gnComboItem("Alış İade Faturası",
                         Convert.ToInt32(aSection),
                         "", 0, 0, false,
@@ -597,7 +597,7 @@ namespace Setup
                         );
                     comboBoxItems.Add(anItem);
 
-                    aSection = Convert.ToString(90);
+                    aSection = Convert.ToString((int)OperationType.opSalesInvoiceReturn);
                     anItem = new gnComboItem("Satış İade Faturası",
                         Convert.ToInt32(aSection),
                         "", 0, 0, false,
@@ -605,7 +605,7 @@ namespace Setup
                         );
                     comboBoxItems.Add(anItem);
 
-                    aSection = Convert.ToString(130);
+                    aSection = Convert.ToString((int)OperationType.opPurchaseWayBillReturn);
                     anItem = new gnComboItem("Alış İade İrsaliyesi",
                         Convert.ToInt32(aSection),
                         "", 0, 0, false,
@@ -613,7 +613,7 @@ namespace Setup
                         );
                     comboBoxItems.Add(anItem);
 
-                    aSection = Convert.ToString(140);
+                    aSection = Convert.ToString((int)OperationType.opSalesWayBillReturn);
                     anItem = new gnComboItem("Satış İade İrsaliyesi",
                         Convert.ToInt32(aSection),
                         "", 0, 0, false,
@@ -621,7 +621,7 @@ namespace Setup
                         );
                     comboBoxItems.Add(anItem);
 
-                    aSection = Convert.ToString(230);
+                    aSection = Convert.ToString((int)OperationType.opPurchase);
                     anItem = new gnComboItem("Mal Kabul",
                         Convert.ToInt32(aSection),
                         "", 0, 0, false,
@@ -629,7 +629,7 @@ namespace Setup
                         );
                     comboBoxItems.Add(anItem);
 
-                    aSection = Convert.ToString(240);
+                    aSection = Convert.ToString((int)OperationType.opShippingSell);
                     anItem = new gnComboItem("Sevkiyat",
                         Convert.ToInt32(aSection),
                         "", 0, 0, false,

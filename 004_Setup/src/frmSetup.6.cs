@@ -717,30 +717,30 @@ namespace Setup
 
 			            if (cbResetPrinterDefaults.Checked)
 			            {
-			                 AppSettings.WriteSettingValue("Print", "DontAskAgain-" + Convert.ToString(180), "False");
-			              	AppSettings.WriteSettingValue("Print", "DontAskAgain-" + Convert.ToString(150), "False");
-			              	AppSettings.WriteSettingValue("Print", "DontAskAgain-" + Convert.ToString(190), "False");
-			              	AppSettings.WriteSettingValue("Print", "DontAskAgain-" + Convert.ToString(60), "False");
-			              	AppSettings.WriteSettingValue("Print", "DontAskAgain-" + Convert.ToString(80), "False");
-			              	AppSettings.WriteSettingValue("Print", "DontAskAgain-" + Convert.ToString(40), "False");
-			              	AppSettings.WriteSettingValue("Print", "DontAskAgain-" + Convert.ToString(110), "False");
-			              	AppSettings.WriteSettingValue("Print", "DontAskAgain-" + Convert.ToString(130), "False");
-			              	AppSettings.WriteSettingValue("Print", "DontAskAgain-" + Convert.ToString(100), "False");
-			              	AppSettings.WriteSettingValue("Print", "DontAskAgain-" + Convert.ToString(160), "False");
-			              	AppSettings.WriteSettingValue("Print", "DontAskAgain-" + Convert.ToString(70), "False");
-			              	AppSettings.WriteSettingValue("Print", "DontAskAgain-" + Convert.ToString(90), "False");
-			              	AppSettings.WriteSettingValue("Print", "DontAskAgain-" + Convert.ToString(220), "False");
-			              	AppSettings.WriteSettingValue("Print", "DontAskAgain-" + Convert.ToString(210), "False");
-			              	AppSettings.WriteSettingValue("Print", "DontAskAgain-" + Convert.ToString(50), "False");
-			              	AppSettings.WriteSettingValue("Print", "DontAskAgain-" + Convert.ToString(120), "False");
-			              	AppSettings.WriteSettingValue("Print", "DontAskAgain-" + Convert.ToString(140), "False");
-			              	AppSettings.WriteSettingValue("Print", "DontAskAgain-" + Convert.ToString(20), "False");
-			              	AppSettings.WriteSettingValue("Print", "DontAskAgain-" + Convert.ToString(10), "False");
-			              	AppSettings.WriteSettingValue("Print", "DontAskAgain-" + Convert.ToString(30), "False");
-			              	AppSettings.WriteSettingValue("Print", "DontAskAgain-" + Convert.ToString(170), "False");
-			              	AppSettings.WriteSettingValue("Print", "DontAskAgain-" + Convert.ToString(200), "False");
-			              	AppSettings.WriteSettingValue("Print", "DontAskAgain-" + Convert.ToString(260), "False");
-			              	AppSettings.WriteSettingValue("Print", "DontAskAgain-" + Convert.ToString(270), "False");
+			                 AppSettings.WriteSettingValue("Print", "DontAskAgain-" + Convert.ToString((int)OperationType.opCustomers), "False");
+			              	AppSettings.WriteSettingValue("Print", "DontAskAgain-" + Convert.ToString((int)OperationType.opPayment), "False");
+			              	AppSettings.WriteSettingValue("Print", "DontAskAgain-" + Convert.ToString((int)OperationType.opProducts), "False");
+			              	AppSettings.WriteSettingValue("Print", "DontAskAgain-" + Convert.ToString((int)OperationType.opPurchaseInvoice), "False");
+			              	AppSettings.WriteSettingValue("Print", "DontAskAgain-" + Convert.ToString((int)OperationType.opPurchaseInvoiceReturn), "False");
+			              	AppSettings.WriteSettingValue("Print", "DontAskAgain-" + Convert.ToString((int)OperationType.opPurchaseOrder), "False");
+			              	AppSettings.WriteSettingValue("Print", "DontAskAgain-" + Convert.ToString((int)OperationType.opPurchaseWayBill), "False");
+			              	AppSettings.WriteSettingValue("Print", "DontAskAgain-" + Convert.ToString((int)OperationType.opPurchaseWayBillReturn), "False");
+			              	AppSettings.WriteSettingValue("Print", "DontAskAgain-" + Convert.ToString((int)OperationType.opRetailInvoice), "False");
+			              	AppSettings.WriteSettingValue("Print", "DontAskAgain-" + Convert.ToString((int)OperationType.opRevenue), "False");
+			              	AppSettings.WriteSettingValue("Print", "DontAskAgain-" + Convert.ToString((int)OperationType.opSalesInvoice), "False");
+			              	AppSettings.WriteSettingValue("Print", "DontAskAgain-" + Convert.ToString((int)OperationType.opSalesInvoiceReturn), "False");
+			              	AppSettings.WriteSettingValue("Print", "DontAskAgain-" + Convert.ToString((int)OperationType.opArrestedPurchaseInvoice), "False");
+			              	AppSettings.WriteSettingValue("Print", "DontAskAgain-" + Convert.ToString((int)OperationType.opArrestedSalesInvoice), "False");
+			              	AppSettings.WriteSettingValue("Print", "DontAskAgain-" + Convert.ToString((int)OperationType.opSalesOrder), "False");
+			              	AppSettings.WriteSettingValue("Print", "DontAskAgain-" + Convert.ToString((int)OperationType.opSalesWayBill), "False");
+			              	AppSettings.WriteSettingValue("Print", "DontAskAgain-" + Convert.ToString((int)OperationType.opSalesWayBillReturn), "False");
+			              	AppSettings.WriteSettingValue("Print", "DontAskAgain-" + Convert.ToString((int)OperationType.opStockAccept), "False");
+			              	AppSettings.WriteSettingValue("Print", "DontAskAgain-" + Convert.ToString((int)OperationType.opStockInventory), "False");
+			              	AppSettings.WriteSettingValue("Print", "DontAskAgain-" + Convert.ToString((int)OperationType.opStockReturn), "False");
+			              	AppSettings.WriteSettingValue("Print", "DontAskAgain-" + Convert.ToString((int)OperationType.opStoreTransfer), "False");
+			              	AppSettings.WriteSettingValue("Print", "DontAskAgain-" + Convert.ToString((int)OperationType.opReports), "False");
+			              	AppSettings.WriteSettingValue("Print", "DontAskAgain-" + Convert.ToString((int)OperationType.opStockIn), "False");
+			              	AppSettings.WriteSettingValue("Print", "DontAskAgain-" + Convert.ToString((int)OperationType.opStockOut), "False");
 			            }
 			            
 			  			for (int i=0; i<cbPrinterParts.Items.Count; i++)
