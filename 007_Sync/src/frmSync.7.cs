@@ -611,13 +611,13 @@ namespace Sync
 
                         if (cbSyncWaybillToConsigned)
                         {
-                            // With the consigned setting on, type 110 is sent as 280 and type 120
-                            // as 290. Only the in-memory row changes; the Operations update
-                            // command does not write OperationType back.
-                            if (Convert.ToInt32(dr["OperationType"]) == 110)
-                                dr["OperationType"] = 280;
-                            if (Convert.ToInt32(dr["OperationType"]) == 120)
-                                dr["OperationType"] = 290;
+                            // With the consigned setting on, waybills are sent as consigned waybills.
+                            // Only the in-memory row changes; the Operations update command does
+                            // not write OperationType back.
+                            if (Convert.ToInt32(dr["OperationType"]) == (int)OperationType.opPurchaseWayBill)
+                                dr["OperationType"] = (int)OperationType.opPurchaseConsignedWayBill;
+                            if (Convert.ToInt32(dr["OperationType"]) == (int)OperationType.opSalesWayBill)
+                                dr["OperationType"] = (int)OperationType.opSalesConsignedWayBill;
                         }
 
                         SqlCeDataAdapter_Details.SelectCommand.Parameters["OperationID"].Value = dr["ID"];
