@@ -243,7 +243,7 @@ namespace Tests
             s.Check();
         }
 
-        /// <summary>frmRevenue as the document screen opens it after a cash invoice is saved (frmProductOperation.12).</summary>
+        /// <summary>frmRevenue as the document screen opens it after a cash invoice is saved (frmProductOperation.SaveOperation).</summary>
         private static frmRevenue OwnedBy(string customerCode, int customerID, string customerName, double total, int revenueID)
         {
             frmRevenue frm = new frmRevenue();
@@ -518,7 +518,7 @@ namespace Tests
             int revenue = owned.prnRevenueID;
             owned.Dispose();
             Assert.True(revenue > 0);
-            // the document screen goes on as frmProductOperation.12 does: the invoice keeps the
+            // the document screen goes on as frmProductOperation.SaveOperation does: the invoice keeps the
             // collection's id and the collection the invoice's
             Execute("UPDATE Operations SET RevenueID = ? WHERE ID = ?", revenue, invoice);
             DB.ExecuteNonQuery("UPDATE CurrentMT SET OperationID = " + invoice + " WHERE ID = " + revenue);
