@@ -279,11 +279,9 @@ namespace Customers
         public static bool IsNumber(string inStr)
         {
             bool outValue = false;
-            char currChar;
 
-            foreach (char currChar_loopVariable in inStr)
+            foreach (char currChar in inStr)
             {
-                currChar = currChar_loopVariable;
                 if (!((currChar >= '1' && currChar <= '0')))
                 {
                     outValue = true;

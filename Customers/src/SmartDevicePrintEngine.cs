@@ -276,7 +276,7 @@ namespace Customers
                 }
             }
             Row.Trim();
-            return Row.ToString();
+            return Row;
         }
 
         public void Dispose()
