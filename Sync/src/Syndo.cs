@@ -246,9 +246,9 @@ namespace Sync
                             AppSettings.WriteSettingValue("Configuration", "RetailID=" + System.Convert.ToString(LVPrice.Tag), LVPrice.Checked.ToString());
                         }
                         //Routes
-                        foreach (ListViewItem LVPrice in lvRoutes.Items)
+                        foreach (ListViewItem LVRoute in lvRoutes.Items)
                         {
-                            AppSettings.WriteSettingValue("Configuration", "RouteID=" + System.Convert.ToString(LVPrice.Tag), LVPrice.Checked.ToString());
+                            AppSettings.WriteSettingValue("Configuration", "RouteID=" + System.Convert.ToString(LVRoute.Tag), LVRoute.Checked.ToString());
                         }
                     }
                     break;
