@@ -120,7 +120,7 @@ namespace Sync
             {
                 // Pads the counter with zeros to fill what is left of TotalLength. With prefix
                 // "AB", length 6 and counter 12, the result is "AB0013".
-                return FirstCode + Convert.ToString(Counter).PadLeft(TotalLength - FirstCode.Length, '0');
+                return FirstCode + Convert.ToString(Counter).PadLeft(Math.Max(0, TotalLength - FirstCode.Length), '0');
             }
             else
             {

@@ -75,7 +75,7 @@ namespace Sync
             // 1) Detail fill
             SqlCeCommand osDetailFillCommand = new SqlCeCommand();
             osDetailFillCommand.Connection = frmMain.DBConnection;
-            osDetailFillCommand.CommandText = "SELECT Details.OperationID, Details.ProductID, Details.BarcodeID, Products.Code, Products.Name, Details.Quantity, Details.SpecialArea1, Lookups.Code Unit, Details.Price, Currencies.Symbol CurrencySymbol FROM Details LEFT JOIN Products ON Details.ProductID = Products.ID LEFT JOIN Lookups ON Details.UnitID = Lookups.ID LEFT JOIN Currencies ON Details.CurrencyID = Currencies.ID WHERE Details.OperationID = ?";
+            osDetailFillCommand.CommandText = "SELECT Details.ID, Details.OperationID, Details.ProductID, Details.BarcodeID, Products.Code, Products.Name, Details.Quantity, Details.SpecialArea1, Lookups.Code Unit, Details.Price, Currencies.Symbol CurrencySymbol FROM Details LEFT JOIN Products ON Details.ProductID = Products.ID LEFT JOIN Lookups ON Details.UnitID = Lookups.ID LEFT JOIN Currencies ON Details.CurrencyID = Currencies.ID WHERE Details.OperationID = ?";
             osDetailFillCommand.Parameters.Add("OperationID", SqlDbType.Int, 4);
             // 2) Detail delete command
             SqlCeCommand osDetailDeleteCommand = new SqlCeCommand();
@@ -108,9 +108,10 @@ namespace Sync
                     }
                     catch (Exception eError)
                     {
-                        // A failed detail load is shown and the loop goes on, so that document may
-                        // be written with no lines or skipped.
+                        // A failed detail load is shown and that document is skipped, so it is
+                        // neither written nor marked in this pass.
                         MessageBox.Show(eError.Message);
+                        continue;
                     }
                     if (!DeleteMarkRows)
                     {
@@ -319,8 +320,8 @@ namespace Sync
             }
             catch (WebException ex)
             {
-                // Without a response, as with a DNS or connection failure, no message is shown and
-                // the download stops without any notice.
+                // Without a response, as with a DNS or connection failure, no message is shown;
+                // DownloadFailed leaves the notice in the status label, as a failed start does.
                 HttpWebResponse webResponse = ex.Response as HttpWebResponse;
                 if (webResponse != null)
                 {
@@ -333,12 +334,13 @@ namespace Sync
                         MessageBox.Show("Hata! (" + webResponse.StatusCode.ToString() + ")");
                     }
                 }
+                Invoke(new EventHandler(DownloadFailed));
                 return;
             }
 
             dataBuffer = new byte[DataBlockSize];
-            // ContentLength is -1 when the server sends no length, which makes the percentage in
-            // UpdateProgressValue negative.
+            // ContentLength is -1 when the server sends no length; UpdateProgressValue then leaves
+            // the bar as it is.
             maxVal = (int) m_resp.ContentLength;
             // Progress bar
             pbProgress.Invoke(new EventHandler(SetProgressMax));
@@ -403,14 +405,18 @@ namespace Sync
                     catch (Exception)
                     {
                         lbDownloadStatus.Text = "DB Dosyası Açılırken Hata Oluştu!";
+                        // The partly written database must not replace the one in use.
+                        File.Delete(frmMain.ApplicationPath + "byte.sdf");
                     }
                 }
             }
             // The downloaded archive is removed whether or not decompression succeeded.
             if (File.Exists(dlFolder + "byte.zip"))
                 File.Delete(dlFolder + "byte.zip");
-            // Change database
-            if (File.Exists(frmMain.ApplicationPath + "byte.sdf"))
+            // Change database; an empty download leaves the one in use.
+            if (File.Exists(frmMain.ApplicationPath + "byte.sdf") && new FileInfo(frmMain.ApplicationPath + "byte.sdf").Length == 0)
+                lbDownloadStatus.Text = "DB Dosyası Alınamadı!";
+            else if (File.Exists(frmMain.ApplicationPath + "byte.sdf"))
             {
                 // The connection is closed before the old database file is deleted and reopened
                 // after the move, so the shared connection then points at the new file.
@@ -432,6 +438,17 @@ namespace Sync
             Cursor.Current = Cursors.Default;
             MessageBox.Show(lbDownloadStatus.Text);
             Close();
+        }
+
+        /// <summary>
+        /// Gives the buttons back after a download that got no response
+        /// </summary>
+        private void DownloadFailed(object sender, EventArgs e)
+        {
+            lbDownloadStatus.Text = "DB Dosyası Alınamadı!";
+            btnExit.Enabled = true;
+            btnSynchronizeFromWeb.Enabled = true;
+            Cursor.Current = Cursors.Default;
         }
 
         #region Input/Output Operations
@@ -485,8 +502,9 @@ namespace Sync
         public void UpdateProgressValue(object sender, EventArgs e)
         {
             // Progress is shown as a percentage of 0..100; for example, 30,000 of 120,000 bytes
-            // gives 25.
-            pbProgress.Value = Convert.ToInt32(((double)pbVal / (double)maxVal) * 100);
+            // gives 25. Without a length (-1) or with an empty response the bar is left as it is.
+            if (maxVal > 0)
+                pbProgress.Value = Convert.ToInt32(((double)pbVal / (double)maxVal) * 100);
             Application.DoEvents();
         }
         public void SetProgressMax(object sender, EventArgs e)

@@ -802,10 +802,10 @@ namespace Sync
                                         if (ds.Tables.IndexOf("CurrentDT") > -1)
                                             SqlCeDataAdapter_CurrentDT.Update(ds, "CurrentDT");
                                     }
-                                    // Clearing Details here drops lines that were already saved
-                                    // and lines of skipped operations. Their serials stay loaded.
-                                    ds.Tables["Details"].Rows.Clear();
                                 }
+                                // Details is cleared once every operation of the batch has had
+                                // its lines deleted. Their serials stay loaded.
+                                ds.Tables["Details"].Rows.Clear();
                                 // Operation rows are saved once for the whole batch, after every
                                 // operation's child rows have been saved.
                                 SqlCeDataAdapter_Operations.Update(ds, "Operations");

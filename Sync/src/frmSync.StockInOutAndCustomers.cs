@@ -99,6 +99,7 @@ namespace Sync {
                         DetailsDA.Fill(DS, "Details");
 		    } catch(System.Exception Exp) {
                         System.Windows.Forms.MessageBox.Show(Exp.Message);
+                        continue;
                     }
 
                     if (!DeleteMarkRows)
@@ -267,8 +268,8 @@ namespace Sync {
                                 }
                                 DetailsDA.Update(DS, "Details");
                             }
-                            DS.Tables["Details"].Rows.Clear();
                         }
+                        DS.Tables["Details"].Rows.Clear();
                     }
                 }
             }
