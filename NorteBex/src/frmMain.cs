@@ -1271,6 +1271,7 @@ namespace NorteBex
             {
                 MessageBox.Show(exp.Message);
                 SqlCeEngine engine = new SqlCeEngine(@"Data Source = " + ApplicationPath + @"NorteBex.sdf");
+                engine.Upgrade();
                 engine.Dispose();
             }
             

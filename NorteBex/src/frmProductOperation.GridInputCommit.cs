@@ -520,9 +520,10 @@ namespace NorteBex
                     }
 
                     // The rate is fetched again for the currency that may have been replaced.
-                    // UpdateDetailRow then recalculates the line from the new price.
+                    // UpdateDetailRow then recalculates the line from the new price, given in
+                    // local currency as a typed price is.
                     DetailsRow["LocalCurrencyValue"] = GetCurrency(Convert.ToInt32(DetailsRow["CurrencyID"]));
-                    UpdateDetailRow("Price", Convert.ToString(DetailsRow["Price"]));
+                    UpdateDetailRow("Price", Convert.ToString(Convert.ToDouble(DetailsRow["Price"]) * Convert.ToDouble(DetailsRow["LocalCurrencyValue"])));
                 }
                 if (cbGridInput.ValueMember == "CurrencyID")
                 {

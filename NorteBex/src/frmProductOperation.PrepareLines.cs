@@ -286,7 +286,7 @@ namespace NorteBex
 										r["Price"] = pRow["FIYAT"];
 										r["PriceCurrency"] = pRow["DFIYAT"];
 										r["CurrencyID"] = pRow["DOVIZID"];
-										r["CurrencySymbol"] = UnitCode;
+										r["CurrencySymbol"] = Convert.ToString(DB.ExecuteScalar("SELECT Symbol FROM Currencies WHERE (ID = ?)", new SqlCeParameter[] { new SqlCeParameter("ID", Convert.ToInt32(pRow["DOVIZID"])) }));
 										r["LocalCurrencyValue"] = pRow["KUR_YEREL"];
 										if (DS.Tables.IndexOf("Serials") > -1)
 										{

@@ -158,11 +158,11 @@ namespace NorteBex
                                     }
                                 }
                             }
-                            // A typed Price is first moved into PriceCurrency so the rebuild below
-                            // keeps it; without this the next line would overwrite the entry with
-                            // the old currency price.
+                            // A typed Price is first turned into PriceCurrency at the line's rate so
+                            // the rebuild below keeps it; without this the next line would overwrite
+                            // the entry with the old currency price.
                             if (myColumn == "Price")
-                                drNewRow["PriceCurrency"] = drNewRow["Price"];
+                                drNewRow["PriceCurrency"] = System.Convert.ToDouble(drNewRow["Price"]) / System.Convert.ToDouble(drNewRow["LocalCurrencyValue"]);
                             // Price is always rebuilt as PriceCurrency times LocalCurrencyValue,
                             // so PriceCurrency is the stored base; e.g. PriceCurrency 10 with rate
                             // 3.5 gives Price 35 (rounded to PriceDigitCount).
@@ -232,7 +232,7 @@ namespace NorteBex
                                             if (System.Convert.ToInt32(dtRow["OwnerDetailID"]) == System.Convert.ToInt32(drNewRow["ID"]))
                                             {
                                                 object objTempValue = DB.ExecuteScalar("select Quantity from GroupedProducts Where SubProductID = " + System.Convert.ToString(dtRow["ProductID"]) + " AND MainProductID = " + System.Convert.ToString(drNewRow["ProductID"]));
-                                                if (objTempValue != null || objTempValue != System.DBNull.Value)
+                                                if (objTempValue != null && objTempValue != System.DBNull.Value)
                                                 {
                                                     // A set (CardType 8) sub line quantity is the set
                                                     // quantity times the per-set quantity from
@@ -317,9 +317,9 @@ namespace NorteBex
                                         {
                                             // When Price was edited, the owner's local price is
                                             // the total over its quantity, and its currency price
-                                            // is the total over the owner's rate.
+                                            // is that price over the owner's rate.
                                             drOwner["Price"] = myRound(myDoubleValue / System.Convert.ToDouble(drOwner["Quantity"]), PriceDigitCount);
-                                            drOwner["PriceCurrency"] = myRound(myDoubleValue / System.Convert.ToDouble(drOwner["LocalCurrencyValue"]), PriceDigitCount);
+                                            drOwner["PriceCurrency"] = myRound(myDoubleValue / System.Convert.ToDouble(drOwner["Quantity"]) / System.Convert.ToDouble(drOwner["LocalCurrencyValue"]), PriceDigitCount);
                                         }
                                         else
                                         {
