@@ -90,7 +90,7 @@ namespace Customers
 			bool PadToRight=(AppSettings.ReadSettingValue("Configuration","PadToRight-"+Convert.ToString(PartID),"1")=="1");
 			Counter=Counter+1;
 			if (PadToRight)
-				return FirstCode+Convert.ToString(Counter).PadLeft(TotalLength - FirstCode.Length,'0');
+				return FirstCode+Convert.ToString(Counter).PadLeft(Math.Max(0, TotalLength - FirstCode.Length),'0');
 			else
 				return FirstCode+Convert.ToString(Counter);
 		}

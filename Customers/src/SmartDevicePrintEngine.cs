@@ -375,12 +375,13 @@ namespace Customers
         }
 
         /// <summary>
-        /// Polls until neither bit 0x10 nor bit 2 is set, sleeping 100 ms between reads, and has no
-        /// timeout. After that, bit 1 decides between PRT_ERROR and 0.
+        /// Polls until neither bit 0x10 nor bit 2 is set, sleeping 100 ms between reads, for at
+        /// most 100 reads, then gives PRT_ERROR. After that, bit 1 decides between PRT_ERROR and 0.
         /// </summary>
         private int CheckPrinterStatus()
         {
             int retVal = 0;
+            int reads = 0;
 
             do
             {
@@ -402,7 +403,8 @@ namespace Customers
                     return retVal;
                 }
             }
-            while (true);
+            while (++reads < 100);
+            return PRT_ERROR;
         }
 
         public void PrintToM3POS()

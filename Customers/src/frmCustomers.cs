@@ -1999,7 +1999,7 @@ namespace Customers
                         ReportList.EndInit();
                     }
                 }
-                catch (SqlCeException)
+                catch (Exception)
                 {
                     sqlCommCS.Dispose();
                 }

@@ -196,7 +196,7 @@ namespace Setup
         private void MakePreview()
         {
             if (cbPadToRight.Checked)
-                lbPreview.Text = tbFirstCode.Text + ntbCounter.Text.PadLeft(Convert.ToInt32(ntbTotalLength.Value)-tbFirstCode.Text.Length,'0');
+                lbPreview.Text = tbFirstCode.Text + ntbCounter.Text.PadLeft(Math.Max(0, Convert.ToInt32(ntbTotalLength.Value)-tbFirstCode.Text.Length),'0');
             else
                 lbPreview.Text = tbFirstCode.Text + ntbCounter.Text;
         }
@@ -248,10 +248,16 @@ namespace Setup
         {
             if (!ComboChanged)
             {
-                gnComboItem item = (gnComboItem)((ArrayList)cbParts.DataSource)[cbParts.SelectedIndex];
-                item.TotalLength = Convert.ToInt32(ntbTotalLength.Text);
-                item.Counter = Convert.ToInt32(ntbCounter.Text);
-                MakePreview();
+                try
+                {
+                    gnComboItem item = (gnComboItem)((ArrayList)cbParts.DataSource)[cbParts.SelectedIndex];
+                    item.TotalLength = Convert.ToInt32(ntbTotalLength.Text);
+                    item.Counter = Convert.ToInt32(ntbCounter.Text);
+                    MakePreview();
+                }
+                catch
+                {
+                }
             }
         }
 
@@ -532,10 +538,16 @@ namespace Setup
         {
             if (!ComboChanged)
             {
-                gnComboItem item = (gnComboItem)((ArrayList)cbParts.DataSource)[cbParts.SelectedIndex];
-                item.TotalLength = Convert.ToInt32(ntbTotalLength.Text);
-                item.Counter = Convert.ToInt32(ntbCounter.Text);
-                MakePreview();
+                try
+                {
+                    gnComboItem item = (gnComboItem)((ArrayList)cbParts.DataSource)[cbParts.SelectedIndex];
+                    item.TotalLength = Convert.ToInt32(ntbTotalLength.Text);
+                    item.Counter = Convert.ToInt32(ntbCounter.Text);
+                    MakePreview();
+                }
+                catch
+                {
+                }
             }
         }
 
