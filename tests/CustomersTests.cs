@@ -446,6 +446,11 @@ namespace Tests
                     ClickRow(f, "ReportList", 2);                           // the payment: lines closed, none of its own
                     Assert.Equal(2, list.DataRows.Count);
                     Assert.Equal(2, list.DataRows[1].CurrentTemplateIndex);
+                    // the server gone: the invoice's lines are not fetched, the list stays
+                    server.Kill();
+                    server.WaitForExit();
+                    ClickRow(f, "ReportList", 0);
+                    Assert.Equal(2, list.DataRows.Count);
                 });
             s.Answers.Enqueue(DialogResult.No);
             s.Answers.Enqueue(DialogResult.Yes);
@@ -453,8 +458,6 @@ namespace Tests
             Assert.Equal(2, s.Messages.Count);
 
             // the server down: the program's message
-            server.Kill();
-            server.WaitForExit();
             s = new Session(
                 f =>
                 {

@@ -937,6 +937,7 @@ namespace Tests
                 Click(f, "lbPrepare");
                 Assert.Equal(new[] { "ST001", "ST002", "ST003", "ST004", "ST005" }, Column(Table(f, "Details"), "ProductCode").ToArray());
                 Assert.Equal(50.0, Number(Line(f, "ST001", "Quantity")));
+                Assert.Equal("TL", Convert.ToString(Line(f, "ST001", "CurrencySymbol")));
                 Click(f, "lbDetailNext");
             });
             s.Answers.Enqueue(DialogResult.No);                         // ... nolu depo nakil fişi merkezden alınacaktır!
@@ -1554,6 +1555,11 @@ namespace Tests
                 TapRow(f, "DetailsList", 0);
                 Assert.Equal(32.5, Number(Line(f, "ST005", "LocalCurrencyValue")));
                 Assert.Equal(Math.Round(Convert.ToDouble(Line(f, "ST005", "PriceCurrency")) * 32.5, 2), Number(Line(f, "ST005", "Price")));
+                // a typed price is in local currency: the currency price follows at the rate
+                EditCell(f, 0, "Price", "3250");
+                TapRow(f, "DetailsList", 0);
+                Assert.Equal(3250.0, Number(Line(f, "ST005", "Price")));
+                Assert.Equal(100.0, Number(Line(f, "ST005", "PriceCurrency")));
             });
             Menu("scSalesInvoice", s);
 

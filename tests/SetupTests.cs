@@ -451,8 +451,20 @@ namespace Tests
                 Choose(setup, "cbParts", 30);
                 Assert.Equal("AI-", Get<TextBox>(setup, "tbFirstCode").Text);
                 Assert.Equal("AI-0000005", Get<Label>(setup, "lbPreview").Text);
+                // emptied boxes are left without harm; a prefix longer than the length takes no zeros
+                Get<TextBox>(setup, "ntbCounter").Text = "";
+                Call(setup, "ntbCounter_Validating", Get<TextBox>(setup, "ntbCounter"), new CancelEventArgs());
+                Call(setup, "ntbTotalLength_Validating", Get<NumericUpDown>(setup, "ntbTotalLength"), new CancelEventArgs());
+                Get<TextBox>(setup, "ntbCounter").Text = "5";
+                Get<TextBox>(setup, "tbFirstCode").Text = "ARACIADE-30-";
+                Call(setup, "tbFirstCode_Validating", Get<TextBox>(setup, "tbFirstCode"), new CancelEventArgs());
+                Assert.Equal("ARACIADE-30-5", Get<Label>(setup, "lbPreview").Text);
+                Get<ComboBox>(setup, "cbLocalCurrency").SelectedValue = 2;
+                Click(setup, "btnSave");
             });
             Assert.Equal("", Open(1, 1, user));
+            Assert.Empty(user.Messages);
+            Assert.Equal("ARACIADE-30-6", DocumentNumbering.GetLatesDocumentNumber(30));
         }
 
         [Fact]

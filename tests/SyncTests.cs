@@ -199,18 +199,20 @@ namespace Tests
             return t;
         }
 
-        /// <summary>A customer and a product as terminal update leaves them, and a saved sales invoice of 10 pieces.</summary>
-        private static void MakeSalesInvoice(string documentNo)
+        /// <summary>A customer and a product as terminal update leaves them, and a saved sales invoice of 10 pieces (or a document of another type with that line).</summary>
+        private static void MakeSalesInvoice(string documentNo, int type = 70)
         {
-            Execute("INSERT INTO Customers (ID, RecordState, Code, Name) VALUES (?, ?, ?, ?)", 1, 0, "C001", "Yıldız Market");
-            Execute("INSERT INTO Products (ID, ProductType, Code, Name) VALUES (?, ?, ?, ?)", 1, 0, "ST001", "Eti Burçak 131 g");
+            if (Count("SELECT COUNT(*) FROM Customers") == 0)
+                Execute("INSERT INTO Customers (ID, RecordState, Code, Name) VALUES (?, ?, ?, ?)", 1, 0, "C001", "Yıldız Market");
+            if (Count("SELECT COUNT(*) FROM Products") == 0)
+                Execute("INSERT INTO Products (ID, ProductType, Code, Name) VALUES (?, ?, ?, ?)", 1, 0, "ST001", "Eti Burçak 131 g");
             Execute("INSERT INTO Operations (OperationType, PaymentType, RevenueID, Synchronized, Cancelled, DocumentNo, CustomerID, CreationDate, StoreOutID, VatState, ProductTotal, PreTotal, VATTotal, OperationTotal, CurrentCurrencyID, CurrentCurrencyValue, SellerID, LogUserID, LogDate) " +
                 "VALUES (?, ?, ?, ?, ?, ?, ?, ?, ?, ?, ?, ?, ?, ?, ?, ?, ?, ?, ?)",
-                70, 0, -1, 0, 0, documentNo, 1, DateTime.Now, 2, 0, 150.0, 150.0, 30.0, 180.0, 1, 1.0, 1, 1, DateTime.Now);
+                type, 0, -1, 0, 0, documentNo, 1, DateTime.Now, 2, 0, 150.0, 150.0, 30.0, 180.0, 1, 1.0, 1, 1, DateTime.Now);
             int id = Count("SELECT MAX(ID) FROM Operations");
             Execute("INSERT INTO Details (OperationID, OperationType, ProcessType, StoreID, StoreOutID, ProductID, Quantity, UnitID, UnitSequenceNo, Price, CurrencyID, LocalCurrencyValue, Total, VATRate, TotalBeforeVAT, VATTotal) " +
                 "VALUES (?, ?, ?, ?, ?, ?, ?, ?, ?, ?, ?, ?, ?, ?, ?, ?)",
-                id, 70, 1, 2, 2, 1, 10.0, 10, 1, 15.0, 1, 1.0, 150.0, 20.0, 150.0, 30.0);
+                id, type, 1, 2, 2, 1, 10.0, 10, 1, 15.0, 1, 1.0, 150.0, 20.0, 150.0, 30.0);
         }
 
         #endregion
@@ -395,15 +397,26 @@ namespace Tests
             int id = Count("SELECT MAX(ID) FROM CurrentMT");
             Execute("INSERT INTO CurrentDT (CurrentID, DetailType, ProcessType, Total, CurrencyID, LocalCurrencyValue, LocalTotal, Cancelled) VALUES (?, ?, ?, ?, ?, ?, ?, ?)",
                 id, 1, 0, 250.0, 1, 1.0, 250.0, 0);
+            // two documents of each kind that is sent in one batch: invoices, stock-in slips, stock counts
+            MakeSalesInvoice("TST000007");
+            MakeSalesInvoice("TST000008");
+            MakeSalesInvoice("SG000001", 260);
+            MakeSalesInvoice("SG000002", 260);
+            MakeSalesInvoice("SY000001", 10);
+            MakeSalesInvoice("SY000002", 10);
             AppSettings.WriteSettingValue("Configuration", "syncCompanyID=1", "True");
             AppSettings.WriteSettingValue("Configuration", "Company1-Section160", "Checked");
+            AppSettings.WriteSettingValue("Configuration", "Company1-Section70", "Checked");
+            AppSettings.WriteSettingValue("Configuration", "Company1-Section560", "Checked");
+            AppSettings.WriteSettingValue("Configuration", "Company1-Section10", "Checked");
             User user = new User(delegate (Form sync)
             {
                 Get<CheckBox>(sync, "cbDeleteAfterSynchronization").Checked = true;
                 Click(sync, "btnSynchronizeFromWeb");
             }, false);
 
-            Open(1, 1L << 10, user);                     // bit 11: collections licensed
+            // bit 11: collections, 6: sales invoices, 16: stock in, 2: stock counts licensed
+            Open(1, (1L << 10) | (1L << 5) | (1L << 15) | (1L << 1), user);
 
             Assert.Empty(user.Messages);
             DataTable revenue = Server("SELECT TOPLAM, CARIID FROM TAHSILAT WHERE FISNO = 'TH900001'");
@@ -412,6 +425,10 @@ namespace Tests
             Assert.Equal(1, Server("SELECT COUNT(*) N FROM KASA_HAREKET WHERE FISNO = 'TH900001' AND KASAID = 2").Rows[0]["N"], new NumberComparer());
             Assert.Equal(0, Count("SELECT COUNT(*) FROM CurrentMT"));
             Assert.Equal(0, Count("SELECT COUNT(*) FROM CurrentDT"));
+            Assert.Equal(2, Server("SELECT ID FROM FATURA WHERE FISNO IN ('TST000007', 'TST000008')").Rows.Count);
+            // every document is deleted with its lines
+            Assert.Equal(0, Count("SELECT COUNT(*) FROM Operations"));
+            Assert.Equal(0, Count("SELECT COUNT(*) FROM Details"));
         }
 
         [Fact]
@@ -447,6 +464,65 @@ namespace Tests
 
             Assert.Equal(new string[] { "Merkeze aktarılmamış fişler var! Terminali Güncelleyemezsiniz!" }, user.Messages.ToArray());
             Assert.Equal(1, Count("SELECT COUNT(*) FROM Operations"));
+            Assert.False(File.Exists(Dir + "byte.sdf"));
+        }
+
+        [Fact]
+        public void DatabaseDownloadThatFailsKeepsTheDatabaseAndGivesTheButtonsBack()
+        {
+            // the server's compressed file: this database before the customer, broken off in its middle
+            byte[] packed;
+            using (MemoryStream ms = new MemoryStream())
+            {
+                using (System.IO.Compression.GZipStream gz = new System.IO.Compression.GZipStream(ms, System.IO.Compression.CompressionMode.Compress))
+                {
+                    byte[] data = File.ReadAllBytes(Dir + "NorteBex.sdf");
+                    gz.Write(data, 0, data.Length);
+                }
+                packed = ms.ToArray();
+            }
+            for (int i = packed.Length / 2; i < packed.Length - 8; i++)
+                packed[i] = 0xFF;
+            Execute("INSERT INTO Customers (ID, RecordState, Code, Name) VALUES (?, ?, ?, ?)", 1, 0, "C001", "Yıldız Market");
+            // no server at the address: the label tells it and the buttons come back
+            User user = new User(delegate (Form sync)
+            {
+                Get<TextBox>(sync, "tbDownloadAddr").Text = "127.0.0.1:" + FreePort();
+                Click(sync, "btnSynchronizeFromWeb");
+                DateTime until = DateTime.Now.AddSeconds(20);
+                while (!Get<Button>(sync, "btnExit").Enabled && DateTime.Now < until)
+                {
+                    Application.DoEvents();
+                    Thread.Sleep(20);
+                }
+                Assert.Equal("DB Dosyası Alınamadı!", Get<Label>(sync, "lbDownloadStatus").Text);
+                Assert.True(Get<Button>(sync, "btnSynchronizeFromWeb").Enabled);
+            }, false);
+            Open(5, 0, user);
+            Assert.Empty(user.Messages);
+
+            // an empty file from the server
+            File.WriteAllText(Path.Combine(ServerData, "byte.sdf"), "");
+            user = new User(delegate (Form sync)
+            {
+                Get<TextBox>(sync, "tbDownloadAddr").Text = "127.0.0.1:" + Port;
+                Get<CheckBox>(sync, "cbDownloadCompressed").Checked = false;
+                Click(sync, "btnSynchronizeFromWeb");
+            }, true);
+            Open(5, 0, user);
+            Assert.Equal(new string[] { "DB Dosyası Alınamadı!" }, user.Messages.ToArray());
+            Assert.Equal("Yıldız Market", DB.ExecuteScalar("SELECT Name FROM Customers WHERE ID = 1"));
+
+            // the compressed file that breaks off while it is opened
+            File.WriteAllBytes(Path.Combine(ServerData, "byte.zip"), packed);
+            user = new User(delegate (Form sync)
+            {
+                Get<CheckBox>(sync, "cbDownloadCompressed").Checked = true;
+                Click(sync, "btnSynchronizeFromWeb");
+            }, true);
+            Open(5, 0, user);
+            Assert.Equal(new string[] { "DB Dosyası Açılırken Hata Oluştu!" }, user.Messages.ToArray());
+            Assert.Equal("Yıldız Market", DB.ExecuteScalar("SELECT Name FROM Customers WHERE ID = 1"));
             Assert.False(File.Exists(Dir + "byte.sdf"));
         }
 
