@@ -684,6 +684,27 @@ namespace Tests
             Assert.Equal(Math.Round(1800 + saved + 0.3, 2), Math.Round(Convert.ToDouble(DB.ExecuteScalar("SELECT LoanTotal FROM Balances WHERE CustomerID = 1 AND CurrencyID = 1")), 2));
             // the counter: the next invoice takes number 2
             Assert.Equal("STŞF000-000002", Customers.DocumentNumbering.GetLatesDocumentNumber(70));
+
+            // a set (ST004 made one of two ST001 and one ST003): its quantity drives its parts'; a part no longer in the set keeps its own
+            Execute("UPDATE Products SET CardType = 8 WHERE Code = 'ST004'");
+            Execute("INSERT INTO GroupedProducts (ID, MainProductID, SubProductID, UnitID, Quantity, Price, PricePercent) VALUES (?, ?, ?, ?, ?, ?, ?)", 91, 4, 1, 10, 2.0, 5.0, 50.0);
+            Execute("INSERT INTO GroupedProducts (ID, MainProductID, SubProductID, UnitID, Quantity, Price, PricePercent) VALUES (?, ?, ?, ?, ?, ?, ?)", 92, 4, 3, 10, 1.0, 5.0, 50.0);
+            s = new Session("frmProductOperation", f =>
+            {
+                ChooseCustomer(f, "C001");
+                Click(f, "lbMasterNext");
+                for (int i = 0; i < 10 && Get<Control>(f, "lbProductSearchField").Text != "Barkodu"; i++)
+                    Click(f, "lbProductSearchField");                   // the field left at "Adı", "İçinde" above: the list
+                Scan(f, "8690504040017");
+                DoubleTapRow(f, "ProductSearchResultList", 0);
+                Assert.Equal(new[] { "ST004", "ST001", "ST003" }, Column(Table(f, "Details"), "ProductCode").ToArray());
+                Execute("DELETE FROM GroupedProducts WHERE SubProductID = 3");
+                EditCell(f, 0, "Quantity", "3");
+                TapRow(f, "DetailsList", 0);
+                Assert.Equal(6.0, Number(Line(f, "ST001", "Quantity")));
+                Assert.Equal(1.0, Number(Line(f, "ST003", "Quantity")));
+            });
+            Menu("scSalesInvoice", s);
         }
 
         /// <summary>
